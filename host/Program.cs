@@ -1,0 +1,207 @@
+// The host example: does Unity's part for the game (see README).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+// Builds the scenes, loads the menu scene and runs frames; a person's taps arrive as lines:
+//   click PATH                     invokes the Button on the active object at that scene path
+//   call Component.Method [args]   calls a public method on the first such component (or a static one)
+//   frames N                       runs N frames
+//   dump [PATH]                    prints the active objects under PATH (all roots if none) with texts
+//   quit                           stops (as does the end of input)
+// The game's types are found by name, so the host builds while src/ is still partial.
+public static class Program
+{
+	static readonly Assembly game = Assembly.Load("Game");
+
+	public static int Main(string[] args)
+	{
+		EngineLoop.Reset();
+		SceneManager.RegisterScene("SP_Generated_Scene", BuildMenuScene);
+		// The server stand-in ([S], stubs/) is started on this line.
+		SceneManager.LoadScene("SP_Generated_Scene");
+		Settle();
+		string line;
+		while ((line = Console.In.ReadLine()) != null && line.Trim() != "quit")
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 2);
+			string rest = words.Length > 1 ? words[1].Trim() : string.Empty;
+			try
+			{
+				if (words[0] == "click")
+					Click(rest);
+				else if (words[0] == "call")
+					Call(rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+				else if (words[0] == "frames")
+					EngineLoop.RunFrames(int.Parse(rest));
+				else if (words[0] == "dump")
+					Dump(rest);
+				else if (words[0].Length > 0)
+					Console.WriteLine("unknown command: " + words[0]);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine((e is TargetInvocationException && e.InnerException != null ? e.InnerException : e).ToString());
+			}
+			if (words[0] == "click" || words[0] == "call")
+				Settle();
+		}
+		EngineLoop.Quit();
+		return 0;
+	}
+
+	// The menu scene: screens, bars and modals are looked up (or instantiated) by the game under
+	// the canvases, which the stand-in answers with placeholders.
+	static void BuildMenuScene()
+	{
+		foreach (string canvas in new[] { "SplashLoadingScreen", "GameCanvas", "OverlayCanvas" })
+			new GameObject(canvas) { isPlaceholder = true };
+		Add(new GameObject("AudioController"), "AudioController");
+		GameObject ui = new GameObject("UI");
+		Add(ui, "UI");
+		Add(ui, "Tutorial");
+		Add(new GameObject("GameContainer"), "Game");
+	}
+
+	static void Add(GameObject item, string component)
+	{
+		Type type = GameType(component);
+		if (type == null)
+			Console.WriteLine("host: the game has no " + component + " yet");
+		else
+			item.AddComponent(type);
+	}
+
+	static Type GameType(string name)
+	{
+		return game.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name) ?? typeof(GameObject).Assembly.GetType("UnityEngine.UI." + name);
+	}
+
+	// Runs frames while something loads (the splash or the spinner shows): at least 30, at most 1500.
+	static void Settle()
+	{
+		for (int i = 0; i < 1500; i++)
+		{
+			EngineLoop.RunFrame();
+			if (i >= 30 && Lookup("SplashLoadingScreen") == null && Lookup("OverlayCanvas/LoadSpinner") == null)
+				return;
+		}
+	}
+
+	// The active object at a scene path; unlike Transform.Find it never makes placeholders.
+	static GameObject Lookup(string path)
+	{
+		string[] names = path.Split('/');
+		foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
+		{
+			if (!root.activeSelf || root.name != names[0])
+				continue;
+			Transform found = root.transform;
+			for (int i = 1; i < names.Length && found != null; i++)
+			{
+				Transform parent = found;
+				found = null;
+				foreach (Transform child in parent)
+					if (child.gameObject.activeSelf && child.name == names[i])
+						found = child;
+			}
+			if (found != null)
+				return found.gameObject;
+		}
+		return null;
+	}
+
+	static void Click(string path)
+	{
+		GameObject target = Lookup(path);
+		Button button = target == null ? null : Array.Find(target.GetComponentsInChildren<Button>(), b => b.gameObject == target);
+		if (button == null)
+			Console.WriteLine("no button at " + path);
+		else if (!button.interactable)
+			Console.WriteLine("not interactable: " + path);
+		else
+			button.onClick.Invoke();
+	}
+
+	static void Call(string[] words)
+	{
+		int dot = words[0].LastIndexOf('.');
+		Type type = dot < 0 ? null : GameType(words[0].Substring(0, dot));
+		if (type == null)
+		{
+			Console.WriteLine("no type for " + words[0]);
+			return;
+		}
+		string name = words[0].Substring(dot + 1);
+		foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
+		{
+			ParameterInfo[] parameters = method.GetParameters();
+			int required = Array.FindAll(parameters, p => !p.IsOptional).Length;
+			if (method.Name != name || words.Length - 1 < required || words.Length - 1 > parameters.Length)
+				continue;
+			object[] values = new object[parameters.Length];
+			for (int i = 0; i < parameters.Length; i++)
+				values[i] = i + 1 < words.Length ? Argument(words[i + 1], parameters[i].ParameterType) : parameters[i].DefaultValue;
+			UnityEngine.Object owner = method.IsStatic ? null : UnityEngine.Object.FindObjectOfType(type);
+			if (!method.IsStatic && owner == null)
+			{
+				Console.WriteLine("no " + type.Name + " in the scene");
+				return;
+			}
+			object result = method.Invoke(owner, values);
+			if (result is IEnumerator routine)
+				((MonoBehaviour)(owner ?? UnityEngine.Object.FindObjectOfType(typeof(MonoBehaviour)))).StartCoroutine(routine);
+			else if (result != null)
+				Console.WriteLine(result);
+			return;
+		}
+		Console.WriteLine("no public " + words[0] + " taking " + (words.Length - 1) + " arguments");
+	}
+
+	static object Argument(string text, Type type)
+	{
+		if (type.IsEnum)
+			return Enum.Parse(type, text);
+		if (type == typeof(object))
+			return int.TryParse(text, out int number) ? number : bool.TryParse(text, out bool flag) ? flag : (object)text;
+		return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+	}
+
+	static void Dump(string path)
+	{
+		List<GameObject> tops = new List<GameObject>();
+		if (path.Length == 0)
+			tops.AddRange(SceneManager.GetActiveScene().GetRootGameObjects());
+		else if (Lookup(path) != null)
+			tops.Add(Lookup(path));
+		else
+			Console.WriteLine("nothing active at " + path);
+		foreach (GameObject top in tops)
+		{
+			Dictionary<GameObject, string> texts = new Dictionary<GameObject, string>();
+			foreach (Text text in top.GetComponentsInChildren<Text>())
+				texts[text.gameObject] = text.text;
+			HashSet<GameObject> buttons = new HashSet<GameObject>();
+			foreach (Button button in top.GetComponentsInChildren<Button>())
+				buttons.Add(button.gameObject);
+			Print(top.transform, 0, texts, buttons);
+		}
+	}
+
+	static void Print(Transform item, int depth, Dictionary<GameObject, string> texts, HashSet<GameObject> buttons)
+	{
+		if (!item.gameObject.activeSelf)
+			return;
+		string line = new string(' ', depth * 2) + item.name + (buttons.Contains(item.gameObject) ? " [button]" : string.Empty);
+		if (texts.TryGetValue(item.gameObject, out string text) && text.Length > 0)
+			line += ": " + text;
+		Console.WriteLine(line);
+		foreach (Transform child in item)
+			Print(child, depth + 1, texts, buttons);
+	}
+}
