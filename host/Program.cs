@@ -23,7 +23,8 @@ public static class Program
 	{
 		EngineLoop.Reset();
 		SceneManager.RegisterScene("SP_Generated_Scene", BuildMenuScene);
-		// The server stand-in ([S], stubs/) is started on this line.
+		MatchScene.Register();
+		GameServer.Start();
 		SceneManager.LoadScene("SP_Generated_Scene");
 		Settle();
 		string line;

@@ -57,7 +57,7 @@ public class ClubPlayer
     /// Adding a player who is already on the roster does nothing. A full roster of 150 will throw
     /// when i reaches the array length.
     /// </summary>
-    public static void AddPlayer(int clubid, int playerid, DateTime thedate)
+    public static void AddPlayer(int clubid, int playerid, DateTime thedate = default(DateTime))
     {
         if (Game.instance.g_ClubPlayer.ContainsKey(clubid))
         {

@@ -838,7 +838,7 @@ public class PlayerStatusInfo
     /// Creates the entry if it is missing and always recomputes fitness, morale, contract, wages
     /// and transfer status. Wages are calculated for the current user's managed club.
     /// </summary>
-    public static void Init(Dictionary<int, PlayerStatusInfo> playerStatus, int playerid, int shirtnum)
+    public static void Init(Dictionary<int, PlayerStatusInfo> playerStatus, int playerid, int shirtnum = 0)
     {
         int clubid = Game.instance.ManagedClub[Game.instance.g_currUser].ClubID;
 

@@ -640,9 +640,6 @@ public class ES2UserType_RNG : ES2Type
       RNG data = (RNG)c;
    }
 }
-/// <summary>
-/// RatingBanding stores no fields; loading yields a freshly constructed instance.
-/// </summary>
 public class ES2UserType_RatingBanding : ES2Type
 {
    public ES2UserType_RatingBanding() : base(typeof(RatingBanding))
@@ -651,6 +648,12 @@ public class ES2UserType_RatingBanding : ES2Type
    public override void Write(object obj, ES2Writer writer)
    {
       RatingBanding data = (RatingBanding)obj;
+      writer.Write(data.numKeepers);
+      writer.Write(data.numDefenders);
+      writer.Write(data.numMidfielders);
+      writer.Write(data.numForwards);
+      writer.Write(data.averageAge);
+      writer.Write(data.nationalities);
    }
 
    public override object Read(ES2Reader reader)
@@ -663,6 +666,12 @@ public class ES2UserType_RatingBanding : ES2Type
    public override void Read(ES2Reader reader, object c)
    {
       RatingBanding data = (RatingBanding)c;
+      data.numKeepers = reader.Read<System.Int16>();
+      data.numDefenders = reader.Read<System.Int16>();
+      data.numMidfielders = reader.Read<System.Int16>();
+      data.numForwards = reader.Read<System.Int16>();
+      data.averageAge = reader.Read<System.Int16>();
+      data.nationalities = reader.ReadDictionary<System.Int16, System.Int16>();
    }
 }
 public class ES2UserType_RequiredYouthPlayer : ES2Type

@@ -636,7 +636,7 @@ public partial class Game : MonoBehaviour
 	
 	//Loads an image, using the cached copy while it is less than a day old
 	public IEnumerator LoadImage(string imageUrl, string imageName, UnityEngine.UI.Image imageToChange, 
-		Dictionary<string, Cache> imageCache, String saveFileName, String imageType) {
+		Dictionary<string, Cache> imageCache, String saveFileName, String imageType = "https://s3.cn-north-1.amazonaws.com.cn/all-club-imgs/") {
 		// GIF URLs and a null name skip the network and show the placeholder.
 		if (imageUrl.EndsWith(".gif") || imageName == null) {
 			LoadDefaultImage(imageType, imageToChange);

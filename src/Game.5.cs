@@ -35,10 +35,10 @@ public partial class Game : MonoBehaviour
             }
             if (!this.timeLocked)
             {
-                this.LogConsole("Game::continue() - adding an hour to current time - was: " + this.CurrentDate);
+                LogConsole("Game::continue() - adding an hour to current time - was: " + this.CurrentDate);
                 this.CurrentDate = this.CurrentDate.AddHours(1.0);
                 AppInterface.UpdateSpinnerDate(this.CurrentDate);
-                this.LogConsole("Added hour to date, now: " + this.CurrentDate);
+                LogConsole("Added hour to date, now: " + this.CurrentDate);
                 if (hourOfDay == 23)//if 11pm make it midnight
                 {
                     hourOfDay = 0; //then start everything again
@@ -48,7 +48,7 @@ public partial class Game : MonoBehaviour
                     hourOfDay++;
                 }
             }
-            this.LogConsole("Game::continue() - current matchday flowpos is : " + Helpers.MATCHDAY_debug_getFlowPosName(this.g_matchday_flowpos));
+            LogConsole("Game::continue() - current matchday flowpos is : " + Helpers.MATCHDAY_debug_getFlowPosName(this.g_matchday_flowpos));
             bool processMatchDay = false;
             // Matchday.Process() is evaluated only at fixture hours, or on every pass while time
             // is locked.
@@ -335,7 +335,7 @@ public partial class Game : MonoBehaviour
                     stopLooping = (Matchday.BuildUpProcess() || stopLooping);
                     break;
                 case 12:
-                    this.LogConsole("Game::Continue()  -  checking if cup should be drawn");
+                    LogConsole("Game::Continue()  -  checking if cup should be drawn");
                     // Competition 0 cups draw on Sundays and competition 1 cups on Thursdays.
                     // Every due draw runs, and the draw screen opens only for the managed
                     // association's cups with more than two clubs left.
@@ -376,7 +376,7 @@ public partial class Game : MonoBehaviour
                         switch (comp.Status)
                         {
                             case ContinentalCompStatus.NotInitialised:
-                                this.LogConsole("Game::Continue() - continental comp [" + comp.competitionid + "] needs initialising...");
+                                LogConsole("Game::Continue() - continental comp [" + comp.competitionid + "] needs initialising...");
                                 ContinentalComp.InitCompetition(comp, g_season.SeasonID);
                                 // Initialising always happens. The managed club is shown the draw
                                 // only when it has entered and the competition includes continent
@@ -389,11 +389,11 @@ public partial class Game : MonoBehaviour
                                 }
                                 break;
                             case ContinentalCompStatus.GroupStageComplete:
-                                this.LogConsole("Game::Continue() - the group stage of continental comp [" + comp.competitionid + "] is complete, creating the knockout stage...");
+                                LogConsole("Game::Continue() - the group stage of continental comp [" + comp.competitionid + "] is complete, creating the knockout stage...");
                                 ContinentalComp.DrawCupFromGroups(comp.competitionid);
                                 break;
                             case ContinentalCompStatus.AwaitingCupDraw:
-                                this.LogConsole("Game::Continue() - next round of the knockout cup draw is due for continental comp id [" + comp.competitionid + "]");
+                                LogConsole("Game::Continue() - next round of the knockout cup draw is due for continental comp id [" + comp.competitionid + "]");
                                 ContinentalComp.DrawNextRound(comp.competitionid, g_season.SeasonID, comp.CurrentCupTurnID);
                                 break;
                             default:
@@ -406,7 +406,7 @@ public partial class Game : MonoBehaviour
                     // window closes.
                     if (Transfers.TransferWindowClosesToday(ManagedClub[g_currUser].AssociationID))
                     {
-                        this.LogConsole("Game::continue() - managed country transfer window closes within 24 hrs - running transfers");
+                        LogConsole("Game::continue() - managed country transfer window closes within 24 hrs - running transfers");
                         Transfers.Process();
                     }
                     break;
@@ -421,7 +421,7 @@ public partial class Game : MonoBehaviour
             // processes. The stadium check below is skipped.
             if (this.timeLocked)
             {
-                this.LogConsole("Game::continue() - time is currently locked - date is: " + this.CurrentDate + " - breaking out");
+                LogConsole("Game::continue() - time is currently locked - date is: " + this.CurrentDate + " - breaking out");
                 break;
             }
 
@@ -678,7 +678,7 @@ public partial class Game : MonoBehaviour
         if (instance.g_nextScheduledMessageDate == DateTime.MinValue || instance.g_nextScheduledMessageDate > date)
         {
             g_nextScheduledMessageDate = date;
-            this.LogConsole("Game::scheduleMessage() - scheduling message at position 0 for date: " + date);
+            LogConsole("Game::scheduleMessage() - scheduling message at position 0 for date: " + date);
             // The list is kept in ascending date order and g_nextScheduledMessageDate always holds
             // the earliest date. MinValue means the list is empty.
             g_scheduledMessages.Insert(0, message);
@@ -691,7 +691,7 @@ public partial class Game : MonoBehaviour
                 // The >= puts a new message ahead of any already queued for the same date.
                 if (g_scheduledMessages[i].date >= date)
                 {
-                    this.LogConsole("Game::scheduleMessage() - scheduling message at position " + i + " for date: " + date);
+                    LogConsole("Game::scheduleMessage() - scheduling message at position " + i + " for date: " + date);
                     g_scheduledMessages.Insert(i, message);
                     break;
                 }

@@ -26,7 +26,7 @@ public partial class Game : MonoBehaviour
 	public string processEndOfSeasonErrorLogMessage = string.Empty;
 	public bool showErrorReportBugModal = false;
 	public bool hasShownErrorReportBugModal = false;
-	public DebugForceResults debugForceResults = DebugForceResults.None;
+	public DebugForceResults debugForceResults = DebugForceResults.OFF;
 	public bool debugFast2DPitchEngine = false;
 	public bool debugUnlimitedTraining = false;
 
@@ -163,7 +163,7 @@ public partial class Game : MonoBehaviour
 	public int NumUnreadSupportMsgs;
 	public int freePackDate;
 
-	public PackState freePackState = PackState.Unused;
+	public PackState freePackState = PackState.Offline;
 	public int ManagerPoints;
 	public int ManagerLevel = 1;
 

@@ -56,7 +56,7 @@ public class Generator : MonoBehaviour
     /// Builds a fresh record copying the source player's position, foot, height, weight, potential
     /// and description, with blank name fields. Returns 0 when the guard fails.
     /// </summary>
-    public static int RespawnPlayer(int playerid, DateTime thedate, int age, int nationality, int respawnindex)
+    public static int RespawnPlayer(int playerid, DateTime thedate, int age, int nationality, int respawnindex = -1)
     {
         int oldR = Game.instance.Random.GetSeed(); //Just me trying to be respectable
         Game.instance.Random.SetSeed((oldR + playerid + age + nationality) * 1234 % 32768);

@@ -287,7 +287,7 @@ public partial class ModalController : MonoBehaviour
             // openPackCallback hides it.
             openPack(1);
         }
-        else if (Game.instance.freePackState == Game.PackState.PackNotAvailable)
+        else if (Game.instance.freePackState == Game.PackState.WaitForNextPack)
         {
             string timeToGetMessage = Translation.GetText("string-string-freepack-time");
             // The {n} placeholder is filled with the fixed value 4.

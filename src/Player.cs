@@ -1991,7 +1991,7 @@ public class Player
     /// The user's players read the stored fitness (0 when no status); others get a value derived
     /// per date.
     /// </summary>
-    public static int GetFitness(int playerID, DateTime theDate)
+    public static int GetFitness(int playerID, DateTime theDate = default(DateTime))
     {
         if (GetClubID(playerID, theDate) == Game.instance.ManagedClub[Game.instance.g_currUser].ClubID)
         {
@@ -2330,7 +2330,7 @@ public class Player
     /// Saves of version 3 or 5 and above use GetNewValue; others use the stepped table below, in
     /// thousands.
     /// </summary>
-    public static float GetValue(int playerID, bool unused, DateTime theDate)
+    public static float GetValue(int playerID, bool unused = false, DateTime theDate = default(DateTime))
     {
         if (Save.saveVersion == 3 || Save.saveVersion >= 5)
         {
@@ -3371,7 +3371,7 @@ public class Player
     }
 
     //Changes the players morale, clamped between 1 and 10
-    public static int ChangeMorale(int playerID, int change, bool replayed)
+    public static int ChangeMorale(int playerID, int change, bool replayed = false)
     {
         if (GetClubID(playerID) == Game.instance.ManagedClub[Game.instance.g_currUser].ClubID)
         {

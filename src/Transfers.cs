@@ -2923,7 +2923,7 @@ public class Transfers
                         Game.instance.g_clubdata_transferlist.Add(clubid, new ListInt());
                     }
                     Game.instance.g_clubdata_transferlist[clubid].Add(num7);
-                    clubPlayerList = clubPlayerList.Splice(j, 1);
+                    clubPlayerList.Splice(j, 1);
                     num3++;
                     flag = true;
                     break;
@@ -2947,7 +2947,7 @@ public class Transfers
                     if (Game.instance.Random.GetRand(rand) == 0)
                     {
                         Game.instance.g_clubdata_transferlist[clubid].Add(num8);
-                        clubPlayerList = clubPlayerList.Splice(k, 1);
+                        clubPlayerList.Splice(k, 1);
                         num4++;
                         flag = true;
                         break;
@@ -2972,7 +2972,7 @@ public class Transfers
                     if (Game.instance.Random.GetRand(rand) == 0)
                     {
                         Game.instance.g_clubdata_transferlist[clubid].Add(num9);
-                        clubPlayerList = clubPlayerList.Splice(l, 1);
+                        clubPlayerList.Splice(l, 1);
                         num5++;
                         flag = true;
                         break;
@@ -2997,7 +2997,7 @@ public class Transfers
                     if (Game.instance.Random.GetRand(rand) == 0)
                     {
                         Game.instance.g_clubdata_transferlist[clubid].Add(num10);
-                        clubPlayerList = clubPlayerList.Splice(m, 1);
+                        clubPlayerList.Splice(m, 1);
                         num6++;
                         flag = true;
                         break;
@@ -3378,12 +3378,13 @@ public class Transfers
                             continue;
                         }
 
-                        pendingTransfer.PlayersIn = pendingTransfer.PlayersIn.Splice(j, 1);
+                        pendingTransfer.PlayersIn.Splice(j, 1);
+                        break;
                     }
                 }
                 if (fromIndex != -1)
                 {
-                    list2 = list2.Splice(fromIndex, 1);
+                    list2.Splice(fromIndex, 1);
                 }
                 if (list2.Count == 0)
                 {

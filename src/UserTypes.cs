@@ -474,17 +474,14 @@ public class ES2UserType_LoanBid : ES2Type {
         }
     }
 }
-/// <summary>
-/// This type writes and reads no fields. Any data on ManagedAttributeChange is lost on save, and a
-/// loaded instance holds only what its constructor sets. The same holds for the other empty types
-/// below.
-/// </summary>
 public class ES2UserType_ManagedAttributeChange : ES2Type {
 
 	public ES2UserType_ManagedAttributeChange() : base(typeof(ManagedAttributeChange)){}
 
 	public override void Write(object obj, ES2Writer writer){
 		ManagedAttributeChange data = (ManagedAttributeChange)obj;
+		writer.Write(data.attrid);
+		writer.Write(data.change);
 	}
 
 	public override object Read(ES2Reader reader){
@@ -495,6 +492,8 @@ public class ES2UserType_ManagedAttributeChange : ES2Type {
 
 	public override void Read(ES2Reader reader, object c){
 		ManagedAttributeChange data = (ManagedAttributeChange)c;
+		data.attrid = reader.Read<System.Int32>();
+		data.change = reader.Read<System.Double>();
 	}
 }
 public class ES2UserType_ManagedAttributes : ES2Type {
@@ -503,6 +502,8 @@ public class ES2UserType_ManagedAttributes : ES2Type {
 
 	public override void Write(object obj, ES2Writer writer){
 		ManagedAttributes data = (ManagedAttributes)obj;
+		writer.Write(data.timestamp);
+		writer.Write(data.attributes);
 	}
 
 	public override object Read(ES2Reader reader){
@@ -513,6 +514,8 @@ public class ES2UserType_ManagedAttributes : ES2Type {
 
 	public override void Read(ES2Reader reader, object c){
 		ManagedAttributes data = (ManagedAttributes)c;
+		data.timestamp = reader.Read<System.DateTime>();
+		data.attributes = reader.ReadList<ManagedAttributeChange>();
 	}
 }
 public class ES2UserType_ManagedAttributesList : ES2Type {
@@ -521,6 +524,7 @@ public class ES2UserType_ManagedAttributesList : ES2Type {
 
 	public override void Write(object obj, ES2Writer writer){
 		ManagedAttributesList data = (ManagedAttributesList)obj;
+		writer.Write(data.List);
 	}
 
 	public override object Read(ES2Reader reader){
@@ -531,6 +535,7 @@ public class ES2UserType_ManagedAttributesList : ES2Type {
 
 	public override void Read(ES2Reader reader, object c){
 		ManagedAttributesList data = (ManagedAttributesList)c;
+		data.List = reader.ReadList<ManagedAttributes>();
 	}
 }
 public class ES2UserType_ManagedClub : ES2Type {
@@ -672,6 +677,10 @@ public class ES2UserType_ManagedClub : ES2Type {
         data.messages = reader.ReadList<Message>();
     }
 }
+/// <summary>
+/// ManagedFixture, ManagedRating and ManagedRatingList below write and read no fields: their data
+/// is lost on save, and a loaded instance holds only what its constructor sets.
+/// </summary>
 public class ES2UserType_ManagedFixture : ES2Type {
 
 	public ES2UserType_ManagedFixture() : base(typeof(ManagedFixture)){}
@@ -762,6 +771,15 @@ public class ES2UserType_ManagerData : ES2Type {
 
 	public override void Write(object obj, ES2Writer writer){
 		ManagerData data = (ManagerData)obj;
+		writer.Write(data.Forename);
+		writer.Write(data.Surname);
+		writer.Write(data.CountryDataID);
+		writer.Write(data.SpecialChars);
+		writer.Write(data.DateOfBirth);
+		writer.Write(data.ClubID);
+		writer.Write(data.PhotoFilename);
+		writer.Write(data.ManagerDataID);
+		writer.Write(data.CareerHistory);
 	}
 
 	public override object Read(ES2Reader reader){
@@ -772,6 +790,15 @@ public class ES2UserType_ManagerData : ES2Type {
 
 	public override void Read(ES2Reader reader, object c){
 		ManagerData data = (ManagerData)c;
+		data.Forename = reader.Read<System.String>();
+		data.Surname = reader.Read<System.String>();
+		data.CountryDataID = reader.Read<System.Int32>();
+		data.SpecialChars = reader.Read<System.Boolean>();
+		data.DateOfBirth = reader.Read<System.DateTime>();
+		data.ClubID = reader.Read<System.Int32>();
+		data.PhotoFilename = reader.Read<System.String>();
+		data.ManagerDataID = reader.Read<System.Int32>();
+		data.CareerHistory = reader.ReadList<CareerEntry>();
 	}
 }
 public class ES2UserType_ManagerList : ES2Type {

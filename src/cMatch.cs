@@ -827,7 +827,7 @@ public class cMatch {
 	/// Builds tactics from the squad, with pending changes overriding the current line-up and
 	/// instructions unless ignorePending is set.
 	/// </summary>
-	public cTactics getTeamTactics(string homeAway, bool ignorePending) {
+	public cTactics getTeamTactics(string homeAway, bool ignorePending = true) {
 		var team = teams[homeAway];
 		var squad = team.squad;
 		var seTeamInfo = squad.teamInfo;
@@ -1400,11 +1400,11 @@ public class cMatch {
 					switch (engineState) {
 					case 303:
 						var oTean__ = soccerEngine.otherTeam(managedTeam);
-						teams[oTean__].manageAITactics(oTean__, engineState);
+						this.teams[oTean__].manageAITactics(oTean__, engineState);
 						break;
 					case 405:
 						if (teamInPlay != managedTeam) {
-							teams[teamInPlay].manageAITactics(teamInPlay, engineState);
+							this.teams[teamInPlay].manageAITactics(teamInPlay, engineState);
 						}
 						break;
 					}

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class cPlayer
 {
+	public enum runType { INSTRUCTION = cTransition.EXACT_SPEED }
 	/// <summary>
 	/// Outcome of interceptPointGen. player0 reaches the ball first at step index0, and player1 is
 	/// an opponent contesting that point. When nobody reaches the ball, player0 is null and

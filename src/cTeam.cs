@@ -504,7 +504,7 @@ public class cTeam
             if (this.players.ContainsKey(i))
             {
                 player = playerCache[i];
-                savePlayers.Add(player.saveState());
+                savePlayers.Add(player.saveState(null));
             }
         }
 
@@ -1794,7 +1794,7 @@ public class cTeam
             player = this.players[match.playerOnBall];
             if (match.engineState == 62)
             {
-                result = player.processKeeperMakingSave();
+                result = player.processKeeperMakingSave(false);
             }
             else
             {

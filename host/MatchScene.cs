@@ -1,0 +1,82 @@
+// The "Match" scene of the host example: the pitch controller and the objects the match code looks up.
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+// PitchHolder (SeController), the overlay (MatchOverlay, its continue button, the possession bar,
+// the commentary box and the tutorial highlights), the match-day tutorial panel, the cameras and
+// the debug flags. Game types are found by name, as in Program.
+public static class MatchScene
+{
+	static readonly Assembly game = Assembly.Load("Game");
+
+	public static void Register()
+	{
+		SceneManager.RegisterScene("Match", Build);
+	}
+
+	static void Build()
+	{
+		GameObject canvas = new GameObject("OverlayCanvasMatch");
+		GameObject overlay = Child(canvas, "MatchOverlay");
+		overlay.AddComponent<Animator>();
+		Child(MakeButton(overlay, "EndContinueButton"), "Text").AddComponent<Text>();
+		GameObject possession = Child(overlay, "Last5Possesion");
+		Child(possession, "Away");
+		Child(possession, "Home");
+		Child(Child(overlay, "CommentryBox"), "Text").AddComponent<Text>();
+		Child(Child(overlay, "MatchDayTopPanel"), "TutorialControlsImage");
+		GameObject menu = Child(Child(overlay, "SideBarMatch"), "Menu");
+		Child(menu, "TutorialSideImage");
+		Child(menu, "TutorialTacticsImage");
+		Add(overlay, "MatchOverlay");
+
+		GameObject tutorial = Child(canvas, "Tutorial");
+		GameObject text = Child(tutorial, "TextContainer");
+		Child(text, "MainBody").AddComponent<Text>();
+		GameObject buttons = Child(text, "Buttons");
+		Child(MakeButton(buttons, "Button1"), "Text").AddComponent<Text>();
+		Child(MakeButton(buttons, "Button2"), "Text").AddComponent<Text>();
+		Child(MakeButton(text, "Continue"), "Text").AddComponent<Text>();
+		MakeButton(text, "ExitButton");
+		Component panel = Add(tutorial, "Tutorial");
+		if (panel != null)
+			panel.GetType().GetField("isMatchDayScene").SetValue(panel, true);
+		tutorial.SetActive(false);
+
+		GameObject anchor = Child(new GameObject("SceneManager"), "CameraAnchor");
+		Child(anchor, "GameCamera").AddComponent<Camera>().enabled = false;
+		GameObject introCamera = Child(anchor, "IntroCamera");
+		introCamera.AddComponent<Camera>();
+		Add(introCamera, "MatchCamera");
+		Add(new GameObject("debugMatchText"), "debugMatch");
+		Add(new GameObject("PitchHolder"), "SeController");
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject child = new GameObject(name);
+		child.transform.SetParent(parent.transform, false);
+		return child;
+	}
+
+	static GameObject MakeButton(GameObject parent, string name)
+	{
+		GameObject button = Child(parent, name);
+		button.AddComponent<Button>();
+		return button;
+	}
+
+	static Component Add(GameObject item, string component)
+	{
+		Type type = game.GetType(component);
+		if (type == null)
+		{
+			Console.WriteLine("host: the game has no " + component + " yet");
+			return null;
+		}
+		return item.AddComponent(type);
+	}
+}

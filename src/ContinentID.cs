@@ -1,0 +1,7 @@
+/// <summary>
+/// Continent numbers as CountryData.GetContinent returns them.
+/// </summary>
+public static class ContinentID
+{
+	public const int Europe = 1;
+}

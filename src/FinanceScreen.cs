@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The club finances screen (UI screen 1).
+/// </summary>
+public class FinanceScreen : MonoBehaviour
+{
+}

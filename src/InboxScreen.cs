@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The managed club's inbox on the overview screen ("OverviewInbox/InboxContainer" on desktop,
+/// "OverviewContainer3/Inbox" on mobile): one row per message, newest first, cloned from the
+/// hidden "InboxRow". A row opens the message and marks it read. It finds everything through
+/// UI.gameCanvas, so it also works as a plain object (OverviewScreen and UI create it with new).
+/// </summary>
+public class InboxScreen : MonoBehaviour
+{
+	public void DrawInboxScreen()
+	{
+		Game game = Game.instance;
+		Transform overview = UI.GetInstance().gameCanvas.transform.Find("overviewScreen");
+		Transform content = overview.Find(Game.isDesktop ? "OverviewInbox/InboxContainer/ScrollView/Content" : "OverviewContainer3/Inbox/ScrollView/Content");
+		GameObject template = content.Find("InboxRow").gameObject;
+		template.SetActive(false);
+		foreach (Transform child in content)
+		{
+			if (child.gameObject != template)
+				Destroy(child.gameObject);
+		}
+
+		List<Message> messages = game.ManagedClub[game.g_currUser].messages;
+		int unread = 0;
+		for (int i = messages.Count - 1; i >= 0; i--)
+		{
+			Message message = messages[i];
+			GameObject row = Instantiate(template, content, false);
+			row.transform.localScale = template.transform.localScale;
+			row.name = "Message " + i;
+			row.transform.Find("Date").GetComponent<Text>().text = message.Date.ToString("dd/MM/yyyy");
+			row.transform.Find("Text").GetComponent<Text>().text = message.Text;
+			row.transform.Find("Unread").gameObject.SetActive(!message.Read);
+			row.transform.Find("Important").gameObject.SetActive(message.Important);
+			row.GetComponent<Button>().onClick.AddListener(delegate { ShowMessage(message); });
+			row.SetActive(true);
+			if (!message.Read)
+				unread++;
+		}
+		if (!Game.isDesktop)
+			UI.GetInstance().UpdateCountBlob(overview.Find("Headers/InboxTab/InboxBlob").gameObject, unread);
+	}
+
+	// ModalController.rejectJobOffer redraws the inbox under this name.
+	public void DrawInbox() { DrawInboxScreen(); }
+
+	// The full text, with a button to the player or club the message is about (Message.InfoBoxType).
+	void ShowMessage(Message message)
+	{
+		GameObject modal = ModalController.Instance().showInboxMessageModal();
+		if (modal == null)
+			return;
+		message.Read = true;
+		DrawInboxScreen();
+		modal.transform.Find("BottomPanel/Date").GetComponent<Text>().text = message.Date.ToString("dd/MM/yyyy");
+		modal.transform.Find("BottomPanel/Text").GetComponent<Text>().text = message.FullText;
+		Transform info = modal.transform.Find("BottomPanel/InfoBtn");
+		info.gameObject.SetActive(message.InfoBoxType != 0);
+		info.GetComponent<Button>().onClick.AddListener(delegate
+		{
+			ModalController.Instance().CloseInboxMessageModal();
+			if (message.InfoBoxType == 1)
+				ModalController.Instance().ShowPlayerProfileModal(message.InfoBoxID1);
+			else
+				UI.GetInstance().DrawClubScreen(message.InfoBoxID1);
+		});
+	}
+}

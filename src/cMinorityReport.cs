@@ -1,0 +1,6 @@
+public class cMinorityReport {
+	public bool enabled;
+	public bool hasChanges;
+	public float startTime;
+	public float endTime;
+}

@@ -1,0 +1,4 @@
+public class cPlayerStats {
+	public float perf;
+	public float fitness;
+}
