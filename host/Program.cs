@@ -21,39 +21,49 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
+		Boot();
+		string line;
+		while ((line = Console.In.ReadLine()) != null && line.Trim() != "quit")
+			Command(line);
+		EngineLoop.Quit();
+		return 0;
+	}
+
+	// What Unity does at launch: the scenes are registered, the server stand-in runs, the main scene loads.
+	public static void Boot()
+	{
 		EngineLoop.Reset();
 		SceneManager.RegisterScene("SP_Generated_Scene", BuildMenuScene);
 		MatchScene.Register();
 		GameServer.Start();
 		SceneManager.LoadScene("SP_Generated_Scene");
 		Settle();
-		string line;
-		while ((line = Console.In.ReadLine()) != null && line.Trim() != "quit")
+	}
+
+	// One typed command, as a person's tap; click and call run frames until the game settles.
+	public static void Command(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, 2);
+		string rest = words.Length > 1 ? words[1].Trim() : string.Empty;
+		try
 		{
-			string[] words = line.Trim().Split(new[] { ' ' }, 2);
-			string rest = words.Length > 1 ? words[1].Trim() : string.Empty;
-			try
-			{
-				if (words[0] == "click")
-					Click(rest);
-				else if (words[0] == "call")
-					Call(rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
-				else if (words[0] == "frames")
-					EngineLoop.RunFrames(int.Parse(rest));
-				else if (words[0] == "dump")
-					Dump(rest);
-				else if (words[0].Length > 0)
-					Console.WriteLine("unknown command: " + words[0]);
-			}
-			catch (Exception e)
-			{
-				Console.WriteLine((e is TargetInvocationException && e.InnerException != null ? e.InnerException : e).ToString());
-			}
-			if (words[0] == "click" || words[0] == "call")
-				Settle();
+			if (words[0] == "click")
+				Click(rest);
+			else if (words[0] == "call")
+				Call(rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+			else if (words[0] == "frames")
+				EngineLoop.RunFrames(int.Parse(rest));
+			else if (words[0] == "dump")
+				Dump(rest);
+			else if (words[0].Length > 0)
+				Console.WriteLine("unknown command: " + words[0]);
 		}
-		EngineLoop.Quit();
-		return 0;
+		catch (Exception e)
+		{
+			Console.WriteLine((e is TargetInvocationException && e.InnerException != null ? e.InnerException : e).ToString());
+		}
+		if (words[0] == "click" || words[0] == "call")
+			Settle();
 	}
 
 	// The menu scene: screens, bars and modals are looked up (or instantiated) by the game under
@@ -62,6 +72,13 @@ public static class Program
 	{
 		foreach (string canvas in new[] { "SplashLoadingScreen", "GameCanvas", "OverlayCanvas" })
 			new GameObject(canvas) { isPlaceholder = true };
+		// The overview's facility boxes each hold five star images (OverviewScreen.PopulateIndividualFacility).
+		foreach (string box in new[] { "Training", "Scout", "Stadium", "Youth" })
+		{
+			Transform rating = GameObject.Find("GameCanvas").transform.Find("overviewScreen/OverviewContainer3/Facilities/FacilitiesContainer/" + box + "Container/Rating");
+			for (int i = 1; i <= 5; i++)
+				rating.Find("Star" + i).gameObject.AddComponent<Image>();
+		}
 		Add(new GameObject("AudioController"), "AudioController");
 		GameObject ui = new GameObject("UI");
 		Add(ui, "UI");
@@ -95,7 +112,7 @@ public static class Program
 	}
 
 	// The active object at a scene path; unlike Transform.Find it never makes placeholders.
-	static GameObject Lookup(string path)
+	public static GameObject Lookup(string path)
 	{
 		string[] names = path.Split('/');
 		foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())

@@ -426,7 +426,7 @@ namespace UnityEngine
 				foreach (Component c in t.go.components)
 					if (c is MonoBehaviour mb) live.Add(mb);
 			foreach (MonoBehaviour mb in live)
-				if (!mb.started && Runs(mb))
+				if (!mb.started && Runs(mb) && !Doomed(mb))
 				{
 					mb.started = true;
 					Send(mb, "Start");
@@ -476,6 +476,14 @@ namespace UnityEngine
 		}
 
 		static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.go.activeInHierarchy; }
+
+		// As in Unity, a behaviour destroyed before its first frame (e.g. in Awake) never starts.
+		static bool Doomed(MonoBehaviour mb)
+		{
+			for (Transform t = mb.go.tr; t != null; t = t.parent)
+				if (doomed.Exists(o => ReferenceEquals(o, t.go))) return true;
+			return doomed.Exists(o => ReferenceEquals(o, mb));
+		}
 
 		internal static void Guard(Action a)
 		{
