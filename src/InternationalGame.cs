@@ -1,6 +1,7 @@
 /// <summary>
 /// The national-team game that the World Cup classes (InterCupGroup, Assets.src.InternationalComp)
-/// play in: its own schedule and random stream, apart from the club game's.
+/// play in: its own schedule. Its draws run on the game's generator, which DrawNextRound reseeds
+/// and then restores through Game.instance.Random (Extensions.Shuffle draws from it).
 /// </summary>
 public class InternationalGame
 {
@@ -19,5 +20,8 @@ public class InternationalGame
 	}
 
 	public Schedule Schedule = new Schedule();
-	public RNG Random = new RNG();
+	public RNG Random
+	{
+		get { return Game.instance.Random; }
+	}
 }
