@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 // Builds the scenes, loads the menu scene and runs frames; a person's taps arrive as lines:
-//   click PATH                     invokes the Button on the active object at that scene path
+//   click PATH                     invokes the Button on the active object at that scene path (flips a Toggle)
 //   call Component.Method [args]   calls a public method on the first such component (or a static one)
 //   frames N                       runs N frames
 //   dump [PATH]                    prints the active objects under PATH (all roots if none) with texts
@@ -79,6 +79,15 @@ public static class Program
 			for (int i = 1; i <= 5; i++)
 				rating.Find("Star" + i).gameObject.AddComponent<Image>();
 		}
+		// The tactics screen's 11 pitch slots, 7 bench slots and 7 squad-list slots (TacticsScreen.DrawFormation, DrawSubs, PopulateSquadList).
+		Transform tactics = GameObject.Find("GameCanvas").transform.Find("tacticsScreen");
+		for (int i = 0; i < 11; i++)
+			tactics.Find("TacticPitch/Formation/Slot" + i);
+		for (int i = 0; i < 7; i++)
+		{
+			tactics.Find("SquadContainer/SubBench/Slot" + i);
+			tactics.Find("SquadContainer/SquadPanel/Slot" + i);
+		}
 		Add(new GameObject("AudioController"), "AudioController");
 		GameObject ui = new GameObject("UI");
 		Add(ui, "UI");
@@ -138,12 +147,16 @@ public static class Program
 	{
 		GameObject target = Lookup(path);
 		Button button = target == null ? null : Array.Find(target.GetComponentsInChildren<Button>(), b => b.gameObject == target);
-		if (button == null)
+		Toggle toggle = target == null ? null : Array.Find(target.GetComponentsInChildren<Toggle>(), t => t.gameObject == target);
+		Selectable tapped = button != null ? (Selectable)button : toggle;
+		if (tapped == null)
 			Console.WriteLine("no button at " + path);
-		else if (!button.interactable)
+		else if (!tapped.interactable)
 			Console.WriteLine("not interactable: " + path);
-		else
+		else if (button != null)
 			button.onClick.Invoke();
+		else
+			toggle.isOn = !toggle.isOn;
 	}
 
 	static void Call(string[] words)
