@@ -568,6 +568,8 @@ namespace UnityEngine
 					best = cur;
 				}
 			}
+			// A clone is never part of a scene, so a missing one is null, as in Unity.
+			if (Array.FindIndex(segs, bestDepth, s => s.EndsWith("(Clone)")) >= 0) return null;
 			if (best == null)
 			{
 				best = new GameObject(segs[0]) { isPlaceholder = true }.tr;
