@@ -35,6 +35,7 @@ public static class Program
 		EngineLoop.Reset();
 		SceneManager.RegisterScene("SP_Generated_Scene", BuildMenuScene);
 		MatchScene.Register();
+		BuildPrefabs();
 		GameServer.Start();
 		SceneManager.LoadScene("SP_Generated_Scene");
 		Settle();
@@ -84,6 +85,22 @@ public static class Program
 		Add(ui, "UI");
 		Add(ui, "Tutorial");
 		Add(new GameObject("GameContainer"), "Game");
+	}
+
+	// Prefabs whose own scripts wire their buttons (the stand-in's prefabs are blank): the name modals
+	// (UsernameChange reads the "UsernameInput" text) and the help modal with its two views.
+	static void BuildPrefabs()
+	{
+		foreach (string name in new[] { "Modals/UsernameModal", "Modals/ChangeNameModal" })
+		{
+			GameObject modal = Resources.Load<GameObject>(name);
+			modal.transform.Find("BottomPanel/ScrollView/InfoPanel/InputField/UsernameInput").gameObject.AddComponent<Text>();
+			Add(modal, "UsernameChange");
+		}
+		Transform help = Resources.Load<GameObject>("Modals/SubmitBugModal").transform;
+		Add(help.gameObject, "Help");
+		Add(help.Find("BottomPanel/ScrollView").gameObject, "HelpSubmitBugView");
+		Add(help.Find("BottomPanel/SupportTicketView").gameObject, "HelpSupportTicketView");
 	}
 
 	static void Add(GameObject item, string component)
