@@ -448,6 +448,7 @@ public partial class Game : MonoBehaviour
 		instance.ManagedProfile.CareerHistory[oldClubID].EndDate = Game.instance.CurrentDate;
 	
 		//update new club id career history
+		instance.ManagedProfile.clubID = managedClubDataId;
 		instance.ManagedProfile.CareerHistory.Add(managedClubDataId,
 			new CareerEntry(managedClubDataId, instance.CurrentDate, instance.g_season.SeasonID));
 	

@@ -108,6 +108,7 @@ public class UsernameChange : MonoBehaviour
 				{
 					Game.GetInstance().ManagedProfile.managerName = UsernameChange.previousUsername;
 				}
+				UI.GetInstance().UpdateTopBar();
 			}
 			if (GameObject.Find("SettingsModal"))
 			{
