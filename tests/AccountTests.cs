@@ -1,10 +1,27 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // The account and server features: manager name, free bonus pack, credits, purchases, job offers.
-public class AccountTests : GameTest
+public class AccountTests : GameTest, IDisposable
 {
+	// Each test signs in with an account of its own (set before the base class boots the game):
+	// the server stand-in keeps its accounts for the whole run.
+	readonly string user = NewAccount();
+
+	static string NewAccount()
+	{
+		string name = "account-" + Guid.NewGuid().ToString("N");
+		Environment.SetEnvironmentVariable("SM_USER", name);
+		return name;
+	}
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable("SM_USER", null);
+	}
+
 	const string Modals = "OverlayCanvas/modalPanel(Clone)/";
 	const string NameInput = "/BottomPanel/ScrollView/InfoPanel/InputField/";
 	const string Offer = Modals + "JobOffersModal(Clone)/BottomPanel/JobOffer1/";
@@ -157,6 +174,23 @@ public class AccountTests : GameTest
 		Assert.Equal(Game.CurrentDate, Game.ManagedProfile.CareerHistory[1].EndDate);
 		Assert.True(Game.ManagedProfile.CareerHistory.ContainsKey(club));
 		Assert.Equal(offered, Text("OverlayCanvas/TopBar/TeamName"));
+		Assert.Null(Program.Lookup(Modals + "JobOffersModal(Clone)"));
+	}
+
+	// An offer to a manager in work comes from a club rated above his own, within his level.
+	[Fact]
+	public void ARejectedJobOfferLeavesTheManagerWhereHeIs()
+	{
+		NewGame(70, 5);
+		Game.ManagerLevel = 20;
+		Program.Command("call ModalController.showJobOffersModal");
+		string offered = Text(Offer + "TitleBox/Title");
+		Tap(Modals + "JobOffersModal(Clone)/BottomPanel/ExitButton");
+
+		Assert.Equal(5, Game.ManagedClub[0].ClubID);
+		Message rejected = Game.ManagedClub[0].messages.Last(m => m.Type == 11);
+		Assert.Equal(offered, Club.GetName((int)rejected.Params[0]));
+		Assert.True(Club.GetAverageRating((int)rejected.Params[0]) > Club.GetAverageRating(5));
 		Assert.Null(Program.Lookup(Modals + "JobOffersModal(Clone)"));
 	}
 }
