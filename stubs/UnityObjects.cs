@@ -318,21 +318,12 @@ namespace UnityEngine
 				Transform next = cur.children.Find(c => c.go.name == seg);
 				if (next == null)
 				{
-					if (!cur.UnderPlaceholder) return null;
+					if (!cur.go.isPlaceholder) return null;
 					next = GameObject.Placeholder(seg, cur).tr;
 				}
 				cur = next;
 			}
 			return cur;
-		}
-		internal bool UnderPlaceholder
-		{
-			get
-			{
-				for (Transform t = this; t != null; t = t.parentT)
-					if (t.go.isPlaceholder) return true;
-				return false;
-			}
 		}
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
@@ -544,7 +535,8 @@ namespace UnityEngine
 			return list;
 		}
 
-		// GameObject.Find: active scene objects by name or path; a missing one becomes a placeholder.
+		// GameObject.Find: active scene objects by name or path; a missing one becomes a placeholder, except
+		// (null, as in Unity) a bare name, which the host's scene holds or code made, and a clone.
 		internal static GameObject Find(string path)
 		{
 			string[] segs = path.Trim('/').Split('/');
@@ -568,6 +560,7 @@ namespace UnityEngine
 					best = cur;
 				}
 			}
+			if (segs.Length == 1 || segs[segs.Length - 1].EndsWith("(Clone)")) return null;
 			if (best == null)
 			{
 				best = new GameObject(segs[0]) { isPlaceholder = true }.tr;
@@ -590,12 +583,14 @@ namespace UnityEngine
 					if (!ft.IsSubclassOf(typeof(Object)) || ft.IsAbstract || f.IsInitOnly || f.GetValue(c) != null
 						|| f.IsDefined(typeof(HideInInspector)) || f.IsDefined(typeof(NonSerializedAttribute)) || filling.Contains(ft)) continue;
 					object v;
-					if (ft == typeof(GameObject)) v = GameObject.Placeholder(f.Name, null);
-					else if (ft.IsSubclassOf(typeof(Component))) v = GameObject.Placeholder(f.Name, null).GetComponent(ft);
+					// The asset is named as the field, capitalised as prefabs are (modalPanel holds ModalPanel).
+					string asset = char.ToUpperInvariant(f.Name[0]) + f.Name.Substring(1);
+					if (ft == typeof(GameObject)) v = GameObject.Placeholder(asset, null);
+					else if (ft.IsSubclassOf(typeof(Component))) v = GameObject.Placeholder(asset, null).GetComponent(ft);
 					else
 					{
 						v = Activator.CreateInstance(ft, true);
-						((Object)v).name = f.Name;
+						((Object)v).name = asset;
 					}
 					f.SetValue(c, v);
 				}
