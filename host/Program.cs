@@ -10,7 +10,8 @@ using UnityEngine.UI;
 
 // Builds the scenes, loads the menu scene and runs frames; a person's taps arrive as lines:
 //   click PATH                     invokes the Button on the active object at that scene path
-//   call Component.Method [args]   calls a public method on the first such component (or a static one)
+//   call Component.Method [args]   calls a public method on the first such component (or a static one);
+//                                  args are values, scene paths or game data paths (see Argument)
 //   frames N                       runs N frames
 //   dump [PATH]                    prints the active objects under PATH (all roots if none) with texts
 //   quit                           stops (as does the end of input)
@@ -72,13 +73,27 @@ public static class Program
 	{
 		foreach (string canvas in new[] { "SplashLoadingScreen", "GameCanvas", "OverlayCanvas" })
 			new GameObject(canvas) { isPlaceholder = true };
-		// The overview's facility boxes each hold five star images (OverviewScreen.PopulateIndividualFacility).
-		foreach (string box in new[] { "Training", "Scout", "Stadium", "Youth" })
-		{
-			Transform rating = GameObject.Find("GameCanvas").transform.Find("overviewScreen/OverviewContainer3/Facilities/FacilitiesContainer/" + box + "Container/Rating");
-			for (int i = 1; i <= 5; i++)
-				rating.Find("Star" + i).gameObject.AddComponent<Image>();
-		}
+		// The overviews' facility boxes each hold five star images (OverviewScreen.PopulateIndividualFacility).
+		foreach (string screen in new[] { "overviewScreen", "unmanagedOverviewScreen" })
+			foreach (string box in new[] { "Training", "Scout", "Stadium", "Youth" })
+			{
+				Transform rating = GameObject.Find("GameCanvas").transform.Find(screen + "/OverviewContainer3/Facilities/FacilitiesContainer/" + box + "Container/Rating");
+				for (int i = 1; i <= 5; i++)
+					rating.Find("Star" + i).gameObject.AddComponent<Image>();
+			}
+		// The tutorial panel starts hidden; Tutorial.ShowTutorial shows it.
+		GameObject.Find("OverlayCanvas").transform.Find("Tutorial").gameObject.SetActive(false);
+		// The squad modal finds its rows by name (ModalController.ShowSquadModal): its list is a real
+		// object holding the row template, so a missing row is null as in Unity.
+		Transform squadList = Resources.Load<GameObject>("Modals/SquadModal").transform.Find("BottomPanel/SquadContainer/ScrollView/SquadPanel");
+		squadList.Find("PlayerRow");
+		squadList.gameObject.isPlaceholder = false;
+		// The best-team modals fill the eleven shirts of their pitch by child index (ModalController.7).
+		// The month's title is the top panel's Text, which its paging buttons set.
+		foreach (string modal in new[] { "Modals/TeamOfTheSeasonModal", "Modals/TeamoftheMonthModal" })
+			for (int i = 0; i < 11; i++)
+				Resources.Load<GameObject>(modal).transform.Find("BottomPanel/Pitch/Shirt" + i);
+		Resources.Load<GameObject>("Modals/TeamoftheMonthModal").transform.Find("TopPanel/Text").gameObject.AddComponent<Text>();
 		Add(new GameObject("AudioController"), "AudioController");
 		GameObject ui = new GameObject("UI");
 		Add(ui, "UI");
@@ -181,13 +196,34 @@ public static class Program
 		Console.WriteLine("no public " + words[0] + " taking " + (words.Length - 1) + " arguments");
 	}
 
+	// Plain values as typed; a GameObject by its scene path; other game data by a path of fields and
+	// [keys] from Game.instance (g_TeamOfTheMonth[3], g_matchday_nextfix), put into the one field of
+	// its type when the method takes a holder of it (MatchReportScreenStackOpts).
 	static object Argument(string text, Type type)
 	{
 		if (type.IsEnum)
 			return Enum.Parse(type, text);
 		if (type == typeof(object))
 			return int.TryParse(text, out int number) ? number : bool.TryParse(text, out bool flag) ? flag : (object)text;
-		return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+		if (type == typeof(GameObject))
+			return Lookup(text);
+		if (type.IsPrimitive || type == typeof(string) || type == typeof(DateTime))
+			return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+		object value = game.GetType("Game").GetField("instance").GetValue(null);
+		foreach (string part in text.Split('.'))
+		{
+			string[] name = part.Split('[', ']');
+			value = value.GetType().GetField(name[0]).GetValue(value);
+			if (name.Length > 1 && value is IDictionary table)
+				value = table[Convert.ChangeType(name[1], table.GetType().GetGenericArguments()[0], CultureInfo.InvariantCulture)];
+			else if (name.Length > 1)
+				value = ((IList)value)[int.Parse(name[1])];
+		}
+		if (value == null || type.IsInstanceOfType(value))
+			return value;
+		object holder = Activator.CreateInstance(type);
+		Array.Find(type.GetFields(), f => f.FieldType.IsInstanceOfType(value)).SetValue(holder, value);
+		return holder;
 	}
 
 	static void Dump(string path)
