@@ -86,11 +86,12 @@ public static partial class Constants
     }
 
     /// <summary>
-    /// Ids of UI.g_currentscreen / UI.CheckForAndCreateScreenIfNeeded.
+    /// Ids of UI.g_currentscreen / UI.CheckForAndCreateScreenIfNeeded; HOME is the start screen,
+    /// which Save.DeleteSaveGame redraws.
     /// </summary>
     public enum Screen
     {
-        HOME = 4,
+        HOME = 0,
         VIEW_TACTICS = 14
     }
 

@@ -171,7 +171,7 @@ public partial class ModalController : MonoBehaviour {
         if (Game.isDesktop) {
 
             if (GameObject.Find("OverlayCanvas/ModalPanel(Clone)/TeamoftheMonthModal_Desktop(Clone)") == null) {
-                GameObject prefab = Resources.Load<GameObject>("TeamOfTheMonthModal_Desktop");
+                GameObject prefab = Resources.Load<GameObject>("TeamoftheMonthModal_Desktop");
                 modal = DisplayModal(prefab, Translation.GetText("string-msg-team-of-month-title") + " - " + previousMonthDate.ToString("MMMM") + " " + previousMonthDate.ToString("yyyy"));
 
             }
@@ -182,7 +182,7 @@ public partial class ModalController : MonoBehaviour {
         }
         else {
             if (GameObject.Find("OverlayCanvas/ModalPanel(Clone)/TeamoftheMonthModal(Clone)") == null) {
-                GameObject prefab = Resources.Load<GameObject>("Modals/TeamOfTheMonthModal");
+                GameObject prefab = Resources.Load<GameObject>("Modals/TeamoftheMonthModal");
                 modal = DisplayModal(prefab, Translation.GetText("string-msg-team-of-month-title") + " - " + previousMonthDate.ToString("MMMM") + " " + previousMonthDate.ToString("yyyy"));
             }
             else {

@@ -605,12 +605,11 @@ public class OverviewScreen : MonoBehaviour
             awayTeamImg.gameObject.SetActive(true);
             noFixtures.gameObject.SetActive(false);
 
-            int yourTeamID = Game.GetCurrentUserClubID();
+            int yourTeamID = clubID;
             int opponentID = 0;
 
-            // clubid[0] is the home side, so matching it means the player is at home and the
-            // opponent is clubid[1]. Note this compares against the current user's club, not
-            // clubID.
+            // clubid[0] is the home side, so matching it means the club is at home and the
+            // opponent is clubid[1].
             if (nextFix.fixture.clubid[0] == yourTeamID)
             {
                 opponentID = nextFix.fixture.clubid[1];
