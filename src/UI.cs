@@ -161,6 +161,10 @@ public class UI : MonoBehaviour
 			stackOpts.Add(opts);
 		}
 		DrawScreen(screenID, opts);
+		// A tutorial stage that waits for this screen moves on when it opens.
+		Tutorial tutorial = getTutorialObject();
+		if (Tutorial.waitForScreen && screenID == Tutorial.screenIDForNextStage && tutorial.getEnableTutorial())
+			tutorial.GotoNextStage();
 	}
 
 	void DrawScreen(int screenID, object opts)
@@ -449,7 +453,15 @@ public class UI : MonoBehaviour
 	IEnumerator StartNewGame(int clubID)
 	{
 		yield return Game.instance.StartCoroutine(Game.instance.Init(clubID));
+		// As after loading a save (Save.LoadData): the traits offered at each level up.
+		ManagerTraits.fillLevelManagerTraits();
+		// A player's first game offers the tour (stage s1a); declining or ending it stores 0.
+		if (!PlayerPrefs.HasKey("showtutorial"))
+			PlayerPrefs.SetInt("showtutorial", 1);
+		Tutorial.currentStage = Tutorial.Stage.s1a;
 		DrawInGameUI();
+		if (getTutorialObject().getEnableTutorial())
+			getTutorialObject().DrawCurrentStage();
 	}
 
 	public void DrawInGameUI()
@@ -461,6 +473,10 @@ public class UI : MonoBehaviour
 		sideBar.SetActive(true);
 		topBar.GetComponent<TopBar>().Init();
 		SetupNavBar();
+		// The tutorial points at the bars and the overview, so it is set up once they exist.
+		CheckForAndCreateScreenIfNeeded((int)Screens.OVERVIEWSCREEN);
+		if (getTutorialObject().getEnableTutorial())
+			getTutorialObject().InitTutorial();
 		Game.instance.screenStack.Clear();
 		Game.instance.screenStackOpts.Clear();
 		ChangeScreen(Game.instance.matchReportVisible ? (int)Constants.Screens.MATCH_REPORT : (int)Screens.OVERVIEWSCREEN);
