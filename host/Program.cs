@@ -81,6 +81,16 @@ public static class Program
 				for (int i = 1; i <= 5; i++)
 					rating.Find("Star" + i).gameObject.AddComponent<Image>();
 			}
+		// The club transfer screens open on their first tab; each tab's list holds its hidden row
+		// template and hidden no-data note, in that order (ClubTransfersScreen.resetScreen).
+		foreach (string screen in new[] { "clubTransfersScreen", "worldClubTransfersScreen" })
+			foreach (string tab in new[] { "TransfersInContainer", "TransfersOutContainer", "LoanInContainer", "LoanOutContainer" })
+			{
+				Transform list = GameObject.Find("GameCanvas").transform.Find(screen + "/" + tab + "/ScrollView/TransferPanel");
+				list.Find("PlayerRow").gameObject.SetActive(false);
+				list.Find("NoPlayerInfo").gameObject.SetActive(false);
+				list.parent.parent.gameObject.SetActive(tab == "TransfersInContainer");
+			}
 		// The tutorial panel starts hidden; Tutorial.ShowTutorial shows it.
 		GameObject.Find("OverlayCanvas").transform.Find("Tutorial").gameObject.SetActive(false);
 		// The squad modal finds its rows by name (ModalController.ShowSquadModal): its list is a real
@@ -94,6 +104,8 @@ public static class Program
 			for (int i = 0; i < 11; i++)
 				Resources.Load<GameObject>(modal).transform.Find("BottomPanel/Pitch/Shirt" + i);
 		Resources.Load<GameObject>("Modals/TeamoftheMonthModal").transform.Find("TopPanel/Text").gameObject.AddComponent<Text>();
+		// The level-up modal carries the screen component that plays its particles.
+		Add(Resources.Load<GameObject>("Modals/LevelupModal"), "LevelUpScreen");
 		Add(new GameObject("AudioController"), "AudioController");
 		GameObject ui = new GameObject("UI");
 		Add(ui, "UI");
