@@ -22,7 +22,7 @@ public class AccountTests : GameTest, IDisposable
 		Environment.SetEnvironmentVariable("SM_USER", null);
 	}
 
-	const string Modals = "OverlayCanvas/modalPanel(Clone)/";
+	const string Modals = "OverlayCanvas/ModalPanel(Clone)/";
 	const string NameInput = "/BottomPanel/ScrollView/InfoPanel/InputField/";
 	const string Offer = Modals + "JobOffersModal(Clone)/BottomPanel/JobOffer1/";
 

@@ -11,8 +11,8 @@ using Xunit;
 // then taps reach it as the host's typed commands. Each test gets a fresh data folder, as a new phone.
 public abstract class GameTest
 {
-	protected const string WorldModal = "OverlayCanvas/modalPanel(Clone)/WorldSearchlModal(Clone)/BottomPanel";
-	protected const string ResultsModal = "OverlayCanvas/modalPanel(Clone)/WorldSearchlModalResults(Clone)/BottomPanel/SearchResults/ResultsContainer/ScrollView/Panel";
+	protected const string WorldModal = "OverlayCanvas/ModalPanel(Clone)/WorldSearchlModal(Clone)/BottomPanel";
+	protected const string ResultsModal = "OverlayCanvas/ModalPanel(Clone)/WorldSearchlModalResults(Clone)/BottomPanel/SearchResults/ResultsContainer/ScrollView/Panel";
 
 	protected GameTest()
 	{
