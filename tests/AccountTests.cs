@@ -4,25 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // The account and server features: manager name, free bonus pack, credits, purchases, job offers.
-public class AccountTests : GameTest, IDisposable
+public class AccountTests : GameTest
 {
-	// Each test signs in with an account of its own (set before the base class boots the game):
-	// the server stand-in keeps its accounts for the whole run.
-	readonly string user = NewAccount();
-
-	static string NewAccount()
-	{
-		string name = "account-" + Guid.NewGuid().ToString("N");
-		Environment.SetEnvironmentVariable("SM_USER", name);
-		return name;
-	}
-
-	public void Dispose()
-	{
-		Environment.SetEnvironmentVariable("SM_USER", null);
-	}
-
-	const string Modals = "OverlayCanvas/ModalPanel(Clone)/";
 	const string NameInput = "/BottomPanel/ScrollView/InfoPanel/InputField/";
 	const string Offer = Modals + "JobOffersModal(Clone)/BottomPanel/JobOffer1/";
 

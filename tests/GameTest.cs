@@ -11,12 +11,18 @@ using Xunit;
 // then taps reach it as the host's typed commands. Each test gets a fresh data folder, as a new phone.
 public abstract class GameTest
 {
-	protected const string WorldModal = "OverlayCanvas/ModalPanel(Clone)/WorldSearchlModal(Clone)/BottomPanel";
-	protected const string ResultsModal = "OverlayCanvas/ModalPanel(Clone)/WorldSearchlModalResults(Clone)/BottomPanel/SearchResults/ResultsContainer/ScrollView/Panel";
+	protected const string Modals = "OverlayCanvas/ModalPanel(Clone)/";
+	protected const string WorldModal = Modals + "WorldSearchlModal(Clone)/BottomPanel";
+	protected const string ResultsModal = Modals + "WorldSearchlModalResults(Clone)/BottomPanel/SearchResults/ResultsContainer/ScrollView/Panel";
+
+	// A new phone: its own data folder and its own account with the sign-in SDK (the server
+	// stand-in keeps its accounts for the whole run).
+	protected readonly string User = "player-" + Guid.NewGuid().ToString("N");
 
 	protected GameTest()
 	{
 		Environment.SetEnvironmentVariable("SM_DATA_DIR", Path.Combine(Path.GetTempPath(), "sm-test-" + Guid.NewGuid().ToString("N")));
+		Environment.SetEnvironmentVariable("SM_USER", User);
 		Restart();
 	}
 

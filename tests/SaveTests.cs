@@ -8,8 +8,8 @@ using Xunit;
 
 public class SaveTests : GameTest
 {
-	const string SaveModal = "OverlayCanvas/modalPanel(Clone)/SaveLoadModal(Clone)/BottomPanel";
-	const string Settings = "OverlayCanvas/modalPanel(Clone)/SettingsModal/BottomPanel/SettingsContents";
+	const string SaveModal = "OverlayCanvas/ModalPanel(Clone)/SaveLoadModal(Clone)/BottomPanel";
+	const string Settings = "OverlayCanvas/ModalPanel(Clone)/SettingsModal/BottomPanel/SettingsContents";
 
 	[Fact]
 	public void AGameSavedToASlotLoadsAfterARestartAsItWas()
@@ -38,8 +38,8 @@ public class SaveTests : GameTest
 		DateTime backup = Game.CurrentDate;
 		Tap("OverlayCanvas/TopBar/SettingsBtn");
 		Tap(Settings + "/Exit/Button");
-		Tap("OverlayCanvas/modalPanel(Clone)/ConfirmModal(Clone)/BottomPanel/ConfirmBtn");
-		Tap("OverlayCanvas/modalPanel(Clone)/CloudBackupModal(Clone)/BottomPanel/ConfirmBtn");
+		Tap("OverlayCanvas/ModalPanel(Clone)/ConfirmModal(Clone)/BottomPanel/ConfirmBtn");
+		Tap("OverlayCanvas/ModalPanel(Clone)/CloudBackupModal(Clone)/BottomPanel/ConfirmBtn");
 		Program.Command("frames 120");
 
 		Tap("GameCanvas/startScreen/LoadGameBtn");

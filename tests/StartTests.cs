@@ -7,7 +7,7 @@ public class StartTests : GameTest
 	public void StartScreenShowsAfterSignInWithTheStaticDataLoaded()
 	{
 		Assert.NotNull(Program.Lookup("GameCanvas/startScreen/NewGameBtn"));
-		Assert.Equal("player", UnityEngine.PlayerPrefs.GetString("prefusername"));
+		Assert.Equal(User, UnityEngine.PlayerPrefs.GetString("prefusername"));
 		Assert.Equal(16, Game.g_ClubData.Count(c => c.Value.CountryDataID == 42));
 		Assert.Equal("Longhe Dragons", Club.GetName(1));
 		Assert.Equal(22, Game.g_ClubPlayer[1].NumPlys);
