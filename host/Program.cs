@@ -79,6 +79,12 @@ public static class Program
 			for (int i = 1; i <= 5; i++)
 				rating.Find("Star" + i).gameObject.AddComponent<Image>();
 		}
+		// Each transfers tab's panel starts with its hidden row template and hidden no-data note
+		// (ClubTransfersScreen keeps its first two children).
+		foreach (string screen in new[] { "clubTransfersScreen", "worldClubTransfersScreen" })
+			foreach (string tab in new[] { "TransfersIn", "TransfersOut", "LoanIn", "LoanOut" })
+				foreach (string item in new[] { "PlayerRow", "NoPlayerInfo" })
+					GameObject.Find("GameCanvas").transform.Find(screen + "/" + tab + "Container/ScrollView/TransferPanel/" + item).gameObject.SetActive(false);
 		Add(new GameObject("AudioController"), "AudioController");
 		GameObject ui = new GameObject("UI");
 		Add(ui, "UI");
