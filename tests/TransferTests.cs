@@ -23,12 +23,12 @@ public class TransferTests : GameTest
 	static void ContinueToNextMarketDay()
 	{
 		DateTime next = Game.CurrentDate.Date.AddDays(Game.CurrentDate.Hour < 9 ? 0 : 1).AddHours(9);
+		Game.debugFast2DPitchEngine = true;
 		for (int i = 0; i < 10 && Game.CurrentDate < next; i++)
 		{
 			Continue();
 			if (Program.Lookup("PitchHolder") == null)
 				continue;
-			Game.debugFast2DPitchEngine = true;
 			SeController pitch = Program.Lookup("PitchHolder").GetComponent<SeController>();
 			FieldInfo fullTime = typeof(SeController).GetField("fullTime", BindingFlags.NonPublic | BindingFlags.Instance);
 			for (int f = 0; f < 100 && !(bool)fullTime.GetValue(pitch); f++)
@@ -91,6 +91,7 @@ public class TransferTests : GameTest
 		OpenClubTransfers();
 		Assert.Equal(Club.GetName(seller), Row("TransfersIn", player, "ClubToFrom"));
 		Assert.Equal(Helpers.GetValueText(fee, true), Row("TransfersIn", player, "PlayerValue"));
+		Assert.Null(Program.Lookup(ClubTransfers + "TransfersInContainer/ScrollView/TransferPanel/NoPlayerInfo"));
 	}
 
 	// Terms agreed, but fee and signing fee would leave no money: the deal stops (16) with a notice.
@@ -100,7 +101,7 @@ public class TransferTests : GameTest
 		NewGame(70, 1);
 		int player = ListedPlayer();
 		int seller = Player.GetClubID(player);
-		Call("Transfers.placeTransferBid 1 " + player + " " + (int)(Game.ManagedClub[0].Balance + 1000000));
+		Call("Transfers.placeTransferBid 1 " + player + " " + (int)(2 * Game.ManagedClub[0].Balance));
 		ContinueToNextMarketDay();
 		Assert.True(HasMessage(201, player));
 		Call("Transfers.confirmContractOffer " + player + " 0 " + 2 * Transfers.getPlayerWageDemands(player, 1, DateTime.MinValue) + " 0 3 0 0");
