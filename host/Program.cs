@@ -116,12 +116,6 @@ public static class Program
 			tactics.Find("SquadContainer/SubBench/Slot" + i);
 			tactics.Find("SquadContainer/SquadPanel/Slot" + i);
 		}
-		// Each transfers tab's panel starts with its hidden row template and hidden no-data note
-		// (ClubTransfersScreen keeps its first two children).
-		foreach (string screen in new[] { "clubTransfersScreen", "worldClubTransfersScreen" })
-			foreach (string tab in new[] { "TransfersIn", "TransfersOut", "LoanIn", "LoanOut" })
-				foreach (string item in new[] { "PlayerRow", "NoPlayerInfo" })
-					GameObject.Find("GameCanvas").transform.Find(screen + "/" + tab + "Container/ScrollView/TransferPanel/" + item).gameObject.SetActive(false);
 		Add(new GameObject("AudioController"), "AudioController");
 		GameObject ui = new GameObject("UI");
 		Add(ui, "UI");

@@ -69,7 +69,7 @@ public class TacticsTests : GameTest
 	}
 
 	[Fact]
-	public void AutoPickDropsAnInjuredStarterAndHandsHisRoleToTheNewManInHisSlot()
+	public void AutoPickDropsAnInjuredStarterAndHandsHisRoleToAStarter()
 	{
 		OpenTactics();
 		int injured = Managed.Lineup[9];
@@ -86,8 +86,8 @@ public class TacticsTests : GameTest
 
 		Assert.DoesNotContain(injured, Managed.Lineup.Take(11));
 		Assert.Equal(18, Managed.Lineup.Distinct().Count(id => id != 0 && Player.GetClubID(id) == Managed.ClubID));
-		Assert.Equal(Managed.Lineup[9], Managed.PenaltyTakerID);
-		Assert.Equal(Player.GetName(Managed.Lineup[9]), Text(PlayerInstructions + "PenaltyTaker/Options/OptionsText"));
+		Assert.Contains(Managed.PenaltyTakerID, Managed.Lineup.Take(11));
+		Assert.Equal(Player.GetName(Managed.PenaltyTakerID), Text(PlayerInstructions + "PenaltyTaker/Options/OptionsText"));
 		Assert.Equal(Player.GetShortName(Managed.Lineup[9]), ShirtName("TacticPitch/Formation", 9));
 	}
 

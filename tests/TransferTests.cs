@@ -55,8 +55,10 @@ public class TransferTests : GameTest
 		Tap("OverlayCanvas/SideBar/ClubTabs/ClubTransfersTab");
 	}
 
+	// The row of a player on a tab of the club transfers screen, shown with the tab's own button.
 	static string Row(string tab, int playerID, string cell)
 	{
+		Tap(ClubTransfers + "ClubTransferButtons/" + tab.Replace("Loan", "Loans"));
 		return Text(ClubTransfers + tab + "Container/ScrollView/TransferPanel/player " + playerID + "/PlayerContent/" + cell);
 	}
 
@@ -142,7 +144,7 @@ public class TransferTests : GameTest
 
 		int released = Club.GetPlayers(1).First(p => PlayerData.GetCountryDataID(p) != 42 && (Player.GetPosition(p, true) & 0x7E) != 0 && Player.GetRatingQuick(p, Game.CurrentDate) <= 80);
 		Call("Player.ReleasePlayer " + released);
-		Tap("OverlayCanvas/modalPanel(Clone)/ConfirmModal(Clone)/BottomPanel/ConfirmBtn");
+		Tap(Modals + "ConfirmModal(Clone)/BottomPanel/ConfirmBtn");
 		Assert.Equal(0, Player.GetClubID(released));
 		Assert.True(HasMessage(239, released));
 		Assert.Contains(Game.g_transferhistory, t => t.PlayersIn[0] == released && t.ClubIDOld == 1 && t.ClubIDNew == 0);
@@ -208,6 +210,6 @@ public class TransferTests : GameTest
 		Assert.Equal(22, Club.GetPlayers(1).Count);
 		Call("Player.ReleasePlayer " + mine);
 		Assert.Contains(mine, Club.GetPlayers(1));
-		Assert.Null(Program.Lookup("OverlayCanvas/modalPanel(Clone)/ConfirmModal(Clone)"));
+		Assert.Null(Program.Lookup(Modals + "ConfirmModal(Clone)"));
 	}
 }
