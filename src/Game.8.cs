@@ -235,7 +235,8 @@ public partial class Game : MonoBehaviour {
 
         g_TeamOfTheMonth[year] = formation433;
 
-        if (CurrentDate >= awardsMaxDate)
+        // Sent once, by the first monthly awards (the 1st) after the season's games.
+        if (CurrentDate >= awardsMaxDate && CurrentDate.AddMonths(-1) < awardsMaxDate)
         {
             Messages.Add(1004, new object[] { formation433 } );
         }

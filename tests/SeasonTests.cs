@@ -60,8 +60,10 @@ public class SeasonTests : GameTest
 		Assert.NotEmpty(retired);
 		Assert.All(retired, p => Assert.True(PlayerData.HasRespawnedAnotherPlayer(p)));
 
-		// The month's awards reach the inbox once a day at most.
-		Assert.All(Game.ManagedClub[0].messages.Where(m => m.Type == 904 || m.Type == 1004).GroupBy(m => m.Type + " " + m.Date), sent => Assert.Single(sent));
+		// The team of the month reaches the inbox once a month at most, the team of the year once.
+		List<Message> awards = Game.ManagedClub[0].messages.Where(m => m.Type == 904 || m.Type == 1004).ToList();
+		Assert.All(awards.GroupBy(m => m.Type + " " + m.Date.ToString("yyyy-MM")), sent => Assert.Single(sent));
+		Assert.Single(awards, m => m.Type == 1004);
 	}
 
 	[Fact]
