@@ -92,8 +92,9 @@ public static class Program
 				list.Find("NoPlayerInfo").gameObject.SetActive(false);
 				list.parent.parent.gameObject.SetActive(tab == "TransfersInContainer");
 			}
-		// The tutorial panel starts hidden; Tutorial.ShowTutorial shows it.
+		// The tutorial panel and the loading spinner start hidden; the game shows them.
 		GameObject.Find("OverlayCanvas").transform.Find("Tutorial").gameObject.SetActive(false);
+		GameObject.Find("OverlayCanvas").transform.Find("LoadSpinner").gameObject.SetActive(false);
 		// The squad modal finds its rows by name (ModalController.ShowSquadModal): its list is a real
 		// object holding the row template, so a missing row is null as in Unity.
 		Transform squadList = Resources.Load<GameObject>("Modals/SquadModal").transform.Find("BottomPanel/SquadContainer/ScrollView/SquadPanel");
