@@ -40,7 +40,8 @@ public static class Program
 		Settle();
 	}
 
-	// One typed command, as a person's tap; click and call run frames until the game settles.
+	// One typed command, as a person's tap; click and call run frames until the game settles (a live
+	// match plays on to full time).
 	public static void Command(string line)
 	{
 		string[] words = line.Trim().Split(new[] { ' ' }, 2);
@@ -100,15 +101,40 @@ public static class Program
 		return game.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name) ?? typeof(GameObject).Assembly.GetType("UnityEngine.UI." + name);
 	}
 
-	// Runs frames while something loads (the splash or the spinner shows): at least 30, at most 1500.
+	// Runs frames while something loads (the splash or the spinner shows): at least 30, at most 1500;
+	// a live match plays on to full time (at most 30000).
 	static void Settle()
 	{
-		for (int i = 0; i < 1500; i++)
+		for (int i = 0; i < 30000; i++)
 		{
 			EngineLoop.RunFrame();
-			if (i >= 30 && Lookup("SplashLoadingScreen") == null && Lookup("OverlayCanvas/LoadSpinner") == null)
+			bool loading = Lookup("SplashLoadingScreen") != null || Lookup("OverlayCanvas/LoadSpinner") != null;
+			if (i >= 30 && (!loading || i >= 1500) && !MatchOn())
 				return;
 		}
+	}
+
+	// From kick-off (Matchday's flowpos 2: the Match scene loads, then plays) to the full-time
+	// whistle, unless the tutorial holds the match; and from the full-time continue button until
+	// the main screens are back.
+	static bool MatchOn()
+	{
+		object game = GameType("Game").GetField("instance").GetValue(null);
+		if (game == null || (bool)Field(game, "ReturningFromMatchday"))
+			return game != null;
+		if ((int)Field(game, "g_matchday_flowpos") != 2)
+			return false;
+		GameObject pitch = Lookup("PitchHolder");
+		Component controller = pitch == null ? null : pitch.GetComponent(GameType("SeController"));
+		object engine = controller == null ? null : Field(controller, "soccerEngine");
+		if (engine == null)
+			return true;
+		return (int)Field(Field(engine, "match"), "finished") != 1 && !(bool)Field(controller, "tutorialShown");
+	}
+
+	static object Field(object owner, string name)
+	{
+		return owner.GetType().GetField(name).GetValue(owner);
 	}
 
 	// The active object at a scene path; unlike Transform.Find it never makes placeholders.
