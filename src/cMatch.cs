@@ -1942,7 +1942,7 @@ public class cMatch {
 		soccerEngine.rand.setSeed(seedValue);
 
 		// get first team in order of changes needed
-		if (testedPendingInstructions.ContainsKey(startTeam)) {
+		if (startTeam != null && testedPendingInstructions.ContainsKey(startTeam)) {
 			var settings = testedPendingInstructions[startTeam];
 
 			if (halfStart) {

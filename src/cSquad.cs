@@ -167,6 +167,7 @@ public class cSquad {
 	public void sendOff(int playerNum, float time) {
 		if (!sentOff.ContainsKey(playerNum)) {
 			sentOff[playerNum] = time;
+			coverGoal(playerNum, time);
 		}
 	}
 
@@ -175,6 +176,28 @@ public class cSquad {
 		cInjuries injuries = soccerEngine.injuries;
 		if (injuries.isMatchEnding(injuries.data[injID]) && !injuredOff.ContainsKey(playerNum)) {
 			injuredOff[playerNum] = time;
+			coverGoal(playerNum, time);
+		}
+	}
+
+	// The keeper's slot (the engine's teamPos[1]) is never left empty: when its holder leaves the
+	// pitch, the outfield player in the last starting slot still on it takes his place in goal.
+	void coverGoal(int playerNum, float time) {
+		if (currentLineUp[playerNum] != 1) {
+			return;
+		}
+		for (int slot = numStarting; slot > 1; slot--) {
+			int p = System.Array.IndexOf(currentLineUp, slot);
+			if (p > 0 && isAvailable(p)) {
+				cChanges cover = new cChanges();
+				cover.time = time;
+				cover.lineUp = (int[])currentLineUp.Clone();
+				cover.lineUp[p] = 1;
+				cover.lineUp[playerNum] = slot;
+				cover.inst = currentInst;
+				insertLog(cover);
+				return;
+			}
 		}
 	}
 
@@ -269,13 +292,17 @@ public class cSquad {
 		cChanges changes = pending;
 		pending = null;
 		changes.time = time;
+		insertLog(changes);
+		return changes;
+	}
+
+	void insertLog(cChanges changes) {
 		int i = log.Count;
-		while (i > 1 && log[i - 1].time > time) {
+		while (i > 1 && log[i - 1].time > changes.time) {
 			i--;
 		}
 		log.Insert(i, changes);
 		update(currentTime);
-		return changes;
 	}
 
 	public cInstructions getCurrentInst() {

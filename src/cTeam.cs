@@ -6171,7 +6171,7 @@ public class cTeam
             v3d velocity = p.getVelocity(0);
             float velocityMag = v3d.length(velocity);
             float distance = velocityMag * velocityMag / (2 * secondsBeforeStop) + randDist;
-            v3d pos = v3d.add(p.getPosition(0f), v3d.scale(velocity, distance / velocityMag, false), false);
+            v3d pos = v3d.add(p.getPosition(0f), v3d.scale(velocity, velocityMag > 0 ? distance / velocityMag : 0, false), false);
             match.clampToPitch(pos, -2f);
             minT = p.move(pos, 1, 0f, 0f, 0f);
             p.runFromFormation = true;

@@ -237,10 +237,11 @@ public class p3d {
 		return list;
 	}
 
-	// Indices after the kick point of the points low enough to be played (below the header
+	// Indices of the kick point (0: never empty, so shoot reads its last entry; a shot's block
+	// counts only past it) and of the points after it low enough to be played (below the header
 	// height), and on the pitch unless offPitch.
 	public static List<int> prunePoints(v3d[] points, int count, bool offPitch) {
-		List<int> result = new List<int>();
+		List<int> result = new List<int> { 0 };
 		for (int i = 1; i < count; i++) {
 			if (points[i].vz < cMatchSetup.HEADER_HEIGHT && (offPitch || onPitch(points[i]))) {
 				result.Add(i);

@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MatchTests : GameTest
+{
+	const string EndContinue = "OverlayCanvasMatch/MatchOverlay/EndContinueButton";
+
+	// Continue until the managed club's first match has been played live to full time.
+	static SeController PlayFirstMatch()
+	{
+		NewGame(70, 1);
+		Game.debugFast2DPitchEngine = true;
+		for (int i = 0; i < 6 && Program.Lookup("PitchHolder") == null; i++)
+			Continue();
+		return Program.Lookup("PitchHolder").GetComponent<SeController>();
+	}
+
+	// The engine of the first fixture in the managed club's schedule, built as the Match scene does.
+	static cSoccerEngine Engine(int seed)
+	{
+		NewGame(70, 1);
+		Fixture fixture = Game.g_season.Schedule.schedule.List.SelectMany(set => set.Fixtures).First(f => Fixture.IsFixtureForClub(f, 1));
+		Game.PreFixture(fixture, fixture.Time);
+		Game.LoadFixtureToSE(fixture, fixture.Time, seed);
+		cSoccerEngine engine = new cSoccerEngine(new GameObject("Pitch").AddComponent<SeController>(), seed);
+		engine.match.enableMinorityReport(false);
+		return engine;
+	}
+
+	static float Play(cSoccerEngine engine, float from, float to)
+	{
+		float t = from;
+		while (t < to && engine.match.finished != 1)
+		{
+			if (engine.match.engineState == 212)
+				engine.match.halfTimeRun = true;
+			t = engine.match.update(t + 5, true);
+		}
+		return t;
+	}
+
+	[Fact]
+	public void ContinuePlaysTheManagedFixtureLiveAndKeepsTheEnginesResult()
+	{
+		SeController controller = PlayFirstMatch();
+		Fixture fixture = Game.g_matchday_nextfix;
+		cMatchStats stats = controller.soccerEngine.matchStats;
+		Assert.Equal(1, controller.soccerEngine.match.finished);
+		Assert.NotNull(Program.Lookup(EndContinue));
+		Assert.Equal(new[] { stats.teams["home"].score, stats.teams["away"].score }, fixture.score);
+		Assert.Equal(fixture.score.Sum(), fixture.goal.Count);
+		SeFixtureInfo.SeFixtureInfoTeamData[] sides = { Game.g_fixInfo.fixtureInfo.home, Game.g_fixInfo.fixtureInfo.away };
+		string[] scorers = new[] { "home", "away" }.SelectMany((side, i) => stats.teams[side].scorerInfo.SelectMany(s => s.Value.Select(goal => sides[i].players[s.Key].id + "@" + (int)Mathf.Ceil(goal.time / 60f)))).OrderBy(s => s).ToArray();
+		Assert.Equal(scorers, fixture.goal.Select(g => g.playerid + "@" + g.time).OrderBy(s => s).ToArray());
+		float possession = stats.teams["home"].poss / (stats.teams["home"].poss + stats.teams["away"].poss);
+		Assert.Equal(Math.Round(possession * 100), fixture.possession[0]);
+		Assert.Equal(100, fixture.possession.Sum());
+		// The other fixtures of that hour were quick-played.
+		Assert.All(Game.g_season.Schedule.schedule.List.SelectMany(set => set.Fixtures).Where(f => f.Time == fixture.Time), f => Assert.NotEqual(0, f.possession[0]));
+
+		Tap(EndContinue);
+		Assert.Equal("SP_Generated_Scene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Assert.Equal(fixture.score[0] + " - " + fixture.score[1], Text("GameCanvas/matchReportScreen/Header/Score"));
+		Continue();
+		Assert.Equal(0, Game.g_matchday_flowpos);
+		Assert.False(Game.timeLocked);
+	}
+
+	[Fact]
+	public void AKeeperSentOffIsReplacedInGoalByAnOutfieldPlayer()
+	{
+		cSoccerEngine engine = Engine(7);
+		float t = Play(engine, 0, 600);
+		while (engine.match.teamInPlay != "away" || engine.match.nextTeamInPlay != "away")
+			t = engine.match.update(t + 1, true);
+		cSquad squad = engine.match.squads["home"];
+		int keeper = Array.IndexOf(squad.currentLineUp, 1);
+		// As the card state does, while the away side has the ball; the states played ahead are redone.
+		squad.sendOff(keeper, engine.match.time);
+		engine.match.rollback = true;
+		engine.match.update(t, true);
+		Play(engine, t, t + 900);
+		int inGoal = Array.IndexOf(squad.currentLineUp, 1);
+		Assert.NotEqual(keeper, inGoal);
+		Assert.True(squad.isAvailable(inGoal));
+		Assert.Equal(inGoal, engine.match.teams["home"].teamPos[1].playerNum);
+	}
+
+	[Fact]
+	public void ATacticsRequestThatChangesNothingIsDroppedAtTheNextStoppage()
+	{
+		cSoccerEngine engine = Engine(3);
+		float t = Play(engine, 0, 600);
+		engine.match.setTeamTactics(engine.match.getTeamTactics("home"), "home");
+		Play(engine, t, t + 600);
+		Assert.False(engine.match.squads["home"].hasPendingInstructions());
+		Assert.Equal(0, engine.match.squads["home"].subsMade);
+	}
+
+	[Fact]
+	public void AShotFromTheGoalLineIsPlayed()
+	{
+		cSoccerEngine engine = Engine(11);
+		cTeam team = engine.match.teams["home"];
+		cPlayer striker = team.teamPos[10];
+		engine.match.ball.player = null;
+		engine.match.ball.move(new v3d(51.4f * team.goalDirection, 0, 0));
+		cPlayResult result = striker.shoot(new System.Collections.Generic.Dictionary<string, object>());
+		Assert.True(result.t > 0);
+	}
+
+	[Fact]
+	public void PlayersStandingAtTheWhistleStayOnTheirSpot()
+	{
+		cSoccerEngine engine = Engine(5);
+		cTeam team = engine.match.teams["home"];
+		cPlayer still = team.teamPos[1];
+		v3d spot = still.getPosition(0);
+		still.run = new cRun(spot, new v3d(0, 0, 0));
+		still.prepareNextState(0, 1);
+		team.standstill(null, 10f);
+		v3d after = still.getPosition(1);
+		Assert.Equal(spot.vx, after.vx, 3);
+		Assert.Equal(spot.vy, after.vy, 3);
+	}
+}
