@@ -178,11 +178,11 @@ public partial class Game : MonoBehaviour
 
                         // Balance is adjusted once per weekly sheet, after every cost line above
                         // has been filled in, so this must stay below them.
-                        ManagedClub[g_currUser].Balance -= wages - ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].StaffWages
-                                                           - ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].TrainingGround
-                                                           - ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].YouthAcademy
-                                                           - ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].Administration
-                                                           - ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].Overheads;
+                        ManagedClub[g_currUser].Balance -= wages + ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].StaffWages
+                                                           + ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].TrainingGround
+                                                           + ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].YouthAcademy
+                                                           + ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].Administration
+                                                           + ManagedClub[g_currUser].BalanceSheet[ManagedClub[g_currUser].CurrentBalanceSheet].Overheads;
 
                         //
                         // run the income for the club (where theres no home game...

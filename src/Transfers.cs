@@ -2132,7 +2132,7 @@ public class Transfers
         int num2 = 0;
         int seed = Game.instance.Random.GetSeed();
         Game.instance.Random.SetSeed(clubid + num);
-        int num3 = Game.instance.g_PlayerData_NextPlayerID - Game.instance.Random.GetRand(1000, 2000);
+        int num3 = Math.Max(1, Game.instance.g_PlayerData_NextPlayerID - Game.instance.Random.GetRand(1000, 2000));
         for (int i = num3; i < Game.instance.g_PlayerData_NextPlayerID; i++)
         {
             if (!PlayerData.HasRespawnedAnotherPlayer(i) && (num == 0 || (PlayerData.GetPosition(i) & num) > 0) && Player.GetPotential(i) < 80)
@@ -6229,7 +6229,7 @@ public class Transfers
         int num = 0;
         int num2 = 0;
         int countryDataID = Club.GetCountryDataID(clubId);
-        int num3 = Game.instance.g_PlayerData_NextPlayerID - Game.instance.Random.GetRand(3000, 4000);
+        int num3 = Math.Max(1, Game.instance.g_PlayerData_NextPlayerID - Game.instance.Random.GetRand(3000, 4000));
         for (int i = num3; i < Game.instance.g_PlayerData_NextPlayerID; i++)
         {
             if ((position != 0 && (PlayerData.GetPosition(i) & position) <= 0) || PlayerData.HasRespawnedAnotherPlayer(i))

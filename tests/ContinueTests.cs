@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+public class ContinueTests : GameTest
+{
+	const string EndContinue = "OverlayCanvasMatch/MatchOverlay/EndContinueButton";
+
+	static ManagedClub Club1 => Game.ManagedClub[0];
+
+	// Continue as a player does: the top bar's button, or the full-time button after a live match.
+	static void Advance()
+	{
+		if (Program.Lookup(EndContinue) != null)
+			Tap(EndContinue);
+		else
+			Continue();
+	}
+
+	[Fact]
+	public void TwoWeeksOfContinueRunTheDaysProcesses()
+	{
+		TextWriter console = Console.Error;
+		StringWriter errors = new StringWriter();
+		Console.SetError(errors);
+		try
+		{
+			NewGame(70, 1);
+			Game.debugFast2DPitchEngine = true;
+			Tap("GameCanvas/overviewScreen/OverviewContainer3/Facilities/FacilitiesContainer/TrainingContainer");
+			Tap("GameCanvas/trainingScreen/TrainingDrillsContainer/SlotInfo/AutoPickBasicBtn");
+			DateTime start = Game.CurrentDate;
+			int messages = Club1.messages.Count;
+			int sheets = Club1.BalanceSheet.Count;
+			// Two weeks and a bit: up to the scheduled "first match next week" message (17 March).
+			for (int i = 0; i < 40 && Game.CurrentDate < new DateTime(2018, 3, 18); i++)
+			{
+				DateTime before = Game.CurrentDate;
+				Advance();
+				Assert.InRange((Game.CurrentDate - before).TotalHours, 0, 72);
+			}
+			Assert.True(Game.CurrentDate >= new DateTime(2018, 3, 18));
+			Assert.Equal(Game.CurrentDate.ToString("dd/MM/yyyy HH:mm"), Text("OverlayCanvas/TopBar/Date"));
+			Assert.Equal(sheets + 3, Club1.BalanceSheet.Count);
+			Assert.Equal(Club.GetWages(1), Club1.BalanceSheet.Last().PlayerWages);
+			Assert.True(Game.g_LastTrainingReport.lastTrainingRun > start);
+			Assert.NotEmpty(Game.g_LastTrainingReport.lastAttributeChanges);
+			Assert.Contains(Club1.messages.Skip(messages), m => m.Type == 17);
+			Assert.Contains(Game.g_season.Schedule.schedule.List.SelectMany(set => set.Fixtures), f => Fixture.IsFixtureForClub(f, 1) && f.possession[0] != 0);
+		}
+		finally
+		{
+			Console.SetError(console);
+		}
+		Assert.Equal(string.Empty, errors.ToString());
+	}
+
+	[Fact]
+	public void SaturdayChargesTheWeeksWagesAndCostsAgainstItsIncome()
+	{
+		NewGame(70, 1);
+		// While time is locked, Continue runs the processes of the current hour once.
+		Game.CurrentDate = new DateTime(2018, 3, 3, 1, 0, 0);
+		Game.timeLocked = true;
+		double balance = Club1.Balance;
+		Continue();
+		BalanceSheet week = Club1.BalanceSheet.Last();
+		double costs = week.PlayerWages + week.StaffWages + week.TrainingGround + week.YouthAcademy + week.Administration + week.Overheads;
+		double income = week.SeasonTicketReceipts + week.TVRevenue + week.Sponsor + week.Merchandise + week.OtherIncome;
+		Assert.True(week.StaffWages > 0);
+		Assert.Equal(balance + income - costs, Club1.Balance, 3);
+	}
+
+	[Fact]
+	public void AFirstTeamPlayerBackFromInjuryStopsContinueAtThePhysioRound()
+	{
+		NewGame(70, 1);
+		Game.debugFast2DPitchEngine = true;
+		int player = Club1.Lineup[0];
+		InjuredPlayers injured = Game.g_injuredPlayers;
+		injured.InjuryStart.Add(player, new ListDate());
+		injured.InjuryEnd.Add(player, new ListDate());
+		injured.InjuryType.Add(player, new ListInt());
+		injured.InjuryStart[player].Add(Game.CurrentDate);
+		injured.InjuryEnd[player].Add(Game.CurrentDate.AddDays(2));
+		injured.InjuryType[player].Add(InjuriesData.GetInjuryIDsFromLength(2)[0]);
+		Player.GetStatus(player).firstTeam = true;
+		for (int i = 0; i < 10 && Player.IsInjured(player, Game.CurrentDate); i++)
+			Advance();
+		Assert.False(Player.IsInjured(player, Game.CurrentDate));
+		Assert.Equal(new DateTime(2018, 3, 4, 8, 0, 0), Game.CurrentDate);
+	}
+
+	[Fact]
+	public void AComputerClubThatSellsItsKeepersGetsAYoungOneRespawned()
+	{
+		NewGame(70, 1);
+		int[] keepers = Club.GetPlayers(2).Where(p => (Player.GetPosition(p) & 1) != 0).ToArray();
+		foreach (int keeper in keepers)
+			Transfers.transferPlayer(keeper, 2, 3, 100000);
+		int[] now = Club.GetPlayers(2).Where(p => (Player.GetPosition(p) & 1) != 0).ToArray();
+		Assert.NotEmpty(now);
+		Assert.Empty(now.Intersect(keepers));
+	}
+}
