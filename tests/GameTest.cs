@@ -58,8 +58,9 @@ public abstract class GameTest
 		Program.Command("click " + path);
 	}
 
-	// Start screen -> New Game -> Asia -> China -> league -> club -> Manage.
-	protected static void NewGame(int leagueId = 70, int clubId = 1)
+	// Start screen -> New Game -> Asia -> China -> league -> club -> Manage; the tour that a first
+	// game offers is declined unless asked for.
+	protected static void NewGame(int leagueId = 70, int clubId = 1, bool tour = false)
 	{
 		Tap("GameCanvas/startScreen/NewGameBtn");
 		Tap("GameCanvas/worldScreen/ContinentsContainer/world/asia");
@@ -68,6 +69,8 @@ public abstract class GameTest
 		Tap(ResultsModal + "/Club" + clubId);
 		Tap("GameCanvas/clubScreen/ManageBtn");
 		Assert.Equal(clubId, Game.ManagedClub[0].ClubID);
+		if (!tour && Program.Lookup("OverlayCanvas/Tutorial/TextContainer/Buttons/Button2") != null)
+			Tap("OverlayCanvas/Tutorial/TextContainer/Buttons/Button2");
 	}
 
 	protected static void Continue()

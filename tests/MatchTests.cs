@@ -17,13 +17,14 @@ public class MatchTests : GameTest
 		return Program.Lookup("PitchHolder").GetComponent<SeController>();
 	}
 
-	// The engine of the first fixture in the managed club's schedule, built as the Match scene does.
+	// The engine of the first fixture in the managed club's schedule, built in the Match scene as its pitch does.
 	static cSoccerEngine Engine(int seed)
 	{
 		NewGame(70, 1);
 		Fixture fixture = Game.g_season.Schedule.schedule.List.SelectMany(set => set.Fixtures).First(f => Fixture.IsFixtureForClub(f, 1));
 		Game.PreFixture(fixture, fixture.Time);
 		Game.LoadFixtureToSE(fixture, fixture.Time, seed);
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Match");
 		cSoccerEngine engine = new cSoccerEngine(new GameObject("Pitch").AddComponent<SeController>(), seed);
 		engine.match.enableMinorityReport(false);
 		return engine;

@@ -76,7 +76,7 @@ public class ScreenTests : GameTest
 	[Fact]
 	public void TutorialStagesMoveOnThroughContinueAndTheScreensTheyWaitFor()
 	{
-		NewGame(70, 1);
+		NewGame(70, 1, tour: true);
 		Assert.Equal("Welcome to Longhe Dragons! Would you like a quick tour of the game?", Text(Tour + "MainBody"));
 		Tap(Tour + "Buttons/Button1");
 		Assert.Equal("This is your overview screen. It shows everything happening at your club.", Text(Tour + "MainBody"));
@@ -104,11 +104,11 @@ public class ScreenTests : GameTest
 	[Fact]
 	public void DecliningTheTourKeepsItOffForLaterGames()
 	{
-		NewGame(70, 1);
+		NewGame(70, 1, tour: true);
 		Tap(Tour + "Buttons/Button2");
 		Assert.Null(Program.Lookup("OverlayCanvas/Tutorial"));
 		Restart();
-		NewGame(70, 2);
+		NewGame(70, 2, tour: true);
 		Assert.Null(Program.Lookup("OverlayCanvas/Tutorial"));
 	}
 }
