@@ -180,6 +180,40 @@ public static class Matchday
 		AfterFixtures(fixtures);
 	}
 
+	// The manager's season record at his club (ManagerScreen, the board's sacking check after eight
+	// games and the confidences read it): every competitive game of the managed club, 3 points a win.
+	static void RecordManagerResult(Fixture fixture)
+	{
+		Game game = Game.instance;
+		int clubID = Game.GetCurrentUserClubID();
+		int side = fixture.clubid[0] == clubID ? 0 : fixture.clubid[1] == clubID ? 1 : -1;
+		if (side == -1 || fixture.competitiontype == (int)Constants.CompetitionType.Friendly)
+		{
+			return;
+		}
+		Dictionary<string, SeasonHistory> seasons = game.ManagedProfile.CareerHistory[clubID].seasonHistory;
+		SeasonHistory season;
+		if (!seasons.TryGetValue(game.g_season.SeasonID, out season))
+		{
+			season = seasons[game.g_season.SeasonID] = new SeasonHistory();
+		}
+		season.gamesPlayed++;
+		if (fixture.score[side] > fixture.score[1 - side])
+		{
+			season.wins++;
+			season.gamePoints += 3;
+		}
+		else if (fixture.score[side] < fixture.score[1 - side])
+		{
+			season.loses++;
+		}
+		else
+		{
+			season.draws++;
+			season.gamePoints += 1;
+		}
+	}
+
 	// League results redraw the tables; an association whose last league fixture is played ends
 	// its season.
 	static void AfterFixtures(List<Fixture> played)
@@ -187,6 +221,7 @@ public static class Matchday
 		List<int> associations = new List<int>();
 		foreach (Fixture fixture in played)
 		{
+			RecordManagerResult(fixture);
 			if (Fixture.IsLeague(fixture) && !associations.Contains(fixture.countryid))
 			{
 				associations.Add(fixture.countryid);

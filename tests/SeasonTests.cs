@@ -29,6 +29,16 @@ public class SeasonTests : GameTest
 		League second = old.Leagues.Single(l => l.LeagueDataID == 71);
 		Assert.All(top.GamesPld.Concat(second.GamesPld), played => Assert.Equal(14, played));
 
+		// The manager's record of the season at his club counts each competitive game's result.
+		List<Fixture> ours = old.Schedule.schedule.List.SelectMany(set => set.Fixtures).Where(f => Fixture.IsFixtureForClub(f, 1) && f.competitiontype != 5).ToList();
+		int[] goalsFor = ours.Select(f => f.score[f.clubid[0] == 1 ? 0 : 1]).ToArray();
+		int[] goalsAgainst = ours.Select(f => f.score[f.clubid[0] == 1 ? 1 : 0]).ToArray();
+		SeasonHistory record = Game.ManagedProfile.CareerHistory[1].seasonHistory["2018"];
+		Assert.Equal(ours.Count, record.gamesPlayed);
+		Assert.Equal(goalsFor.Zip(goalsAgainst, (a, b) => a > b).Count(won => won), record.wins);
+		Assert.Equal(goalsFor.Zip(goalsAgainst, (a, b) => a == b).Count(drawn => drawn), record.draws);
+		Assert.Equal(3 * record.wins + record.draws, record.gamePoints);
+
 		// The champion and the trophies of the league, the cup and the continental competition.
 		int champion = top.ClubID[top.ClubIX[0]];
 		Assert.Equal(champion, Game.g_LeagueData[70].Honours[2018]);
