@@ -190,6 +190,9 @@ public class UI : MonoBehaviour
 			case Screens.STARTSCREEN:
 				DrawStartOptions(screen.transform);
 				break;
+			case Screens.FINANCESCREEN:
+				screen.GetComponent<FinanceScreen>().DrawFinanceScreen();
+				break;
 			case Screens.CLUBSCREEN:
 				DrawClubDetails(screen.transform, (int)opts);
 				break;

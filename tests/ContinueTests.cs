@@ -70,6 +70,10 @@ public class ContinueTests : GameTest
 		double income = week.SeasonTicketReceipts + week.TVRevenue + week.Sponsor + week.Merchandise + week.OtherIncome;
 		Assert.True(week.StaffWages > 0);
 		Assert.Equal(balance + income - costs, Club1.Balance, 3);
+		// The finance screen shows the week's sheet.
+		Tap("OverlayCanvas/SideBar/Menu/Panel/Club");
+		Tap("OverlayCanvas/SideBar/ClubTabs/FinanceTab");
+		Assert.Equal("Staff wages " + Helpers.GetValueText(week.StaffWages, true), Text("GameCanvas/financeScreen/BalanceSheet/StaffWages"));
 	}
 
 	[Fact]
