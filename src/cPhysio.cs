@@ -1,22 +1,15 @@
 using UnityEngine;
 
-// The physio waits beside the tunnel, runs on to an injured player and goes back. Runs are per
-// state, like a player's: the first command in a state replaces the default (standing still).
-public class cPhysio {
+// The physio waits beside the tunnel, runs on to an injured player and goes back; by default he
+// stands still.
+public class cPhysio : cPitchsideRunner {
 	public class cPhysioState {
 		public cRun run;
 	}
 
 	public const float ACCEL = 4f;
 
-	public cSoccerEngine soccerEngine;
-	public cRun movement;
-	public v3d startPosition;
-	public v3d startVelocity;
-	public bool moved;
-
-	public cPhysio(cSoccerEngine soccerEngine) {
-		this.soccerEngine = soccerEngine;
+	public cPhysio(cSoccerEngine soccerEngine) : base(soccerEngine, ACCEL) {
 	}
 
 	public v3d homePos() {
@@ -26,10 +19,7 @@ public class cPhysio {
 	}
 
 	public void initState() {
-		startPosition = homePos();
-		startVelocity = new v3d(0, 0, 0);
-		movement = new cRun(startPosition, startVelocity, 0, null);
-		moved = false;
+		startAt(homePos());
 	}
 
 	public cPhysioState saveState(cPhysioState oldState) {
@@ -42,60 +32,16 @@ public class cPhysio {
 	}
 
 	public void loadState(cPhysioState state) {
-		movement = cRun.copy(state.run, null);
-		startPosition = cRun.position(movement, 0);
-		startVelocity = cRun.velocity(movement, 0, false);
-		moved = false;
-	}
-
-	public void prepareNextState(float nextStateInterval) {
-		startPosition = cRun.position(movement, nextStateInterval);
-		startVelocity = cRun.velocity(movement, nextStateInterval, false);
-		movement = new cRun(startPosition, startVelocity, 0, null);
-		moved = false;
-	}
-
-	public void runState() {
-		if (!moved) {
-			cMatch match = soccerEngine.match;
-			setRun(cMovement.standStill(startPosition, Mathf.Max(match.nextStateTime - match.time, 0.1f)));
-		}
-	}
-
-	public void setRun(cRun run) {
-		movement = run;
-		moved = true;
+		loadRun(state.run);
 	}
 
 	public v3d getPosition(float interval = 0) {
 		return cRun.position(movement, interval);
 	}
 
-	// A run to dest, ending at rest, that takes at least minTime; returns its length.
-	float runTo(v3d dest, float minTime, float speed) {
-		cRun run;
-		if (v3d.dist(startPosition, dest) < 0.1f) {
-			run = cMovement.standStill(startPosition, Mathf.Max(minTime, 0.1f));
-		} else {
-			run = cMovement.moveBySpeed(startPosition, dest, speed, startVelocity, ACCEL);
-			if (run.stop < minTime) {
-				run = cMovement.moveByTime(startPosition, dest, minTime, startVelocity, ACCEL);
-			}
-			cRun.stopAtEnd(run, ACCEL);
-		}
-		setRun(run);
-		return run.stop;
-	}
-
 	// Kneels 1 m from the player, on his own side, arriving no earlier than time.
 	public float runToFoulPos(v3d pos, float time) {
-		v3d spot = v3d.flattenZ(pos, true);
-		v3d back = v3d.sub(startPosition, spot, true);
-		if (v3d.length(back) < 0.1f) {
-			back = new v3d(0, -1, 0);
-		}
-		v3d.normalize(back, false);
-		return runTo(v3d.add(spot, back, true), time, soccerEngine.movement.jogSpeed);
+		return runBeside(pos, 1f, new v3d(0, -1, 0), time, soccerEngine.movement.jogSpeed);
 	}
 
 	public float withdrawFromPos(float speed) {

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // The referee: follows play, judges challenges, runs to fouls and keeps each period's stoppage
-// time. Runs are per state, like a player's: the first command in a state replaces the default.
-public class cReferee {
+// time.
+public class cReferee : cPitchsideRunner {
 	public class cRefereeState {
 		public cRun run;
 		public List<float[]> stoppages;
@@ -15,16 +15,10 @@ public class cReferee {
 	// Foul chance and severity added by tackling style 0..5 (style 1 careful, 5 reckless).
 	public static float[] styleMod = new float[] { 0, -0.04f, -0.02f, 0, 0.02f, 0.04f };
 
-	public cSoccerEngine soccerEngine;
-	public cRun movement;
-	public v3d startPosition;
-	public v3d startVelocity;
-	public bool moved;
 	// Each entry: time recorded, seconds added, period.
 	public List<float[]> stoppages;
 
-	public cReferee(cSoccerEngine soccerEngine) {
-		this.soccerEngine = soccerEngine;
+	public cReferee(cSoccerEngine soccerEngine) : base(soccerEngine, ACCEL) {
 	}
 
 	// A challenge is a foul on a draw against a chance from the tackler's aggression, tackling and
@@ -64,10 +58,7 @@ public class cReferee {
 	}
 
 	public void initState() {
-		startPosition = v3d.clone(soccerEngine.places.tunnel);
-		startVelocity = new v3d(0, 0, 0);
-		movement = new cRun(startPosition, startVelocity, 0, null);
-		moved = false;
+		startAt(v3d.clone(soccerEngine.places.tunnel));
 		stoppages = new List<float[]>();
 	}
 
@@ -82,23 +73,13 @@ public class cReferee {
 	}
 
 	public void loadState(cRefereeState state) {
-		movement = cRun.copy(state.run, null);
-		startPosition = cRun.position(movement, 0);
-		startVelocity = cRun.velocity(movement, 0, false);
-		moved = false;
+		loadRun(state.run);
 		stoppages = new List<float[]>(state.stoppages);
-	}
-
-	public void prepareNextState(float nextStateInterval) {
-		startPosition = cRun.position(movement, nextStateInterval);
-		startVelocity = cRun.velocity(movement, nextStateInterval, false);
-		movement = new cRun(startPosition, startVelocity, 0, null);
-		moved = false;
 	}
 
 	// Unless told otherwise this state, walk to the tunnel around half and full time, else keep
 	// VIEW_DIST from where the ball will be at the end of the state.
-	public void runState() {
+	public override void runState() {
 		if (moved) {
 			return;
 		}
@@ -131,33 +112,9 @@ public class cReferee {
 		return pos;
 	}
 
-	// A run to dest, ending at rest, that takes at least minTime; returns its length.
-	float runTo(v3d dest, float minTime, float speed) {
-		cRun run;
-		if (v3d.dist(startPosition, dest) < 0.1f) {
-			run = cMovement.standStill(startPosition, Mathf.Max(minTime, 0.1f));
-		} else {
-			run = cMovement.moveBySpeed(startPosition, dest, speed, startVelocity, ACCEL);
-			if (run.stop < minTime) {
-				run = cMovement.moveByTime(startPosition, dest, minTime, startVelocity, ACCEL);
-			}
-			cRun.stopAtEnd(run, ACCEL);
-		}
-		movement = run;
-		moved = true;
-		return run.stop;
-	}
-
 	// Stops 3 m short of the spot, on his side of it, arriving no earlier than time.
 	public float runToFoulPos(v3d pos, float time) {
-		v3d spot = v3d.flattenZ(pos, true);
-		v3d back = v3d.sub(startPosition, spot, true);
-		if (v3d.length(back) < 0.1f) {
-			back = new v3d(0, 1, 0);
-		}
-		v3d.normalize(back, false);
-		v3d.scale(back, 3f, false);
-		return runTo(v3d.add(spot, back, true), time, soccerEngine.movement.sprintSpeed);
+		return runBeside(pos, 3f, new v3d(0, 1, 0), time, soccerEngine.movement.sprintSpeed);
 	}
 
 	// Backs off to his viewing position over time (while a dismissed player leaves).
@@ -178,8 +135,7 @@ public class cReferee {
 
 	public float standStill() {
 		float moveTime = 0.1f;
-		movement = cMovement.standStill(startPosition, moveTime);
-		moved = true;
+		setRun(cMovement.standStill(startPosition, moveTime));
 		return moveTime;
 	}
 
