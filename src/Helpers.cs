@@ -62,17 +62,7 @@ public static class Helpers
 		Dictionary<int, League> leagues = new Dictionary<int, League>();
 		foreach (League league in season.Leagues)
 		{
-			int numClubs = league.ClubID.Length;
-			league.GamesPld = new short[numClubs];
-			league.GamesWon = new short[numClubs];
-			league.GamesDrawn = new short[numClubs];
-			league.GoalsFor = new short[numClubs];
-			league.GoalsAgainst = new short[numClubs];
-			league.Form = new string[numClubs];
-			for (int c = 0; c < numClubs; c++)
-			{
-				league.Form[c] = string.Empty;
-			}
+			league.ClearTable();
 			leagues[league.LeagueDataID] = league;
 		}
 

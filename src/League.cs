@@ -91,16 +91,10 @@ public class League
 		league.NumClubs = (short)numClubs;
 		league.Round = 0;
 		league.ClubIX = new short[numClubs];
-		league.GamesPld = new short[numClubs];
-		league.GamesWon = new short[numClubs];
-		league.GamesDrawn = new short[numClubs];
-		league.GoalsFor = new short[numClubs];
-		league.GoalsAgainst = new short[numClubs];
-		league.Form = new string[numClubs];
+		league.ClearTable();
 		for (int c = 0; c < numClubs; c++)
 		{
 			league.ClubIX[c] = (short)c;
-			league.Form[c] = string.Empty;
 		}
 
 		int[][][] fixtures = Fixture.GetFixtureArray(numClubs, data.NumRounds);
@@ -175,6 +169,24 @@ public class League
 			date = date.AddDays(step);
 		}
 		return dates;
+	}
+
+	/// <summary>
+	/// Empties the table's statistics: a row per club, nothing played; the order (ClubIX) stays.
+	/// </summary>
+	public void ClearTable()
+	{
+		int numClubs = ClubID.Length;
+		GamesPld = new short[numClubs];
+		GamesWon = new short[numClubs];
+		GamesDrawn = new short[numClubs];
+		GoalsFor = new short[numClubs];
+		GoalsAgainst = new short[numClubs];
+		Form = new string[numClubs];
+		for (int c = 0; c < numClubs; c++)
+		{
+			Form[c] = string.Empty;
+		}
 	}
 
 	/// <summary>
