@@ -1,17 +1,13 @@
 // The "Match" scene of the host example: the pitch controller and the objects the match code looks up.
-using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 // PitchHolder (SeController), the overlay (MatchOverlay, its continue button, the possession bar,
 // the commentary box and the tutorial highlights), the match-day tutorial panel, the cameras and
-// the debug flags. Game types are found by name, as in Program.
+// the debug flags.
 public static class MatchScene
 {
-	static readonly Assembly game = Assembly.Load("Game");
-
 	public static void Register()
 	{
 		SceneManager.RegisterScene("Match", Build);
@@ -31,7 +27,7 @@ public static class MatchScene
 		GameObject menu = Child(Child(overlay, "SideBarMatch"), "Menu");
 		Child(menu, "TutorialSideImage");
 		Child(menu, "TutorialTacticsImage");
-		Add(overlay, "MatchOverlay");
+		overlay.AddComponent<MatchOverlay>();
 
 		GameObject tutorial = Child(canvas, "Tutorial");
 		GameObject text = Child(tutorial, "TextContainer");
@@ -41,18 +37,16 @@ public static class MatchScene
 		Child(MakeButton(buttons, "Button2"), "Text").AddComponent<Text>();
 		Child(MakeButton(text, "Continue"), "Text").AddComponent<Text>();
 		MakeButton(text, "ExitButton");
-		Component panel = Add(tutorial, "Tutorial");
-		if (panel != null)
-			panel.GetType().GetField("isMatchDayScene").SetValue(panel, true);
+		tutorial.AddComponent<Tutorial>().isMatchDayScene = true;
 		tutorial.SetActive(false);
 
 		GameObject anchor = Child(new GameObject("SceneManager"), "CameraAnchor");
 		Child(anchor, "GameCamera").AddComponent<Camera>().enabled = false;
 		GameObject introCamera = Child(anchor, "IntroCamera");
 		introCamera.AddComponent<Camera>();
-		Add(introCamera, "MatchCamera");
-		Add(new GameObject("debugMatchText"), "debugMatch");
-		Add(new GameObject("PitchHolder"), "SeController");
+		introCamera.AddComponent<MatchCamera>();
+		new GameObject("debugMatchText").AddComponent<debugMatch>();
+		new GameObject("PitchHolder").AddComponent<SeController>();
 	}
 
 	static GameObject Child(GameObject parent, string name)
@@ -67,16 +61,5 @@ public static class MatchScene
 		GameObject button = Child(parent, name);
 		button.AddComponent<Button>();
 		return button;
-	}
-
-	static Component Add(GameObject item, string component)
-	{
-		Type type = game.GetType(component);
-		if (type == null)
-		{
-			Console.WriteLine("host: the game has no " + component + " yet");
-			return null;
-		}
-		return item.AddComponent(type);
 	}
 }

@@ -15,7 +15,6 @@ using UnityEngine.UI;
 //   frames N                       runs N frames
 //   dump [PATH]                    prints the active objects under PATH (all roots if none) with texts
 //   quit                           stops (as does the end of input)
-// The game's types are found by name, so the host builds while src/ is still partial.
 public static class Program
 {
 	static readonly Assembly game = Assembly.Load("Game");
@@ -108,7 +107,7 @@ public static class Program
 				Resources.Load<GameObject>(modal).transform.Find("BottomPanel/Pitch/Shirt" + i);
 		Resources.Load<GameObject>("Modals/TeamoftheMonthModal").transform.Find("TopPanel/Text").gameObject.AddComponent<Text>();
 		// The level-up modal carries the screen component that plays its particles.
-		Add(Resources.Load<GameObject>("Modals/LevelupModal"), "LevelUpScreen");
+		Resources.Load<GameObject>("Modals/LevelupModal").AddComponent<LevelUpScreen>();
 		// The tactics screen's 11 pitch slots, 7 bench slots and 7 squad-list slots (TacticsScreen.DrawFormation, DrawSubs, PopulateSquadList).
 		Transform tactics = GameObject.Find("GameCanvas").transform.Find("tacticsScreen");
 		for (int i = 0; i < 11; i++)
@@ -118,11 +117,11 @@ public static class Program
 			tactics.Find("SquadContainer/SubBench/Slot" + i);
 			tactics.Find("SquadContainer/SquadPanel/Slot" + i);
 		}
-		Add(new GameObject("AudioController"), "AudioController");
+		new GameObject("AudioController").AddComponent<AudioController>();
 		GameObject ui = new GameObject("UI");
-		Add(ui, "UI");
-		Add(ui, "Tutorial");
-		Add(new GameObject("GameContainer"), "Game");
+		ui.AddComponent<UI>();
+		ui.AddComponent<Tutorial>();
+		new GameObject("GameContainer").AddComponent<Game>();
 	}
 
 	// Prefabs whose own scripts wire their buttons (the stand-in's prefabs are blank): the name modals
@@ -133,21 +132,12 @@ public static class Program
 		{
 			GameObject modal = Resources.Load<GameObject>(name);
 			modal.transform.Find("BottomPanel/ScrollView/InfoPanel/InputField/UsernameInput").gameObject.AddComponent<Text>();
-			Add(modal, "UsernameChange");
+			modal.AddComponent<UsernameChange>();
 		}
 		Transform help = Resources.Load<GameObject>("Modals/SubmitBugModal").transform;
-		Add(help.gameObject, "Help");
-		Add(help.Find("BottomPanel/ScrollView").gameObject, "HelpSubmitBugView");
-		Add(help.Find("BottomPanel/SupportTicketView").gameObject, "HelpSupportTicketView");
-	}
-
-	static void Add(GameObject item, string component)
-	{
-		Type type = GameType(component);
-		if (type == null)
-			Console.WriteLine("host: the game has no " + component + " yet");
-		else
-			item.AddComponent(type);
+		help.gameObject.AddComponent<Help>();
+		help.Find("BottomPanel/ScrollView").gameObject.AddComponent<HelpSubmitBugView>();
+		help.Find("BottomPanel/SupportTicketView").gameObject.AddComponent<HelpSupportTicketView>();
 	}
 
 	static Type GameType(string name)
@@ -173,22 +163,16 @@ public static class Program
 	// the main screens are back.
 	static bool MatchOn()
 	{
-		object game = GameType("Game").GetField("instance").GetValue(null);
-		if (game == null || (bool)Field(game, "ReturningFromMatchday"))
+		Game game = Game.instance;
+		if (game == null || game.ReturningFromMatchday)
 			return game != null;
-		if ((int)Field(game, "g_matchday_flowpos") != 2)
+		if (game.g_matchday_flowpos != 2)
 			return false;
 		GameObject pitch = Lookup("PitchHolder");
-		Component controller = pitch == null ? null : pitch.GetComponent(GameType("SeController"));
-		object engine = controller == null ? null : Field(controller, "soccerEngine");
-		if (engine == null)
+		SeController controller = pitch == null ? null : pitch.GetComponent<SeController>();
+		if (controller == null || controller.soccerEngine == null)
 			return true;
-		return (int)Field(Field(engine, "match"), "finished") != 1 && !(bool)Field(controller, "tutorialShown");
-	}
-
-	static object Field(object owner, string name)
-	{
-		return owner.GetType().GetField(name).GetValue(owner);
+		return controller.soccerEngine.match.finished != 1 && !controller.tutorialShown;
 	}
 
 	// The active object at a scene path; unlike Transform.Find it never makes placeholders.
@@ -278,7 +262,7 @@ public static class Program
 			return Lookup(text);
 		if (type.IsPrimitive || type == typeof(string) || type == typeof(DateTime))
 			return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
-		object value = game.GetType("Game").GetField("instance").GetValue(null);
+		object value = Game.instance;
 		foreach (string part in text.Split('.'))
 		{
 			string[] name = part.Split('[', ']');
