@@ -247,6 +247,12 @@ public class UI : MonoBehaviour
 			case Screens.COMMUNITYSCREEN:
 				screen.GetComponent<CommunityScreen>().DrawCommunityScreen();
 				break;
+			case Screens.PLAYERSEARCHSCREEN:
+				screen.GetComponent<ClubSearchScreen>().DrawSearchScreen();
+				break;
+			case Screens.TRANSFERSSCREEN:
+				screen.GetComponent<TransferScreen>().DrawTransferScreen(opts is TransferScreen.ScreenTypes ? (TransferScreen.ScreenTypes)opts : TransferScreen.ScreenTypes.AllTransfers);
+				break;
 		}
 	}
 
