@@ -12,6 +12,8 @@ using UnityEngine.UI;
 //   click PATH                     invokes the Button on the active object at that scene path (flips a Toggle)
 //   call Component.Method [args]   calls a public method on the first such component (or a static one);
 //                                  args are values, scene paths or game data paths (see Argument)
+//   type PATH TEXT                 types TEXT (as is, to the end of the line) into the input field at PATH
+//   drag FROM TO                   presses the pointer over FROM, holds it, moves it over TO and lets go
 //   frames N                       runs N frames
 //   dump [PATH]                    prints the active objects under PATH (all roots if none) with texts
 //   quit                           stops (as does the end of input)
@@ -41,16 +43,21 @@ public static class Program
 		Settle();
 	}
 
-	// One typed command, as a person's tap; click and call run frames until the game settles (a live
-	// match plays on to full time).
+	// One typed command, as a person's tap; click, call, type and drag run frames until the game
+	// settles (a live match plays on to full time).
 	public static void Command(string line)
 	{
-		string[] words = line.Trim().Split(new[] { ' ' }, 2);
+		string[] words = line.TrimStart().Split(new[] { ' ' }, 2);
 		string rest = words.Length > 1 ? words[1].Trim() : string.Empty;
+		words[0] = words[0].TrimEnd();
 		try
 		{
 			if (words[0] == "click")
 				Click(rest);
+			else if (words[0] == "type")
+				TypeText(words.Length > 1 ? words[1] : string.Empty);
+			else if (words[0] == "drag")
+				Drag(rest);
 			else if (words[0] == "call")
 				Call(rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
 			else if (words[0] == "frames")
@@ -64,7 +71,7 @@ public static class Program
 		{
 			Console.WriteLine((e is TargetInvocationException && e.InnerException != null ? e.InnerException : e).ToString());
 		}
-		if (words[0] == "click" || words[0] == "call")
+		if (words[0] == "click" || words[0] == "call" || words[0] == "type" || words[0] == "drag")
 			Settle();
 	}
 
@@ -117,6 +124,8 @@ public static class Program
 			tactics.Find("SquadContainer/SubBench/Slot" + i);
 			tactics.Find("SquadContainer/SquadPanel/Slot" + i);
 		}
+		// The scene's camera, which maps the pointer to the world (TacticsScreen.Update).
+		new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
 		new GameObject("AudioController").AddComponent<AudioController>();
 		GameObject ui = new GameObject("UI");
 		ui.AddComponent<UI>();
@@ -212,6 +221,48 @@ public static class Program
 			button.onClick.Invoke();
 		else
 			toggle.isOn = !toggle.isOn;
+	}
+
+	// Where the scene path at the start of text ends: paths may hold spaces, so at the first space
+	// before which an active object is named (else at the end).
+	static int PathEnd(string text)
+	{
+		int end = text.IndexOf(' ');
+		while (end >= 0 && Lookup(text.Substring(0, end)) == null)
+			end = text.IndexOf(' ', end + 1);
+		return end < 0 ? text.Length : end;
+	}
+
+	// A person typing into an input field: the field's text (its Text child that the game reads)
+	// becomes what was typed.
+	static void TypeText(string rest)
+	{
+		int end = PathEnd(rest);
+		GameObject field = Lookup(rest.Substring(0, end));
+		Text shown = field == null ? null : Array.Find(field.GetComponentsInChildren<Text>(), t => t.transform.parent == field.transform);
+		if (shown == null)
+			Console.WriteLine("no input field at " + rest.Substring(0, end));
+		else
+			shown.text = end < rest.Length ? rest.Substring(end + 1) : string.Empty;
+	}
+
+	// A person's drag: the pointer presses over FROM and is held there for ten frames (a third of a
+	// second: longer than a tap), moves over TO for a frame and is let go.
+	static void Drag(string rest)
+	{
+		int end = PathEnd(rest);
+		GameObject from = Lookup(rest.Substring(0, end));
+		GameObject to = end < rest.Length ? Lookup(rest.Substring(end + 1).Trim()) : null;
+		if (from == null || to == null)
+		{
+			Console.WriteLine("nothing active at " + (from == null ? rest.Substring(0, end) : rest.Substring(end).Trim()));
+			return;
+		}
+		Input.Point(from, true);
+		EngineLoop.RunFrames(10);
+		Input.Point(to, true);
+		EngineLoop.RunFrame();
+		Input.Point(to, false);
 	}
 
 	static void Call(string[] words)

@@ -1,4 +1,5 @@
-// Stands in for the game's own web server: an HTTP listener on 127.0.0.1 answering the game's ajax actions from a small in-memory store, and serving the cloud saves sent to it.
+// Stands in for the game's own web server: an HTTP listener on 127.0.0.1 answering the game's ajax actions from a small store, and serving the cloud saves sent to it.
+// The store is kept in the file that SM_SERVER_STORE names (default <temp>/sm-server.json): read at start, written after each change.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -9,6 +10,7 @@ using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
 using System.Web;
@@ -39,6 +41,7 @@ public static class GameServer
 	};
 	static readonly string[] customerActions = { "setdatapack", "buypack", "savemanagername", "getSupportInitialData", "sendSupportMessage", "uploadsave",
 		"uploadticketsave", "getcloudmeta", "deleteCloudSlot", "reportSaveError", "boughtSpecialOffer", "sync" };
+	static readonly string[] readingActions = { "spdata", "getnamepacks", "getSupportInitialData", "getFAQInitialData", "getcloudmeta" };
 
 	class Customer
 	{
@@ -66,15 +69,25 @@ public static class GameServer
 		public byte[] data;
 	}
 
+	// What the store file holds.
+	class Store
+	{
+		public Dictionary<string, Customer> customers = new Dictionary<string, Customer>();	// by platform id
+		public List<CloudSave> cloud = new List<CloudSave>();
+		public int lastTicket;
+	}
+
 	static readonly object gate = new object();
+	static readonly JsonSerializerOptions storeFormat = new JsonSerializerOptions { IncludeFields = true };
 	static HttpListener listener;
+	static string storePath;
 	static Dictionary<string, Customer> customers;	// by platform id
 	static Dictionary<string, Customer> sessions;
 	static List<CloudSave> cloud;
 	static int lastTicket;
 	static System.Random random;
 
-	// Listens on the port of SM_SERVER_URL (else a free one) with an empty store, and points WWW here.
+	// Listens on the port of SM_SERVER_URL (else a free one) with the stored accounts and saves, and points WWW here.
 	public static void Start()
 	{
 		lock (gate)
@@ -89,10 +102,13 @@ public static class GameServer
 				port = ((IPEndPoint)probe.LocalEndpoint).Port;
 				probe.Stop();
 			}
-			customers = new Dictionary<string, Customer>();
+			storePath = Environment.GetEnvironmentVariable("SM_SERVER_STORE");
+			if (string.IsNullOrEmpty(storePath)) storePath = Path.Combine(Path.GetTempPath(), "sm-server.json");
+			Store store = File.Exists(storePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(storePath), storeFormat) : new Store();
+			customers = store.customers;
+			cloud = store.cloud;
+			lastTicket = store.lastTicket;
 			sessions = new Dictionary<string, Customer>();
-			cloud = new List<CloudSave>();
-			lastTicket = 0;
 			random = new System.Random();
 			listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -123,7 +139,13 @@ public static class GameServer
 			Customer c = FindById(parts[0]);
 			int i = Array.IndexOf(productCodes, string.Join("-", parts, 1, parts.Length - 2));
 			if (c != null && i >= 0) c.credits += productCredits[i];
+			WriteStore();
 		}
+	}
+
+	static void WriteStore()
+	{
+		File.WriteAllText(storePath, JsonSerializer.Serialize(new Store { customers = customers, cloud = cloud, lastTicket = lastTicket }, storeFormat));
 	}
 
 	static void Serve(HttpListener l)
@@ -174,6 +196,7 @@ public static class GameServer
 			Cookie cookie = request.Cookies[SessionCookie];
 			if (cookie != null) sessions.TryGetValue(cookie.Value, out session);
 			reply = Act(Field(form, "action"), form, files, session, ref status, ref newSession);
+			if (reply != null && Array.IndexOf(readingActions, Field(form, "action")) < 0) WriteStore();
 		}
 		if (newSession != null) context.Response.AppendHeader("Set-Cookie", SessionCookie + "=" + newSession + "; Path=/");
 		if (reply == null) Reply(context, 404, Encoding.UTF8.GetBytes("Not Found"), "text/plain");

@@ -176,12 +176,34 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 	}
 
+	// The pointer (the mouse, or one finger), which the host presses over an object, moves and lets go.
+	// There is no layout: the object it is over is what a 2D point query there hits, and its position
+	// is that object's (the stand-in camera maps screen to world one to one).
 	public static class Input
 	{
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
+		internal static GameObject over;
+		static bool held;
+		static int downFrame = -1, upFrame = -1;
+		public static Vector3 mousePosition { get; private set; }
+		public static bool GetMouseButton(int button) { return button == 0 && held; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && held && downFrame == Time.frameCount; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && !held && upFrame == Time.frameCount; }
+
+		// From the next frame on the pointer is over target (null: none), pressed or not.
+		public static void Point(GameObject target, bool pressed)
+		{
+			over = target;
+			mousePosition = target == null ? Vector3.zero : target.transform.position;
+			if (pressed && !held) downFrame = Time.frameCount;
+			if (!pressed && held) upFrame = Time.frameCount;
+			held = pressed;
+		}
+
+		internal static void Reset()
+		{
+			Point(null, false);
+			downFrame = upFrame = -1;
+		}
 	}
 
 	public struct Touch { }
@@ -312,12 +334,18 @@ namespace UnityEngine
 
 	public struct RaycastHit2D
 	{
-		public Transform transform { get { return null; } }
+		public Transform transform { get; internal set; }
 	}
 
 	public static class Physics2D
 	{
-		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction) { return new RaycastHit2D[0]; }
+		// A query at the pointer's position hits the active object under the pointer.
+		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction)
+		{
+			if (Input.over == null || !Input.over.activeInHierarchy || origin != (Vector2)Input.mousePosition)
+				return new RaycastHit2D[0];
+			return new[] { new RaycastHit2D { transform = Input.over.transform } };
+		}
 	}
 
 	public class Camera : Behaviour

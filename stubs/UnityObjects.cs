@@ -464,6 +464,7 @@ namespace UnityEngine
 			Application.isQuitting = false;
 			SceneManagement.SceneManager.active = "";
 			Resources.cache.Clear();
+			Input.Reset();
 		}
 
 		static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.go.activeInHierarchy; }

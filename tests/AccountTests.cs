@@ -6,15 +6,14 @@ using Xunit;
 // The account and server features: manager name, free bonus pack, credits, purchases, job offers.
 public class AccountTests : GameTest
 {
-	const string NameInput = "/BottomPanel/ScrollView/InfoPanel/InputField/";
+	const string NameInput = "/BottomPanel/ScrollView/InfoPanel/InputField";
 	const string Offer = Modals + "JobOffersModal(Clone)/BottomPanel/JobOffer1/";
 
 	// Types a name into the open name modal and taps confirm (disabled below three characters).
 	static void EnterName(string modal, string name)
 	{
-		Program.Lookup(Modals + modal + NameInput + "UsernameInput").GetComponent<UnityEngine.UI.Text>().text = name;
-		EngineLoop.RunFrame();
-		Tap(Modals + modal + NameInput + "ConfirmUsernameBtn");
+		Program.Command("type " + Modals + modal + NameInput + " " + name);
+		Tap(Modals + modal + NameInput + "/ConfirmUsernameBtn");
 	}
 
 	[Fact]
@@ -42,7 +41,7 @@ public class AccountTests : GameTest
 		Tap("OverlayCanvas/TopBar/SettingsBtn");
 		Tap(Modals + "SettingsModal/BottomPanel/SettingsContents/ChangeName/Button");
 		EnterName(modal, "Li");
-		Assert.False(Program.Lookup(Modals + modal + NameInput + "ConfirmUsernameBtn").GetComponent<UnityEngine.UI.Button>().interactable);
+		Assert.False(Program.Lookup(Modals + modal + NameInput + "/ConfirmUsernameBtn").GetComponent<UnityEngine.UI.Button>().interactable);
 
 		// Three spaces pass the length check; the server refuses the name and the old one comes back.
 		EnterName(modal, "   ");
@@ -65,7 +64,7 @@ public class AccountTests : GameTest
 		NewGame();
 		Tap("OverlayCanvas/TopBar/SettingsBtn");
 		Tap(Modals + "SettingsModal/BottomPanel/SettingsContents/SubmitBug/Button");
-		Program.Lookup(bug + "ScrollView/InfoPanel/InputField/Text").GetComponent<UnityEngine.UI.Text>().text = "The match froze";
+		Program.Command("type " + bug + "ScrollView/InfoPanel/InputField The match froze");
 		Tap(bug + "ScrollView/InfoPanel/InputField/SubmitBtn");
 		Assert.Null(Program.Lookup(Modals + "SubmitBugModal(Clone)"));
 

@@ -16,11 +16,13 @@ public abstract class GameTest
 	protected const string ResultsModal = Modals + "WorldSearchlModalResults(Clone)/BottomPanel/SearchResults/ResultsContainer/ScrollView/Panel";
 
 	// A new phone: its own data folder and its own account with the sign-in SDK (the server
-	// stand-in keeps its accounts for the whole run).
+	// stand-in keeps its accounts for the whole run, in a store of this run's own).
 	protected readonly string User = "player-" + Guid.NewGuid().ToString("N");
+	static readonly string ServerStore = Path.Combine(Path.GetTempPath(), "sm-test-server-" + Guid.NewGuid().ToString("N") + ".json");
 
 	protected GameTest()
 	{
+		Environment.SetEnvironmentVariable("SM_SERVER_STORE", ServerStore);
 		Environment.SetEnvironmentVariable("SM_DATA_DIR", Path.Combine(Path.GetTempPath(), "sm-test-" + Guid.NewGuid().ToString("N")));
 		Environment.SetEnvironmentVariable("SM_USER", User);
 		Restart();

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -24,20 +23,19 @@ public class TacticsTests : GameTest
 		Tap("OverlayCanvas/SideBar/ClubTabs/TacticsTab");
 	}
 
-	static GameObject Shirt(string container, int slot)
+	static string Shirt(string container, int slot)
 	{
-		return ScreenRoot.Find(container).GetChild(slot).Find("PlayerShirt").gameObject;
+		return Screen + "/" + container + "/" + ScreenRoot.Find(container).GetChild(slot).name + "/PlayerShirt";
 	}
 
 	static string ShirtName(string container, int slot)
 	{
-		return Shirt(container, slot).transform.Find("PlayerNameBox/Text").GetComponent<UnityEngine.UI.Text>().text;
+		return Text(Shirt(container, slot) + "/PlayerNameBox/Text");
 	}
 
-	// What a drop on another shirt calls (TacticsScreen.Update); headless there is no pointer to drag.
-	static void Drop(GameObject dragged, GameObject target)
+	static void Drag(string from, string to)
 	{
-		typeof(TacticsScreen).GetMethod("SwapPlayers", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(UI.GetInstance().tacticsScreen, new object[] { dragged, target });
+		Program.Command("drag " + from + " " + to);
 	}
 
 	[Fact]
@@ -102,7 +100,7 @@ public class TacticsTests : GameTest
 		int sub = Managed.Lineup[12];
 
 		// A pitch shirt dropped on the bench: the sub takes the slot and the role.
-		Drop(Shirt("TacticPitch/Formation", playmakerSlot), Shirt("SquadContainer/SubBench", 1));
+		Drag(Shirt("TacticPitch/Formation", playmakerSlot), Shirt("SquadContainer/SubBench", 1));
 		Assert.Equal(sub, Managed.Lineup[playmakerSlot]);
 		Assert.Equal(playmaker, Managed.Lineup[12]);
 		Assert.Equal(sub, Managed.PlaymakerID);
@@ -110,9 +108,9 @@ public class TacticsTests : GameTest
 		Assert.Equal(Player.GetShortName(playmaker), ShirtName("SquadContainer/SubBench", 1));
 
 		// A squad-list shirt dropped on a pitch shirt: the two trade places with the list.
-		int listed = Shirt("SquadContainer/SquadPanel", 0).GetComponent<DragDropElement>().playerID;
+		int listed = Program.Lookup(Shirt("SquadContainer/SquadPanel", 0)).GetComponent<DragDropElement>().playerID;
 		int starter = Managed.Lineup[8];
-		Drop(Shirt("SquadContainer/SquadPanel", 0), Shirt("TacticPitch/Formation", 8));
+		Drag(Shirt("SquadContainer/SquadPanel", 0), Shirt("TacticPitch/Formation", 8));
 		Assert.Equal(listed, Managed.Lineup[8]);
 		Assert.DoesNotContain(starter, Managed.Lineup);
 		Assert.Equal(Player.GetShortName(starter), ShirtName("SquadContainer/SquadPanel", 0));
