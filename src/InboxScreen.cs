@@ -47,7 +47,8 @@ public class InboxScreen : MonoBehaviour
 	// ModalController.rejectJobOffer redraws the inbox under this name.
 	public void DrawInbox() { DrawInboxScreen(); }
 
-	// The full text, with a button to the player or club the message is about (Message.InfoBoxType).
+	// The full text, with a button to the player or club the message is about (Message.InfoBoxType),
+	// or to the best eleven that it announces.
 	void ShowMessage(Message message)
 	{
 		GameObject modal = ModalController.Instance().showInboxMessageModal();
@@ -58,11 +59,17 @@ public class InboxScreen : MonoBehaviour
 		modal.transform.Find("BottomPanel/Date").GetComponent<Text>().text = message.Date.ToString("dd/MM/yyyy");
 		modal.transform.Find("BottomPanel/Text").GetComponent<Text>().text = message.FullText;
 		Transform info = modal.transform.Find("BottomPanel/InfoBtn");
-		info.gameObject.SetActive(message.InfoBoxType != 0);
+		// The team of the month (904) and of the year (1004) carry the best eleven (Game.8.cs).
+		BestTeamDictionary team = message.Params.Length > 0 ? message.Params[0] as BestTeamDictionary : null;
+		info.gameObject.SetActive(message.InfoBoxType != 0 || team != null);
 		info.GetComponent<Button>().onClick.AddListener(delegate
 		{
 			ModalController.Instance().CloseInboxMessageModal();
-			if (message.InfoBoxType == 1)
+			if (team != null && message.Type == 904)
+				ModalController.Instance().showTeamOfTheMonth(team, message.Date.AddDays(-28));
+			else if (team != null)
+				ModalController.Instance().showTeamOfTheSeason(team);
+			else if (message.InfoBoxType == 1)
 				ModalController.Instance().ShowPlayerProfileModal(message.InfoBoxID1);
 			else
 				UI.GetInstance().DrawClubScreen(message.InfoBoxID1);
