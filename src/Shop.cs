@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public static class Shop
 {
-	class Product
+	public class Product
 	{
 		public int credits;
 		public int clubPoints;
@@ -24,11 +24,11 @@ public static class Shop
 
 	public const string SPECIAL_OFFER = "smc_credits_1_0";
 
-	// In the order of ShopPricesData.prices.
-	static readonly string[] productCodes = { "smc_bundle_1", "smc_bundle_2", "smc_bundle_3", "smc_credits_1", "smc_credits_2", "smc_credits_3", "smc_credits_4", "smc_credits_5", "smc_credits_6" };
+	// In the order of ShopPricesData.prices; the shop screen lists them.
+	public static readonly string[] productCodes = { "smc_bundle_1", "smc_bundle_2", "smc_bundle_3", "smc_credits_1", "smc_credits_2", "smc_credits_3", "smc_credits_4", "smc_credits_5", "smc_credits_6" };
 
 	// The special offer is the super bundle (smc_bundle_1) at a lower price.
-	static readonly Dictionary<string, Product> products = new Dictionary<string, Product>
+	public static readonly Dictionary<string, Product> products = new Dictionary<string, Product>
 	{
 		{ "smc_bundle_1", new Product(1000, 10, 75000000) },
 		{ "smc_bundle_2", new Product(2500, 25, 200000000) },

@@ -208,6 +208,9 @@ public class UI : MonoBehaviour
 			case Screens.MANAGERTRAITSSCREEN:
 				screen.GetComponent<ManagerTraitsScreen>().drawManagerTraitsScreen();
 				break;
+			case Screens.SHOPSCREEN:
+				screen.GetComponent<ShopScreen>().DrawShopScreen(opts is ShopScreen.ScreenTypes ? (ShopScreen.ScreenTypes)opts : ShopScreen.ScreenTypes.Spotlight);
+				break;
 			case Screens.SQUADSCREEN:
 				squadScreen.DrawSquad(Game.GetCurrentUserClubID());
 				break;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,6 +8,7 @@ public class ScreenTests : GameTest
 	const string Overview = "GameCanvas/overviewScreen/";
 	const string OtherOverview = "GameCanvas/unmanagedOverviewScreen/";
 	const string Tour = "OverlayCanvas/Tutorial/TextContainer/";
+	const string ShopScreen = "GameCanvas/shopScreen/";
 
 	// The next fixture names the other side of the club's own next fixture; the table shows five
 	// consecutive places with the club's row highlighted. A tap on the opponent opens its overview.
@@ -68,6 +71,44 @@ public class ScreenTests : GameTest
 			if (child.gameObject.activeSelf)
 				rows++;
 		Assert.Equal(2, rows);
+	}
+
+	// The Spotlight slot opens the shop on the bundles, "Go to shop" (not enough credits) on the
+	// credit packs; each product shows what it holds at the server's price, the cash scaled to the
+	// club's rating. Billing answers unpaid, so Buy grants nothing. The team of the month message
+	// opens the eleven it names.
+	[Fact]
+	public void ShopListsTheProductsAndAnUnpaidBuyGrantsNothingAndTheTeamOfTheMonthOpens()
+	{
+		NewGame(70, 1);
+		Tap(Overview + "OverviewContainer2/Slots/Slot1 (2)");
+		Assert.Equal("Bundles", Program.Lookup(ShopScreen.TrimEnd('/')).transform.GetChild(0).name);
+		string[] prices = { "CNY 68", "CNY 128", "CNY 328", "CNY 6", "CNY 30", "CNY 68", "CNY 128", "CNY 328", "CNY 648" };
+		for (int i = 0; i < 9; i++)
+			Assert.Equal(prices[i], Text(ShopScreen + (i < 3 ? "Bundles/" : "Credits/") + Shop.productCodes[i] + "/Price"));
+		Assert.Equal(new[] { "2,500 upgrade credits", "25 Club Points", "£5.75M Cash Injection" }, new[] { "Credits", "ClubPoints", "Cash" }.Select(t => Text(ShopScreen + "Bundles/smc_bundle_2/" + t)));
+		Assert.Equal("15,000 upgrade credits", Text(ShopScreen + "Credits/smc_credits_6/Credits"));
+
+		var balance = Game.ManagedClub[0].Balance;
+		int points = Game.ClubPoints;
+		Tap(ShopScreen + "Bundles/smc_bundle_3/BuyBtn");
+		Assert.Equal(new object[] { 0, points, balance }, new object[] { Game.SMCredits, Game.ClubPoints, Game.ManagedClub[0].Balance });
+		Program.Command("call Player.SignPlayer " + ClubPlayer.GetPlayers(2).First() + " 2");
+		Tap(Modals + "ConfirmModal(Clone)/BottomPanel/ConfirmBtn");
+		Assert.Equal("Credits", Program.Lookup(ShopScreen.TrimEnd('/')).transform.GetChild(0).name);
+
+		List<int> players = ClubPlayer.GetPlayers(1).Take(11).ToList();
+		BestTeamDictionary team = new BestTeamDictionary();
+		foreach (string group in new[] { "gk", "def", "mid", "forward" })
+			team.Add(group, new PlayerForBestTeamList());
+		for (int i = 0; i < 11; i++)
+			team[i == 0 ? "gk" : i < 5 ? "def" : i < 9 ? "mid" : "forward"].Add(new PlayerForBestTeam { playerID = players[i], clubID = 1, playerAvg = 7f });
+		Messages.Add(904, team);
+		Program.Command("call UI.ChangeScreen 4");
+		Tap(Overview + "OverviewContainer3/Inbox/ScrollView/Content/Message " + (Game.ManagedClub[0].messages.Count - 1));
+		Tap(Modals + "InboxMessageModal(Clone)/BottomPanel/InfoBtn");
+		string pitch = Modals + "TeamoftheMonthModal(Clone)/BottomPanel/Pitch/Shirt";
+		Assert.Equal(players.Select(p => Player.GetName(p, false)), Enumerable.Range(0, 11).Select(i => Text(pitch + i + "/PlayerShirt/Panel/Text")));
 	}
 
 	// A player's first game offers the tour. Continue walks its stages; at the end of a section it
