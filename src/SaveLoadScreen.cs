@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// the hidden template row BottomPanel/SaveSlots/SlotRow, and one per cloud copy the server lists
 /// (BottomPanel/CloudSlots). Loading opens a slot that holds a save; saving, or choosing the slot of a
 /// new game, takes any of the slots the server setting allows. A cloud row downloads its copy into
-/// the local slot of the same number.
+/// the local slot of the same number. Each save and each cloud copy has a button that deletes it.
 /// </summary>
 public class SaveLoadScreen : MonoBehaviour
 {
@@ -48,6 +48,8 @@ public class SaveLoadScreen : MonoBehaviour
 			}
 			int chosen = slot;
 			row.GetComponent<Button>().onClick.AddListener(delegate { SlotChosen(chosen); });
+			row.Find("DeleteBtn").gameObject.SetActive(hasSave);
+			row.Find("DeleteBtn").GetComponent<Button>().onClick.AddListener(delegate { Save.DeleteSaveGame(chosen); drawSaveSlots(); });
 		}
 		Save.GetAndDrawCloudSaveSlotMetadata();
 	}
@@ -59,7 +61,15 @@ public class SaveLoadScreen : MonoBehaviour
 		foreach (KeyValuePair<int, SaveMetadata> cloudSave in cloudSaves)
 		{
 			int slot = cloudSave.Key;
-			AddRow(list, template, slot, cloudSave.Value).GetComponent<Button>().onClick.AddListener(delegate { Save.GetFileFromCloud(slot, slot); });
+			Transform row = AddRow(list, template, slot, cloudSave.Value);
+			row.GetComponent<Button>().onClick.AddListener(delegate { Save.GetFileFromCloud(slot, slot); });
+			// The server is asked to drop the copy; the list is redrawn without it.
+			row.Find("DeleteBtn").GetComponent<Button>().onClick.AddListener(delegate
+			{
+				Save.DeleteFromCloud(slot);
+				cloudSaves.Remove(slot);
+				drawCloudSaveSlots(cloudSaves);
+			});
 		}
 	}
 

@@ -29,7 +29,8 @@ public class SaveTests : GameTest
 	}
 
 	// A backup is listed by the server; a later local save is not replaced by it at the next start,
-	// but an emptied slot gets it back; deleted from the cloud it is no longer listed.
+	// but a slot deleted in the load modal gets it back; once the save modal has deleted the copy
+	// and the slot, nothing is left to load after a restart.
 	[Fact]
 	public void ACloudBackupIsListedAndComesBackIntoAnEmptiedSlot()
 	{
@@ -52,7 +53,9 @@ public class SaveTests : GameTest
 
 		Restart();
 		Assert.Equal(later, Save.LoadMetaData(0).GameDate);
-		Save.DeleteSaveGame(0);
+		Tap("GameCanvas/startScreen/LoadGameBtn");
+		Tap(SaveModal + "/SaveSlots/Slot 0/DeleteBtn");
+		Assert.Null(Program.Lookup(SaveModal + "/SaveSlots/Slot 0"));
 		Assert.Null(Save.LoadMetaData(0));
 
 		Restart();
@@ -61,11 +64,14 @@ public class SaveTests : GameTest
 		Assert.Equal(backup, Game.CurrentDate);
 		Assert.Equal(1, Game.ManagedClub[0].ClubID);
 
-		Save.DeleteFromCloud(0);
 		Tap("OverlayCanvas/TopBar/SettingsBtn");
 		Tap(Settings + "/Save/Button");
-		Assert.NotNull(Program.Lookup(SaveModal + "/SaveSlots/Slot 0"));
+		Tap(SaveModal + "/CloudSlots/Slot 0/DeleteBtn");
 		Assert.Null(Program.Lookup(SaveModal + "/CloudSlots/Slot 0"));
+		Tap(SaveModal + "/SaveSlots/Slot 0/DeleteBtn");
+		Assert.NotNull(Program.Lookup(SaveModal + "/SaveSlots/Slot 0/Empty"));
+		Restart();
+		Assert.Null(Program.Lookup("GameCanvas/startScreen/LoadGameBtn"));
 	}
 
 	// Settings -> Save -> the slot's row.
