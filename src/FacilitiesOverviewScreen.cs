@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,6 +8,38 @@ using UnityEngine.UI;
 /// </summary>
 public class FacilitiesOverviewScreen : MonoBehaviour
 {
+	// The facilities and their screens, in the order of the overview's facilities box.
+	static readonly Facilities.FacilitiesTypeId[] facilities = { Facilities.FacilitiesTypeId.Training, Facilities.FacilitiesTypeId.Scout, Facilities.FacilitiesTypeId.Stadium, Facilities.FacilitiesTypeId.Academy };
+	static readonly Screens[] facilityScreens = { Screens.TrainingFacilities, Screens.ScoutingFacilities, Screens.Stadium, Screens.YouthFacilities };
+
+	/// <summary>
+	/// The club points to spend ("Container/ManagerHeading/ClubPoints") and one row per facility,
+	/// cloned from the hidden "Container/Facilities/FacilityRow": its name, the levels bought of
+	/// all the levels of its tree and a bar of them, as the overview's facilities box shows them; a
+	/// row opens the facility's screen.
+	/// </summary>
+	public void DrawFacilitiesOverview()
+	{
+		Dictionary<string, string> points = new Dictionary<string, string> { { "Number", Game.instance.ClubPoints.ToString() } };
+		transform.Find("Container/ManagerHeading/ClubPoints").GetComponent<Text>().text = Translation.TemplateReplace(Translation.GetText("number-of-club-points"), points);
+		Transform list = transform.Find("Container/Facilities");
+		GameObject template = ScoutScreen.ClearRows(list, "FacilityRow");
+		for (int i = 0; i < facilities.Length; i++)
+		{
+			int facilityID = (int)facilities[i];
+			int screenID = (int)facilityScreens[i];
+			int upgraded = Facilities.GetFacilityLevelsUpgraded(facilityID);
+			int total = Facilities.GetFacilityTotalLevels(facilityID);
+			GameObject row = ScoutScreen.AddRow(template, list, facilities[i].ToString());
+			row.transform.Find("Title").GetComponent<Text>().text = Facilities.GetFaciityName(facilityID);
+			row.transform.Find("Pointstotal").GetComponent<Text>().text = upgraded + " / " + total;
+			ProgressBar progress = row.transform.Find("Progress").GetComponent<ProgressBar>();
+			progress.maxAmount = total;
+			progress.currentAmount = upgraded;
+			row.GetComponent<Button>().onClick.AddListener(delegate { UI.GetInstance().ChangeScreen(screenID); });
+		}
+	}
+
 	// One "BranchRow" per branch of the tree (Constants.CONST_FACILITY_TECH_TREES), holding one
 	// "UnlockableBtn" per unlockable with its level; a tier beyond the next one to unlock is
 	// locked. The buttons carry their FacilityUnlockable and open the upgrade modal.

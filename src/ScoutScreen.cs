@@ -100,7 +100,7 @@ public class ScoutScreen : MonoBehaviour
 		}
 	}
 
-	static GameObject ClearRows(Transform content, string templateName)
+	public static GameObject ClearRows(Transform content, string templateName)
 	{
 		GameObject template = content.Find(templateName).gameObject;
 		template.SetActive(false);
@@ -112,7 +112,7 @@ public class ScoutScreen : MonoBehaviour
 		return template;
 	}
 
-	static GameObject AddRow(GameObject template, Transform content, string name)
+	public static GameObject AddRow(GameObject template, Transform content, string name)
 	{
 		GameObject row = Instantiate(template, content, false);
 		row.transform.localScale = template.transform.localScale;

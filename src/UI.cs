@@ -247,6 +247,18 @@ public class UI : MonoBehaviour
 			case Screens.COMMUNITYSCREEN:
 				screen.GetComponent<CommunityScreen>().DrawCommunityScreen();
 				break;
+			case Screens.SCHEDULESCREEN:
+				screen.GetComponent<ScheduleScreen>().DrawScheduleScreen();
+				break;
+			case Screens.CONTINENTALCOMPSCREEN:
+				screen.GetComponent<ContinentalCompScreen>().DrawContinentalCompScreen(((ContinentalCompScreenStackOpts)opts).CompID);
+				break;
+			case Screens.NATIONALCOMPSCREEN:
+				screen.GetComponent<NationalCompScreen>().DrawNationalCompScreen((int)opts);
+				break;
+			case Screens.FACILITIESOVERVIEWSCREEN:
+				faciltiiesOverviewScreen.DrawFacilitiesOverview();
+				break;
 		}
 	}
 
