@@ -6,7 +6,7 @@ public class ES2UserType_Tutorial : ES2Type {
 	public override void Write(object obj, ES2Writer writer){
 		Tutorial data = (Tutorial)obj;
 		writer.Write(data.showTutorialOnNextContinue);
-		writer.Write(data.waitForMatch);
+		writer.Write(Tutorial.waitForMatch);
 		writer.Write(data.getSkipMatch());
 	}
 
@@ -19,7 +19,7 @@ public class ES2UserType_Tutorial : ES2Type {
 	public override void Read(ES2Reader reader, object c){
 		Tutorial data = (Tutorial)c;
 		data.showTutorialOnNextContinue = reader.Read<bool>();
-		data.waitForMatch = reader.Read<bool>();
+		Tutorial.waitForMatch = reader.Read<bool>();
 		data.setSkipMatch(reader.Read<bool>());
 	}
 }

@@ -60,7 +60,7 @@ public class Tutorial : MonoBehaviour {
     public static bool waitForScreen = false;
     public static int screenIDForNextStage = -1;
     public bool showTutorialOnNextContinue = false;
-    public bool waitForMatch = false;
+    public static bool waitForMatch = false;
     private bool skipMatch = false;
     private bool waitForAction = false;
     private Stage actionStage;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -63,11 +65,7 @@ public class ScreenTests : GameTest
 		Tap("GameCanvas/managerScreen/Container/ManagerTabs/TrophiesTab");
 		Tap("GameCanvas/managerScreen/Container/ManagerTabs/ProfileTab");
 		Assert.Equal("80.00%", Text(row + "WinPercentDetails"));
-		int rows = 0;
-		foreach (Transform child in Program.Lookup(panel.TrimEnd('/')).transform)
-			if (child.gameObject.activeSelf)
-				rows++;
-		Assert.Equal(2, rows);
+		Assert.Equal(2, ActiveRows(panel.TrimEnd('/')));
 	}
 
 	// A player's first game offers the tour. Continue walks its stages; at the end of a section it
@@ -98,6 +96,97 @@ public class ScreenTests : GameTest
 		Tap(Tour + "Continue");
 		Assert.Equal("Now open Tactics from the Club menu.", Text(Tour + "MainBody"));
 		Assert.Equal(14, Tutorial.screenIDForNextStage);
+
+		// The rest of the build-up's section (a stage that waits for a formation moves on when one
+		// is chosen), then the match; the next build-up goes on with the tour.
+		Tap("OverlayCanvas/SideBar/Menu/Panel/Club");
+		Tap("OverlayCanvas/SideBar/ClubTabs/TacticsTab");
+		Tap(Tour + "Continue");
+		Tap(Tour + "Continue");
+		Tap("GameCanvas/tacticsScreen/FormationOptions/FormationContent/ScrollView/FormationPanel/Formation " + (Game.ManagedClub[0].FormationID == 2 ? 1 : 2));
+		foreach (string tab in new[] { "ScheduleTab", "ClubTransfersTab", null, "FinanceTab", null, null })
+		{
+			if (tab == null)
+				Tap(Tour + "Continue");
+			else
+			{
+				Tap("OverlayCanvas/SideBar/Menu/Panel/Club");
+				Tap("OverlayCanvas/SideBar/ClubTabs/" + tab);
+			}
+		}
+		Assert.Equal(Tutorial.Stage.s3a, Tutorial.currentStage);
+		Game.debugFast2DPitchEngine = true;
+		Continue();
+		Tap("OverlayCanvasMatch/MatchOverlay/EndContinueButton");
+		for (int i = 0; i < 10 && Game.g_matchday_flowpos != 1; i++)
+			Continue();
+		Assert.Equal("Press Continue until match day.", Text(Tour + "MainBody"));
+	}
+
+	// The schedule lists the club's fixtures with the scores of those played. The overview's next
+	// fixture opens its cup (the ties drawn) or its continental competition (the group's table in
+	// order). The facilities overview shows the club points and each facility's levels, and opens it.
+	[Fact]
+	public void ScheduleCompetitionsAndFacilitiesShowTheGamesFigures()
+	{
+		NewGame(70, 1);
+		Tap("OverlayCanvas/SideBar/Menu/Panel/Facilities");
+		Tap("OverlayCanvas/SideBar/FacilitiesTabs/Overview");
+		const string facilities = "GameCanvas/facilitiesOverviewScreen/Container/";
+		Assert.Equal(Game.ClubPoints + " Club Points", Text(facilities + "ManagerHeading/ClubPoints"));
+		foreach (Facilities.FacilitiesTypeId facility in new[] { Facilities.FacilitiesTypeId.Scout, Facilities.FacilitiesTypeId.Academy })
+			Assert.Equal(Facilities.GetFacilityLevelsUpgraded((int)facility) + " / " + Facilities.GetFacilityTotalLevels((int)facility), Text(facilities + "Facilities/" + facility + "/Pointstotal"));
+		Tap(facilities + "Facilities/Scout");
+		Assert.Equal(20, UI.GetInstance().g_currentscreen);
+
+		const string competition = Overview + "OverviewContainer/NextFixture/CompTypeTitle/CompType";
+		ContinueUntilNext(3);
+		Fixture tie = Game.GetNextFixture(1).fixture;
+		Tap(competition);
+		const string ties = "GameCanvas/nationalCompScreen/Ties/ScrollView/Content";
+		Assert.Equal(Game.g_season.GetCup(Game.ManagedClub[0].AssociationID, tie.competitionid).Turn[0].Fixture.Count, ActiveRows(ties));
+		Assert.Equal(Club.GetName(tie.clubid[1]), Text(ties + "/Tie 0 " + tie.clubid[0] + "/AwayClub"));
+
+		ContinueUntilNext(4);
+		Tap(competition);
+		List<ClubScheduleInfo> schedule = Club.GetSchedule(1);
+		ClubScheduleInfo played = schedule.First(info => info.CompetitionType == 4);
+		InterCupGroup group = Game.g_continentalCompetitions[played.CompetitionID].groups[0];
+		for (int pos = 0; pos < group.clubix.Count; pos++)
+			Assert.Equal((pos + 1).ToString(), Text("GameCanvas/continentalCompScreen/Groups/ScrollView/Content/Group A/Rows/Club " + group.clubid[group.clubix[pos]] + "/position"));
+		string ours = "GameCanvas/continentalCompScreen/Groups/ScrollView/Content/Group A/Rows/Club 1/";
+		int[] goals = played.HomeClubID == 1 ? new[] { played.HomeScore, played.AwayScore } : new[] { played.AwayScore, played.HomeScore };
+		Assert.Equal(new[] { "1", goals[0].ToString(), goals[1].ToString() }, new[] { Text(ours + "games-played"), Text(ours + "goals-for"), Text(ours + "goals-against") });
+
+		Tap("OverlayCanvas/SideBar/Menu/Panel/Club");
+		Tap("OverlayCanvas/SideBar/ClubTabs/ScheduleTab");
+		const string rows = "GameCanvas/scheduleScreen/ScrollView/Content";
+		Assert.Equal(schedule.Count, ActiveRows(rows));
+		int cup = schedule.FindIndex(info => info.CompetitionType == 3);
+		Assert.Equal(new[] { schedule[cup].Date.ToString("dd/MM/yyyy"), "China Cup", Club.GetName(tie.clubid[0] == 1 ? tie.clubid[1] : tie.clubid[0]), tie.clubid[0] == 1 ? "H" : "A", tie.score[0] + " - " + tie.score[1] },
+			new[] { "Date", "Competition", "Opponent", "HomeAway", "Score" }.Select(column => Text(rows + "/Fixture " + cup + "/" + column)));
+		Assert.Equal("", Text(rows + "/Fixture " + (schedule.Count - 1) + "/Score"));
+	}
+
+	// Continue until the club's next fixture is of that competition type; the club's matches on the
+	// way are quick-played, as the tour has one skipped.
+	static void ContinueUntilNext(int competitionType)
+	{
+		for (int i = 0; i < 100 && Game.GetNextFixture(1).fixture.competitiontype != competitionType; i++)
+		{
+			Game.tutorial.setSkipMatch(true);
+			Continue();
+		}
+		Assert.Equal(Helpers.getCompetitionName(competitionType, Game.GetNextFixture(1).fixture.competitionid), Text(Overview + "OverviewContainer/NextFixture/CompTypeTitle/CompType"));
+	}
+
+	static int ActiveRows(string path)
+	{
+		int rows = 0;
+		foreach (Transform child in Program.Lookup(path).transform)
+			if (child.gameObject.activeSelf)
+				rows++;
+		return rows;
 	}
 
 	// Declining the tour turns it off for good: a later new game starts without it.
