@@ -256,6 +256,18 @@ public class UI : MonoBehaviour
 			case Screens.TRANSFERSSCREEN:
 				screen.GetComponent<TransferScreen>().DrawTransferScreen(opts is TransferScreen.ScreenTypes ? (TransferScreen.ScreenTypes)opts : TransferScreen.ScreenTypes.AllTransfers);
 				break;
+			case Screens.SCHEDULESCREEN:
+				screen.GetComponent<ScheduleScreen>().DrawScheduleScreen();
+				break;
+			case Screens.CONTINENTALCOMPSCREEN:
+				screen.GetComponent<ContinentalCompScreen>().DrawContinentalCompScreen(((ContinentalCompScreenStackOpts)opts).CompID);
+				break;
+			case Screens.NATIONALCOMPSCREEN:
+				screen.GetComponent<NationalCompScreen>().DrawNationalCompScreen((int)opts);
+				break;
+			case Screens.FACILITIESOVERVIEWSCREEN:
+				faciltiiesOverviewScreen.DrawFacilitiesOverview();
+				break;
 		}
 	}
 
