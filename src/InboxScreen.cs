@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -66,6 +67,55 @@ public class InboxScreen : MonoBehaviour
 				ModalController.Instance().ShowPlayerProfileModal(message.InfoBoxID1);
 			else
 				UI.GetInstance().DrawClubScreen(message.InfoBoxID1);
+		});
+		DrawActionButton(modal, message);
+	}
+
+	// Messages that ask the user to act carry their button's label as a text param: 203 and 233 (a
+	// bid or a loan request for his player) offer to accept or reject it, 208 (its action
+	// "MENU_player_drawtab") opens the player's profile on its contract part.
+	void DrawActionButton(GameObject modal, Message message)
+	{
+		int label = message.Type == 203 ? 4 : message.Type == 233 ? 2 : message.Type == 208 ? 1 : -1;
+		Transform button = modal.transform.Find("BottomPanel/ActionBtn");
+		button.gameObject.SetActive(label != -1);
+		if (label == -1)
+			return;
+		button.Find("Text").GetComponent<Text>().text = message.Params[label].ToString();
+		button.GetComponent<Button>().onClick.AddListener(delegate
+		{
+			ModalController modals = ModalController.Instance();
+			modals.CloseInboxMessageModal();
+			if (message.Type == 208)
+			{
+				modals.ShowPlayerProfileModal(Convert.ToInt32(message.Params[0]));
+				modals.playerProfileScreen.ShowContractOffer();
+				return;
+			}
+			int club = Convert.ToInt32(message.Params[0]), player = Convert.ToInt32(message.Params[1]);
+			int index = message.Type == 203 ? Transfers.getUnprocessedBidIndex(player, club) : Transfers.getUnprocessedLoanBidIndex(player, club);
+			if (index == -1)
+				return;
+			TransferBid bid = message.Type == 203 ? Transfers.GetInstance().transferBids[index] : null;
+			LoanBid loanBid = message.Type == 233 ? Transfers.GetInstance().loanBids[index] : null;
+			modals.ShowConfirmModal(message.Params[label].ToString(), message.Text, delegate
+			{
+				modals.CloseModal();
+				if (bid != null)
+					Transfers.acceptTransferBid(bid);
+				else
+					Transfers.acceptLoanBid(loanBid);
+				DrawInboxScreen();
+			}, Translation.GetText("accept-offer"), delegate
+			{
+				modals.CloseModal();
+				// The user's refusal: he is a key player for the club (5), no asking price.
+				if (bid != null)
+					Transfers.rejectTransferBid(bid, 5);
+				else
+					Transfers.rejectLoanBid(loanBid);
+				DrawInboxScreen();
+			}, Translation.GetText("reject-offer"));
 		});
 	}
 }

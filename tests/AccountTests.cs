@@ -117,7 +117,11 @@ public class AccountTests : GameTest
 
 		int player = ClubPlayer.GetPlayers(2).First();
 		int cost = Player.GetCreditPlayerValue(Player.GetValueForShop(player, Game.CurrentDate));
-		Program.Command("call Player.SignPlayer " + player + " 2");
+		// His profile, as a list row opens it: sign now, at the price the purchase modal shows.
+		Program.Command("call ModalController.ShowPlayerProfileModal " + player);
+		Tap(Modals + "PlayerProfileModal(Clone)/BottomPanel/Container/Transfer/SignBtn");
+		Assert.Equal(cost.ToString(), Text(Modals + "PurchaseConfirmModal(Clone)/BottomPanel/ConfirmBtn/Amount"));
+		Tap(Modals + "PurchaseConfirmModal(Clone)/BottomPanel/ConfirmBtn");
 		Assert.Equal(credits - cost, Game.SMCredits);
 		Assert.Equal(1, Player.GetClubID(player));
 		Assert.Contains(player, ClubPlayer.GetPlayers(1));

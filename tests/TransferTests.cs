@@ -5,17 +5,72 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The user's side of the market. No screen of the present code places a bid or offers a contract,
-// so the host's call command stands in for those buttons (Transfers' own methods and signatures).
+// The user's side of the market, by taps: the player profile's market buttons (bid, loan request,
+// withdrawal, the lists, release, recall), the inbox messages' buttons (the contract offer of
+// message 208, the answer to offers 203 and 233). Another club's profile is opened as the transfer
+// list's row opens it (ModalController.ShowPlayerProfileModal); typed amounts are set on the
+// field's Text. The computer clubs' offers are placed as they place them (Transfers).
 public class TransferTests : GameTest
 {
 	const string ClubTransfers = "GameCanvas/clubTransfersScreen/";
+	const string Market = Modals + "PlayerProfileModal(Clone)/BottomPanel/Container/Transfer/";
+	const string Offer = Modals + "PlayerProfileModal(Clone)/BottomPanel/Container/ContractOffer/";
+	const string Inbox = "GameCanvas/overviewScreen/OverviewContainer3/Inbox/ScrollView/Content/";
 
-	static void Call(string command) { Program.Command("call " + command); }
-
+	// A message of that type about the player (clubs' ids are among the params too).
 	static bool HasMessage(int type, int playerID)
 	{
-		return Game.ManagedClub[0].messages.Any(m => m.Type == type && m.Params.Contains(playerID));
+		return Game.ManagedClub[0].messages.Any(m => m.Type == type && m.InfoBoxType == 1 && m.InfoBoxID1 == playerID);
+	}
+
+	// What a person types into a field (the Text under its "InputField"), set directly until the
+	// host has its type command.
+	static void Type(string path, string text)
+	{
+		Program.Lookup(path).GetComponent<UnityEngine.UI.Text>().text = text;
+	}
+
+	static void OpenProfile(int playerID)
+	{
+		Program.Command("call ModalController.ShowPlayerProfileModal " + playerID);
+	}
+
+	static void OpenOwnProfile(int playerID)
+	{
+		Tap("OverlayCanvas/SideBar/Menu/Panel/Club");
+		Tap("OverlayCanvas/SideBar/ClubTabs/SquadTab");
+		Tap("GameCanvas/squadScreen/SquadContainer/ScrollView/SquadPanel/Player" + playerID);
+	}
+
+	static void CloseProfile()
+	{
+		Tap(Modals + "PlayerProfileModal(Clone)/TopPanel/CloseBtn");
+	}
+
+	static void Bid(int playerID, int amount)
+	{
+		OpenProfile(playerID);
+		Type(Market + "BidAmount/InputField/Text", amount.ToString());
+		Tap(Market + "BidBtn");
+		CloseProfile();
+	}
+
+	// The newest message of that type about the player, opened from the inbox, and its button.
+	static void TapMessageButton(int type, int playerID)
+	{
+		int index = Game.ManagedClub[0].messages.FindLastIndex(m => m.Type == type && m.InfoBoxID1 == playerID);
+		Tap(Inbox + "Message " + index);
+		Tap(Modals + "InboxMessageModal(Clone)/BottomPanel/ActionBtn");
+	}
+
+	// Message 208's button opens the contract part: the wages typed, the rest as it starts.
+	static void OfferContract(int playerID, int wages, int signingFee)
+	{
+		TapMessageButton(208, playerID);
+		Type(Offer + "Wages/InputField/Text", wages.ToString());
+		Type(Offer + "SigningFee/InputField/Text", signingFee.ToString());
+		Tap(Offer + "OfferBtn");
+		CloseProfile();
 	}
 
 	// Continue until the next day's market pass (09:00) is done; the managed club's match on the way
@@ -38,10 +93,12 @@ public class TransferTests : GameTest
 		Assert.True(Game.CurrentDate >= next);
 	}
 
-	// A player another club of the league has on its transfer list, not about to retire.
+	// A player another club of the league has on its transfer list, not about to retire, whom the
+	// club can afford at twice his value with a signing fee of 1,000,000.
 	static int ListedPlayer()
 	{
-		return Enumerable.Range(2, 15).SelectMany(c => Club.GetPlayers(c)).First(p => Transfers.IsOnTransferList(p) && Player.GetRetirementAge(p) - Player.GetApproxAge(p) >= 2);
+		return Enumerable.Range(2, 15).SelectMany(c => Club.GetPlayers(c)).First(p => Transfers.IsOnTransferList(p) && Player.GetRetirementAge(p) - Player.GetApproxAge(p) >= 2
+			&& 2 * Player.GetValue(p) + 1000000 < Game.ManagedClub[0].Balance);
 	}
 
 	static double Sum(Func<BalanceSheet, double> entry)
@@ -62,8 +119,9 @@ public class TransferTests : GameTest
 		return Text(ClubTransfers + tab + "Container/ScrollView/TransferPanel/player " + playerID + "/PlayerContent/" + cell);
 	}
 
-	// The seller accepts on the next market day and asks for terms; the contract offered, the move is
-	// made on the day after: squads, fee and signing fee, wages, history and the club transfers screen.
+	// The bid from the profile (his value to start with); the seller accepts on the next market day
+	// and asks for terms; the contract offered (his demand to start with), the move is made on the
+	// day after: squads, fee and signing fee, wages, history and the club transfers screen.
 	[Fact]
 	public void ABidAndContinueSignThePlayer()
 	{
@@ -71,13 +129,23 @@ public class TransferTests : GameTest
 		int player = ListedPlayer();
 		int seller = Player.GetClubID(player);
 		int fee = (int)(2 * Player.GetValue(player));
-		Call("Transfers.placeTransferBid 1 " + player + " " + fee);
+		OpenProfile(player);
+		Assert.Equal(((int)Player.GetValue(player)).ToString(), Text(Market + "BidAmount/InputField/Text"));
+		CloseProfile();
+		Bid(player, fee);
 		Assert.True(HasMessage(204, player));
+		OpenProfile(player);
+		Assert.Equal("Bid made: " + Helpers.GetValueText(fee, true), Text(Market + "State"));
+		Assert.Null(Program.Lookup(Market + "BidBtn"));
+		CloseProfile();
 		ContinueToNextMarketDay();
 		Assert.True(HasMessage(201, player));
 		Assert.True(HasMessage(208, player));
+		TapMessageButton(208, player);
+		Assert.Equal(Transfers.getPlayerWageDemands(player, 1, DateTime.MinValue).ToString(), Text(Offer + "Wages/InputField/Text"));
+		CloseProfile();
 		int wages = 2 * Transfers.getPlayerWageDemands(player, 1, DateTime.MinValue);
-		Call("Transfers.confirmContractOffer " + player + " 0 " + wages + " 1000000 3 0 0");
+		OfferContract(player, wages, 1000000);
 		Assert.True(HasMessage(212, player));
 		Assert.False(HasMessage(208, player));
 		double balance = Game.ManagedClub[0].Balance;
@@ -103,10 +171,10 @@ public class TransferTests : GameTest
 		NewGame(70, 1);
 		int player = ListedPlayer();
 		int seller = Player.GetClubID(player);
-		Call("Transfers.placeTransferBid 1 " + player + " " + (int)(2 * Game.ManagedClub[0].Balance));
+		Bid(player, (int)(2 * Game.ManagedClub[0].Balance));
 		ContinueToNextMarketDay();
 		Assert.True(HasMessage(201, player));
-		Call("Transfers.confirmContractOffer " + player + " 0 " + 2 * Transfers.getPlayerWageDemands(player, 1, DateTime.MinValue) + " 0 3 0 0");
+		OfferContract(player, 2 * Transfers.getPlayerWageDemands(player, 1, DateTime.MinValue), 0);
 		ContinueToNextMarketDay();
 		Assert.True(HasMessage(230, player));
 		Assert.Equal(16, Transfers.GetTransferBid(1, player).processed);
@@ -126,8 +194,13 @@ public class TransferTests : GameTest
 		int veteran = others.First(p => Player.GetApproxAge(p) > 33 && (Player.GetPosition(p) & 1) == 0 && Player.GetRetirementAge(p) - Player.GetApproxAge(p) >= 2);
 		int regular = others.First(p => Player.GetApproxAge(p) <= 30 && Player.GetRetirementAge(p) - Player.GetApproxAge(p) >= 2);
 		int lender = Player.GetClubID(veteran);
-		Call("Transfers.placeLoanBid 1 " + veteran + " 0 6");
-		Call("Transfers.placeLoanBid 1 " + regular + " 0 6");
+		foreach (int player in new[] { veteran, regular })
+		{
+			OpenProfile(player);
+			Tap(Market + "LoanBidBtn");
+			Assert.Equal("Loan request made", Text(Market + "State"));
+			CloseProfile();
+		}
 		Assert.True(HasMessage(240, veteran));
 		ContinueToNextMarketDay();
 		Assert.Contains(veteran, Club.GetPlayers(1));
@@ -142,73 +215,98 @@ public class TransferTests : GameTest
 		OpenClubTransfers();
 		Assert.Equal(Club.GetName(lender), Row("LoanIn", veteran, "ClubToFrom"));
 
-		int released = Club.GetPlayers(1).First(p => PlayerData.GetCountryDataID(p) != 42 && (Player.GetPosition(p, true) & 0x7E) != 0 && Player.GetRatingQuick(p, Game.CurrentDate) <= 80);
-		Call("Player.ReleasePlayer " + released);
+		int released = Club.GetPlayers(1).First(p => PlayerData.GetCountryDataID(p) != 42 && (Player.GetPosition(p, true) & 0x7E) != 0 && Player.GetRatingQuick(p, Game.CurrentDate) <= 80 && Player.GetFirstTeam(p));
+		OpenOwnProfile(released);
+		Tap(Market + "ReleaseBtn");
 		Tap(Modals + "ConfirmModal(Clone)/BottomPanel/ConfirmBtn");
 		Assert.Equal(0, Player.GetClubID(released));
 		Assert.True(HasMessage(239, released));
 		Assert.Contains(Game.g_transferhistory, t => t.PlayersIn[0] == released && t.ClubIDOld == 1 && t.ClubIDNew == 0);
 	}
 
-	// Offers as the computer clubs make them (placeTransferBid, placeLoanBid) and the user's answers:
-	// the sale is made on the next market day, the fee counted in; the loaned player is recalled.
+	// Offers as the computer clubs make them (placeTransferBid, placeLoanBid) and the user's answers
+	// from the messages' buttons: the sale is made on the next market day, the fee counted in; the
+	// refused offer leaves the player; the loaned player is recalled from his profile.
 	[Fact]
-	public void AcceptedOffersSellAndLendTheUsersPlayersAndALoanCanBeRecalled()
+	public void AnsweredOffersSellAndLendTheUsersPlayersAndALoanCanBeRecalled()
 	{
 		NewGame(70, 1);
 		List<int> squad = Club.GetPlayers(1).Where(p => (Player.GetPosition(p) & 1) == 0).ToList();
-		int sold = squad[0], lent = squad[1];
+		int sold = squad[0], lent = squad[1], kept = squad[2];
 		Assert.True(Transfers.placeTransferBid(2, sold, 500000));
 		Assert.True(Transfers.placeLoanBid(3, lent, 0, 3));
+		Assert.True(Transfers.placeTransferBid(4, kept, 400000));
 		Assert.True(HasMessage(203, sold));
 		Assert.True(HasMessage(233, lent));
-		Transfers.acceptTransferBid(Transfers.GetTransferBid(2, sold));
-		Transfers.acceptLoanBid(Transfers.GetLoanBid(3, lent));
+		// Back from the squad screen to the overview, whose inbox now lists the offers.
+		Tap("OverlayCanvas/SideBar/Menu/Panel/Club");
+		Tap("OverlayCanvas/SideBar/ClubTabs/SquadTab");
+		Tap("OverlayCanvas/TopBar/BackBtn");
+		foreach (int player in new[] { sold, lent, kept })
+		{
+			TapMessageButton(player == lent ? 233 : 203, player);
+			Tap(Modals + "ConfirmModal(Clone)/BottomPanel/" + (player == kept ? "CancelBtn" : "ConfirmBtn"));
+		}
 		Assert.False(HasMessage(203, sold));
+		Assert.False(HasMessage(233, lent));
+		Assert.Equal(5, Transfers.GetTransferBid(4, kept).processed);
+		Assert.True(HasMessage(202, kept));
 		ContinueToNextMarketDay();
 		Assert.Contains(sold, Club.GetPlayers(2));
 		Assert.DoesNotContain(sold, Club.GetPlayers(1));
 		Assert.Equal(500000, Sum(s => s.TransfersIn));
 		Assert.Contains(lent, Club.GetPlayers(3));
 		Assert.True(PlayerData.GetOnLoan(lent));
+		Assert.Contains(kept, Club.GetPlayers(1));
 		OpenClubTransfers();
 		Assert.Equal(Helpers.GetValueText(500000, true), Row("TransfersOut", sold, "PlayerValue"));
 		Assert.Equal(Club.GetName(3), Row("LoanOut", lent, "ClubToFrom"));
 
-		Call("Transfers.RecallPlayerFromLoan " + lent);
+		Tap(ClubTransfers + "LoanOutContainer/ScrollView/TransferPanel/player " + lent);
+		Tap(Market + "RecallBtn");
 		Assert.Contains(lent, Club.GetPlayers(1));
 		Assert.DoesNotContain(lent, Club.GetPlayers(3));
 		Assert.False(PlayerData.GetOnLoan(lent));
 		Assert.True(HasMessage(224, lent));
 		Assert.Contains(Game.g_transferhistory, t => t.PlayersIn[0] == lent && t.ClubIDOld == 3 && t.ClubIDNew == 1 && t.Amount == -2);
+		Assert.NotNull(Program.Lookup(Market + "ReleaseBtn"));
 	}
 
-	// A player is listed once; a withdrawn bid leaves with a notice; a bid below the asking price is
-	// turned down on the next market day (6); a squad of 22 is too small for the chairman to release
-	// anyone.
+	// A player is listed from his profile and shows it when it opens again; a withdrawn bid leaves
+	// with a notice; a bid below the asking price is turned down on the next market day (6); a squad
+	// of 22 is too small for the chairman to release anyone.
 	[Fact]
 	public void ListingWithdrawingALowBidAndABlockedRelease()
 	{
 		NewGame(70, 1);
-		int mine = Club.GetPlayers(1)[5];
-		Assert.True(Transfers.AddToTransferList(mine));
+		int mine = Club.GetPlayers(1).First(p => Player.GetFirstTeam(p));
+		OpenOwnProfile(mine);
+		Tap(Market + "TransferListBtn");
+		CloseProfile();
 		Assert.True(Transfers.IsOnTransferList(mine));
-		Assert.False(Transfers.AddToTransferList(mine));
+		OpenOwnProfile(mine);
+		Assert.Equal("Remove from Transfer List", Text(Market + "TransferListBtn/Text"));
+		Assert.Equal("Transfer Listed", Text(Modals + "PlayerProfileModal(Clone)/BottomPanel/Container/Status/Status"));
+		CloseProfile();
 
 		int target = ListedPlayer();
-		Call("Transfers.placeTransferBid 1 " + target + " 1000");
-		Call("Transfers.withdrawTransferBid " + target + " 0");
+		Bid(target, 1000);
+		OpenProfile(target);
+		Tap(Market + "WithdrawBtn");
+		Assert.NotNull(Program.Lookup(Market + "BidBtn"));
+		CloseProfile();
 		Assert.Null(Transfers.GetTransferBid(1, target));
 		Assert.False(HasMessage(204, target));
 		Assert.True(HasMessage(234, target));
-		Call("Transfers.placeTransferBid 1 " + target + " 1000");
+		Bid(target, 1000);
 		ContinueToNextMarketDay();
 		Assert.Equal(6, Transfers.GetTransferBid(1, target).processed);
 		Assert.Contains(Game.ManagedClub[0].messages, m => m.Type == 202 && (int)m.Params[1] == target && (int)m.Params[3] == 6);
 		Assert.DoesNotContain(target, Club.GetPlayers(1));
 
 		Assert.Equal(22, Club.GetPlayers(1).Count);
-		Call("Player.ReleasePlayer " + mine);
+		OpenOwnProfile(mine);
+		Tap(Market + "ReleaseBtn");
 		Assert.Contains(mine, Club.GetPlayers(1));
 		Assert.Null(Program.Lookup(Modals + "ConfirmModal(Clone)"));
 	}
