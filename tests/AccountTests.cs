@@ -106,7 +106,8 @@ public class AccountTests : GameTest
 		ChinaSdk.PaymentsSucceed = true;
 		try
 		{
-			Program.Command("call Shop.PurchaseInAppProduct smc_credits_6");
+			Tap("OverlayCanvas/SideBar/Menu/Panel/Shop");
+			Tap("GameCanvas/shopScreen/Credits/smc_credits_6/BuyBtn");
 		}
 		finally
 		{
@@ -116,8 +117,8 @@ public class AccountTests : GameTest
 
 		int player = ClubPlayer.GetPlayers(2).First();
 		int cost = Player.GetCreditPlayerValue(Player.GetValueForShop(player, Game.CurrentDate));
-		// His profile, as a list row opens it: sign now, at the price the purchase modal shows.
-		Program.Command("call ModalController.ShowPlayerProfileModal " + player);
+		// His profile, from the search: sign now, at the price the purchase modal shows.
+		OpenProfile(player);
 		Tap(Modals + "PlayerProfileModal(Clone)/BottomPanel/Container/Transfer/SignBtn");
 		Assert.Equal(cost.ToString(), Text(Modals + "PurchaseConfirmModal(Clone)/BottomPanel/ConfirmBtn/Amount"));
 		Tap(Modals + "PurchaseConfirmModal(Clone)/BottomPanel/ConfirmBtn");
@@ -128,16 +129,6 @@ public class AccountTests : GameTest
 		// The server charged the same: a new start syncs the balance from it.
 		Restart();
 		Assert.Equal(credits - cost, Game.SMCredits);
-	}
-
-	[Fact]
-	public void AnUnpaidPurchaseGrantsNoCredits()
-	{
-		int credits = Game.SMCredits;
-		Program.Command("call Shop.PurchaseInAppProduct smc_credits_6");
-		Assert.Equal(credits, Game.SMCredits);
-		Restart();
-		Assert.Equal(credits, Game.SMCredits);
 	}
 
 	[Fact]

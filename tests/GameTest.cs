@@ -75,6 +75,15 @@ public abstract class GameTest
 			Tap("OverlayCanvas/Tutorial/TextContainer/Buttons/Button2");
 	}
 
+	// Search -> SearchPlayer -> Search (no filter set: every player) -> the player's row.
+	protected static void OpenProfile(int playerID)
+	{
+		Tap("OverlayCanvas/SideBar/Menu/Panel/Search");
+		Tap("OverlayCanvas/SideBar/SearchTabs/SearchPlayer");
+		Tap("GameCanvas/playerSearchScreen/SearchBtn");
+		Tap("GameCanvas/playerSearchScreen/Results/ScrollView/Content/Player" + playerID);
+	}
+
 	protected static void Continue()
 	{
 		Tap("OverlayCanvas/TopBar/ContinueBtn");

@@ -89,7 +89,9 @@ public class ScreenTests : GameTest
 		int points = Game.ClubPoints;
 		Tap(ShopScreen + "Bundles/smc_bundle_3/BuyBtn");
 		Assert.Equal(new object[] { 0, points, balance }, new object[] { Game.SMCredits, Game.ClubPoints, Game.ManagedClub[0].Balance });
-		Program.Command("call Player.SignPlayer " + ClubPlayer.GetPlayers(2).First() + " 2");
+		OpenProfile(ClubPlayer.GetPlayers(2).First());
+		Tap(Modals + "PlayerProfileModal(Clone)/BottomPanel/Container/Transfer/SignBtn");
+		Tap(Modals + "PurchaseConfirmModal(Clone)/BottomPanel/ConfirmBtn");
 		Tap(Modals + "ConfirmModal(Clone)/BottomPanel/ConfirmBtn");
 		Assert.Equal("Credits", Program.Lookup(ShopScreen.TrimEnd('/')).transform.GetChild(0).name);
 

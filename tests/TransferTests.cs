@@ -7,9 +7,9 @@ using Xunit;
 
 // The user's side of the market, by taps: the player profile's market buttons (bid, loan request,
 // withdrawal, the lists, release, recall), the inbox messages' buttons (the contract offer of
-// message 208, the answer to offers 203 and 233). Another club's profile is opened as the transfer
-// list's row opens it (ModalController.ShowPlayerProfileModal); typed amounts are set on the
-// field's Text. The computer clubs' offers are placed as they place them (Transfers).
+// message 208, the answer to offers 203 and 233). Another club's profile is opened from the player
+// search's rows; amounts are typed. The computer clubs' offers are placed as they place them
+// (Transfers).
 public class TransferTests : GameTest
 {
 	const string ClubTransfers = "GameCanvas/clubTransfersScreen/";
@@ -23,16 +23,9 @@ public class TransferTests : GameTest
 		return Game.ManagedClub[0].messages.Any(m => m.Type == type && m.InfoBoxType == 1 && m.InfoBoxID1 == playerID);
 	}
 
-	// What a person types into a field (the Text under its "InputField"), set directly until the
-	// host has its type command.
-	static void Type(string path, string text)
+	static void Type(string field, string text)
 	{
-		Program.Lookup(path).GetComponent<UnityEngine.UI.Text>().text = text;
-	}
-
-	static void OpenProfile(int playerID)
-	{
-		Program.Command("call ModalController.ShowPlayerProfileModal " + playerID);
+		Program.Command("type " + field + " " + text);
 	}
 
 	static void OpenOwnProfile(int playerID)
@@ -50,7 +43,7 @@ public class TransferTests : GameTest
 	static void Bid(int playerID, int amount)
 	{
 		OpenProfile(playerID);
-		Type(Market + "BidAmount/InputField/Text", amount.ToString());
+		Type(Market + "BidAmount/InputField", amount.ToString());
 		Tap(Market + "BidBtn");
 		CloseProfile();
 	}
@@ -67,8 +60,8 @@ public class TransferTests : GameTest
 	static void OfferContract(int playerID, int wages, int signingFee)
 	{
 		TapMessageButton(208, playerID);
-		Type(Offer + "Wages/InputField/Text", wages.ToString());
-		Type(Offer + "SigningFee/InputField/Text", signingFee.ToString());
+		Type(Offer + "Wages/InputField", wages.ToString());
+		Type(Offer + "SigningFee/InputField", signingFee.ToString());
 		Tap(Offer + "OfferBtn");
 		CloseProfile();
 	}
