@@ -824,6 +824,7 @@ public partial class Game : MonoBehaviour {
             List<int> clubPlayersWithoutGK = new List<int>();
 	    	List<int> clubPlayersReserveTeamWithoutGK = new List<int>();
 	    	int chFTReqCount = 15;
+	    	players = Club.GetPlayers(userClubID);
 	    	foreach (int pdid in players) {
                 bool isFirst = Player.GetFirstTeam(pdid);
                 if (PlayerData.GetPosition(pdid) != 1)

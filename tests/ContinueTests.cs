@@ -96,6 +96,39 @@ public class ContinueTests : GameTest
 		Assert.Equal(new DateTime(2018, 3, 4, 8, 0, 0), Game.CurrentDate);
 	}
 
+	// China build, Chinese club: fewer than 15 available Chinese outfielders bring young ones in,
+	// and the first team is filled with them.
+	[Fact]
+	public void TheSquadCheckBringsInYoungPlayersWhenInjuriesLeaveTooFew()
+	{
+		NewGame(70, 1);
+		Game.CurrentDate = new DateTime(2018, 3, 2, 9, 0, 0);
+		Game.timeLocked = true;
+		int[] chinese = Club.GetPlayers(1).Where(p => Player.GetPosition(p) != 1 && PlayerData.GetCountryDataID(p) == 42).ToArray();
+		InjuredPlayers injured = Game.g_injuredPlayers;
+		foreach (int player in chinese.Where(p => !Player.GetFirstTeam(p)).Concat(chinese.Where(Player.GetFirstTeam).Skip(10)))
+		{
+			(injured.InjuryStart[player] = new ListDate()).Add(Game.CurrentDate);
+			(injured.InjuryEnd[player] = new ListDate()).Add(Game.CurrentDate.AddDays(30));
+			(injured.InjuryType[player] = new ListInt()).Add(InjuriesData.GetInjuryIDsFromLength(30)[0]);
+		}
+		int count = Club.GetPlayers(1).Count;
+		TextWriter console = Console.Error;
+		StringWriter errors = new StringWriter();
+		Console.SetError(errors);
+		try
+		{
+			Continue();
+		}
+		finally
+		{
+			Console.SetError(console);
+		}
+		Assert.Equal(string.Empty, errors.ToString());
+		Assert.Equal(count + 5, Club.GetPlayers(1).Count);
+		Assert.Equal(15, Club.GetPlayers(1).Count(p => Player.GetFirstTeam(p) && Player.GetPosition(p) != 1 && PlayerData.GetCountryDataID(p) == 42 && !Player.IsInjured(p, Game.CurrentDate)));
+	}
+
 	[Fact]
 	public void AComputerClubThatSellsItsKeepersGetsAYoungOneRespawned()
 	{
