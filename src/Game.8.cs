@@ -640,7 +640,7 @@ public partial class Game : MonoBehaviour {
         Team userSelectedTeam = new Team();
         userSelectedTeam.clubid = instance.ManagedClub[instance.g_currUser].ClubID;
 
-        int clubAvgRating = (int)Shop.AverageTeamRatingForShopPrices(15);
+        int clubAvgRating = (int)Shop.AverageTeamRatingForShopPrices(userSelectedTeam.clubid);
         float total = cashAmount * Mathf.Pow((clubAvgRating + 1) / 100f, 15f);
         double x = Math.Round(total / 250000d) * 250000d;
         if (x < 500000d) { x = 500000d; }
