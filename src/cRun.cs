@@ -93,8 +93,13 @@ public class cRun {
 		return result;
 	}
 
-	// Stretches the run in time by factor over the same path (factor 2 takes twice as long).
+	// Stretches the run in time by factor over the same path (factor 2 takes twice as long). A run
+	// already over (stop 0, a runner on his spot) has no time to stretch: callers' factor x / stop is
+	// infinite there and would make its times NaN.
 	public static void scale(cRun run, float factor) {
+		if (run.stop == 0) {
+			return;
+		}
 		for (int i = 0; i < run.numSections; i++) {
 			cRunSection s = run.sections[i];
 			s.t *= factor;

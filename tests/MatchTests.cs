@@ -112,6 +112,21 @@ public class MatchTests : GameTest
 		Assert.True(result.t > 0);
 	}
 
+	// The keeper's run to his spot is stretched to the others' arrival; standing there already, his
+	// run is over at once and he stays there (a NaN there stopped the match for good).
+	[Fact]
+	public void AKeeperAlreadyOnHisSpotAtAWideFreeKickStaysThere()
+	{
+		cSoccerEngine engine = Engine(5);
+		cTeam team = engine.match.teams["home"], other = team.getOtherTeam();
+		cPlayer keeper = other.teamPos[1];
+		v3d spot = new v3d((0.5f - 52f) * other.goalDirection, 0, 0);
+		keeper.run = new cRun(spot, new v3d(0, 0, 0));
+		keeper.prepareNextState(0, 1);
+		team.wideFreeKickPositioning(new v3d(30 * team.goalDirection, 25, 0));
+		Assert.Equal(spot.vx, keeper.getPosition(1).vx, 3);
+	}
+
 	[Fact]
 	public void PlayersStandingAtTheWhistleStayOnTheirSpot()
 	{
