@@ -5,9 +5,9 @@ using UnityEngine;
 public delegate void AjaxRequestWWWCallback(WWW response);
 
 /// <summary>
-/// Posts a form to the game's server and hands the finished request to the callback. Added as a
-/// component it waits for the reply in a coroutine; made with new (no object to run on) it waits
-/// in place.
+/// Posts a form to the game's server and hands the finished request to the callback on a later
+/// frame, as WWW does: a coroutine waits for the reply. Made with new (no object to run on), it
+/// runs on an object of its own that outlives a scene load and goes when the reply is handed over.
 /// </summary>
 public class AjaxRequest : MonoBehaviour
 {
@@ -25,17 +25,18 @@ public class AjaxRequest : MonoBehaviour
 		}
 		else
 		{
-			WWW www = new WWW(SERVER_URL, data);
-			while (!www.isDone) {
-			}
-			callback(www);
+			AjaxRequest runner = new GameObject("AjaxRequest").AddComponent<AjaxRequest>();
+			DontDestroyOnLoad(runner.gameObject);
+			runner.StartCoroutine(runner.Send(data, callback, true));
 		}
 	}
 
-	IEnumerator Send(WWWForm data, AjaxRequestWWWCallback callback)
+	IEnumerator Send(WWWForm data, AjaxRequestWWWCallback callback, bool dropAfter = false)
 	{
 		WWW www = new WWW(SERVER_URL, data);
 		yield return www;
 		callback(www);
+		if (dropAfter)
+			Destroy(gameObject);
 	}
 }
