@@ -478,13 +478,18 @@ public partial class Game : MonoBehaviour
             }
         }
 
-        // The level-up modal takes priority, so the rate-app modal waits for a later Continue.
+        // The level-up modal takes priority, then the error report, so the others wait for a later Continue.
         if (showLevelUpModalOnContinue)
         {
             showLevelUpModalOnContinue = false;
             ModalController.Instance().ShowLevelUpModal(ManagerLevel);
             UI.GetInstance().UpdateTopBar();
             UI.GetInstance().UpdateClubPointsBlobs();//with each club level up we can travel to more countries
+        }
+        else if (showErrorReportBugModal && !hasShownErrorReportBugModal)
+        {
+            hasShownErrorReportBugModal = true;
+            ModalController.Instance().showSendErrorReportModal();
         }
         else if (showRateAppModalOnContinue && !isDesktop)
         {

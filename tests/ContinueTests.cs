@@ -129,6 +129,20 @@ public class ContinueTests : GameTest
 		Assert.Equal(15, Club.GetPlayers(1).Count(p => Player.GetFirstTeam(p) && Player.GetPosition(p) != 1 && PlayerData.GetCountryDataID(p) == 42 && !Player.IsInjured(p, Game.CurrentDate)));
 	}
 
+	// An end-of-season error asks once, after Continue, for a bug report.
+	[Fact]
+	public void AnEndOfSeasonErrorAsksOnceForABugReport()
+	{
+		const string report = Modals + "SendErrorReportModal(Clone)";
+		NewGame(70, 1);
+		Game.showErrorReportBugModal = true;
+		Continue();
+		Assert.NotNull(Program.Lookup(report));
+		Tap(report + "/TopPanel/CloseBtn");
+		Continue();
+		Assert.Null(Program.Lookup(report));
+	}
+
 	[Fact]
 	public void AComputerClubThatSellsItsKeepersGetsAYoungOneRespawned()
 	{
