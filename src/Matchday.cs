@@ -182,6 +182,7 @@ public static class Matchday
 
 	// The manager's season record at his club (ManagerScreen, the board's sacking check after eight
 	// games and the confidences read it): every competitive game of the managed club, 3 points a win.
+	// A win also earns the manager his points towards the next level.
 	static void RecordManagerResult(Fixture fixture)
 	{
 		Game game = Game.instance;
@@ -202,6 +203,7 @@ public static class Matchday
 		{
 			season.wins++;
 			season.gamePoints += 3;
+			game.AddManagerPoints(Constants.CONST_MANAGER_REWARD_WIN_MATCH);
 		}
 		else if (fixture.score[side] < fixture.score[1 - side])
 		{

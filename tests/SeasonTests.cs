@@ -38,6 +38,10 @@ public class SeasonTests : GameTest
 		Assert.Equal(goalsFor.Zip(goalsAgainst, (a, b) => a > b).Count(won => won), record.wins);
 		Assert.Equal(goalsFor.Zip(goalsAgainst, (a, b) => a == b).Count(drawn => drawn), record.draws);
 		Assert.Equal(3 * record.wins + record.draws, record.gamePoints);
+		// Each win and each trophy earned the manager his points (those spent on levels included).
+		int earned = Game.ManagerPoints + Constants.CONST_MANAGER_LEVEL_POINTS.Take(Game.ManagerLevel).Sum();
+		int wins = Game.ManagedProfile.CareerHistory[1].seasonHistory.Values.Sum(s => s.wins);
+		Assert.Equal(50 * wins + 100 * Game.g_trophies.Values.Sum(t => t.playerWonCount), earned);
 
 		// The champion and the trophies of the league, the cup and the continental competition.
 		int champion = top.ClubID[top.ClubIX[0]];
