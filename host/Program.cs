@@ -101,13 +101,9 @@ public static class Program
 		squadList.Find("PlayerRow");
 		squadList.gameObject.isPlaceholder = false;
 		// The best-team modals fill the eleven shirts of their pitch by child index (ModalController.7).
-		// The month's title is the top panel's Text, which its paging buttons set.
 		foreach (string modal in new[] { "Modals/TeamOfTheSeasonModal", "Modals/TeamoftheMonthModal" })
 			for (int i = 0; i < 11; i++)
 				Resources.Load<GameObject>(modal).transform.Find("BottomPanel/Pitch/Shirt" + i);
-		Resources.Load<GameObject>("Modals/TeamoftheMonthModal").transform.Find("TopPanel/Text").gameObject.AddComponent<Text>();
-		// The level-up modal carries the screen component that plays its particles.
-		Resources.Load<GameObject>("Modals/LevelupModal").AddComponent<LevelUpScreen>();
 		// The tactics screen's 11 pitch slots, 7 bench slots and 7 squad-list slots (TacticsScreen.DrawFormation, DrawSubs, PopulateSquadList).
 		Transform tactics = GameObject.Find("GameCanvas").transform.Find("tacticsScreen");
 		for (int i = 0; i < 11; i++)
@@ -138,6 +134,10 @@ public static class Program
 		help.gameObject.AddComponent<Help>();
 		help.Find("BottomPanel/ScrollView").gameObject.AddComponent<HelpSubmitBugView>();
 		help.Find("BottomPanel/SupportTicketView").gameObject.AddComponent<HelpSupportTicketView>();
+		// The month's title is the top panel's Text, which its paging buttons set.
+		Resources.Load<GameObject>("Modals/TeamoftheMonthModal").transform.Find("TopPanel/Text").gameObject.AddComponent<Text>();
+		// The level-up modal carries the screen component that plays its particles.
+		Resources.Load<GameObject>("Modals/LevelupModal").AddComponent<LevelUpScreen>();
 	}
 
 	static Type GameType(string name)
