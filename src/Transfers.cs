@@ -1902,8 +1902,7 @@ public class Transfers
 
     public static bool TransferWindowClosesToday(int associationID)
     {
-        Helpers.NotImplemented();
-        return false;
+        return isLastDayOfTransferWindow((short)associationID, Game.instance.CurrentDate);
     }
 
     /// <summary>
