@@ -62,6 +62,8 @@ public class SaveTests : GameTest
 		Assert.Equal(1, Game.ManagedClub[0].ClubID);
 
 		Save.DeleteFromCloud(0);
+		// A modal that the load opened is still sliding in (DisplayModal takes no other meanwhile).
+		Program.Command("frames 30");
 		Tap("OverlayCanvas/TopBar/SettingsBtn");
 		Tap(Settings + "/Save/Button");
 		Assert.NotNull(Program.Lookup(SaveModal + "/SaveSlots/Slot 0"));
