@@ -203,7 +203,8 @@ public static class GameServer
 				}
 				if (!customers.TryGetValue(platformId, out c))
 				{
-					c = new Customer { id = 1001 + customers.Count, platformId = platformId, registered = DateTime.UtcNow, freePackDate = now - PackSeconds };
+					// A new customer's first pack is ready at once (the game counts it ready only past the 4 hours).
+					c = new Customer { id = 1001 + customers.Count, platformId = platformId, registered = DateTime.UtcNow, freePackDate = now - PackSeconds - 1 };
 					customers.Add(platformId, c);
 				}
 				if (action == "getuser") c.platformUser = Field(form, "platformuser");
