@@ -64,6 +64,8 @@ public class SaveTests : GameTest
 		Assert.Equal(backup, Game.CurrentDate);
 		Assert.Equal(1, Game.ManagedClub[0].ClubID);
 
+		// A modal that the load opened is still sliding in (DisplayModal takes no other meanwhile).
+		Program.Command("frames 30");
 		Tap("OverlayCanvas/TopBar/SettingsBtn");
 		Tap(Settings + "/Save/Button");
 		Tap(SaveModal + "/CloudSlots/Slot 0/DeleteBtn");
