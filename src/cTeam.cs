@@ -3465,8 +3465,8 @@ public class cTeam
                 Dictionary<string, object> delivery = kickTaker.crossBall(5f);
                 // The delivery time limit runs from 12 s at corners 0 down to 7 s at corners 1.
                 playerMaxTime = maxTime - (maxTime - minTime) * kickTaker.attributes.corners;
-                v3d crossPos = (v3d)delivery["passPos"];
-                result = kickTaker.longKick(crossPos, 0.5235988f, playerMaxTime, string.Empty, new List<cPlayer> { kickTaker });
+                // With nobody in the box crossBall has no target: the corner is played short, as a wide free kick is.
+                result = delivery == null ? kickTaker.freeKick("freeKickWide") : kickTaker.longKick((v3d)delivery["passPos"], 0.5235988f, playerMaxTime, string.Empty, new List<cPlayer> { kickTaker });
                 this.setMatchState(result);
             }
             else

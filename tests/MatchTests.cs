@@ -127,6 +127,26 @@ public class MatchTests : GameTest
 		Assert.Equal(spot.vx, keeper.getPosition(1).vx, 3);
 	}
 
+	// A corner taken while the attackers are still on their way up (players far back, the taker
+	// quick) finds nobody in the box: crossBall has no target, the corner is played short and the
+	// match goes on to full time (the delivery's null target threw in every frame).
+	[Fact]
+	public void ACornerWithNobodyInTheBoxIsPlayedShort()
+	{
+		cSoccerEngine engine = Engine(5);
+		cMatch match = engine.match;
+		match.aheadTime = 0;
+		float t = 0;
+		while (match.engineState != 204)
+			t = match.update(t + 0.5f, true);
+		cTeam team = match.teams[match.teamInPlay];
+		foreach (cPlayer p in team.players.Values)
+			if (p.playerNum != match.playerOnBall)
+				p.run = new cRun(new v3d(-20 * team.goalDirection, p.getPosition().vy, 0), new v3d(0, 0, 0));
+		Play(engine, t, 9000);
+		Assert.Equal(1, match.finished);
+	}
+
 	[Fact]
 	public void PlayersStandingAtTheWhistleStayOnTheirSpot()
 	{
