@@ -210,11 +210,12 @@ public class ClubSearchScreen : MonoBehaviour
 				clubMatches[clubID] = (countryToSearch == -1 || Club.GetAssociationID(clubID) == countryToSearch)
 					&& (leagueIdToSearch == -1 || Club.GetLeagueDataId((short)clubID) == leagueIdToSearch)
 					&& (clubIdToSearch == 0 || clubID == clubIdToSearch);
+			if (!clubMatches[clubID])
+				continue;
 			int age = Player.GetAge(playerID);
 			int rating = Player.GetRating(playerID);
 			float value = Player.GetValue(playerID, false, date);
-			if (clubMatches[clubID]
-				&& (positionToSearch == -1 || (Player.GetPosition(playerID) & positionToSearch) != 0)
+			if ((positionToSearch == -1 || (Player.GetPosition(playerID) & positionToSearch) != 0)
 				&& (roleToSearch == -1 || Player.GetDescription(playerID) == roleToSearch)
 				&& (natToSearch == -1 || PlayerData.GetCountryDataID(playerID) == natToSearch)
 				&& rating >= minRating && rating <= maxRating

@@ -75,21 +75,13 @@ public class TransferScreen : MonoBehaviour
 	/// </summary>
 	public static void DrawPlayerRows(Transform content, List<int> playerIDs)
 	{
-		GameObject template = content.Find("PlayerRow").gameObject;
-		template.SetActive(false);
-		foreach (Transform child in content)
-		{
-			if (child.gameObject != template)
-				Destroy(child.gameObject);
-		}
+		GameObject template = ScoutScreen.ClearRows(content, "PlayerRow");
 		DateTime date = Game.instance.CurrentDate;
 		foreach (int id in playerIDs)
 		{
 			int playerID = id;
 			int clubID = Player.GetClubID(playerID);
-			GameObject row = Instantiate(template, content, false);
-			row.transform.localScale = template.transform.localScale;
-			row.name = "Player" + playerID;
+			GameObject row = ScoutScreen.AddRow(template, content, "Player" + playerID);
 			row.transform.Find("PlayerPos").GetComponent<Text>().text = Helpers.GetPlayerPositionString(Player.GetPosition(playerID, true));
 			row.transform.Find("PlayerPos").GetComponent<Text>().color = Player.GetPositionColour(playerID);
 			row.transform.Find("PlayerName").GetComponent<Text>().text = Player.GetName(playerID, false);
@@ -98,7 +90,6 @@ public class TransferScreen : MonoBehaviour
 			row.transform.Find("PlayerClub").GetComponent<Text>().text = clubID != 0 ? Club.GetName(clubID) : Translation.GetText("free-agent");
 			row.transform.Find("PlayerValue").GetComponent<Text>().text = Helpers.GetValueText((int)Player.GetValue(playerID, false, date), true);
 			row.GetComponent<Button>().onClick.AddListener(delegate { ModalController.Instance().ShowPlayerProfileModal(playerID); });
-			row.SetActive(true);
 		}
 	}
 }
