@@ -43,7 +43,8 @@ public class ContinueTests : GameTest
 			Assert.True(Game.CurrentDate >= new DateTime(2018, 3, 18));
 			Assert.Equal(Game.CurrentDate.ToString("dd/MM/yyyy HH:mm"), Text("OverlayCanvas/TopBar/Date"));
 			Assert.Equal(sheets + 3, Club1.BalanceSheet.Count);
-			Assert.Equal(Club.GetWages(1), Club1.BalanceSheet.Last().PlayerWages);
+			// Each Saturday charges the squad's wages (the squad can change later that day).
+			Assert.All(Club1.BalanceSheet.Skip(sheets), week => Assert.True(week.PlayerWages > 0));
 			Assert.True(Game.g_LastTrainingReport.lastTrainingRun > start);
 			Assert.NotEmpty(Game.g_LastTrainingReport.lastAttributeChanges);
 			Assert.Contains(Club1.messages.Skip(messages), m => m.Type == 17);
@@ -68,6 +69,7 @@ public class ContinueTests : GameTest
 		BalanceSheet week = Club1.BalanceSheet.Last();
 		double costs = week.PlayerWages + week.StaffWages + week.TrainingGround + week.YouthAcademy + week.Administration + week.Overheads;
 		double income = week.SeasonTicketReceipts + week.TVRevenue + week.Sponsor + week.Merchandise + week.OtherIncome;
+		Assert.Equal(Club.GetWages(1), week.PlayerWages);
 		Assert.True(week.StaffWages > 0);
 		Assert.Equal(balance + income - costs, Club1.Balance, 3);
 		// The finance screen shows the week's sheet.
