@@ -111,14 +111,15 @@ public static class Program
 		foreach (string modal in new[] { "Modals/TeamOfTheSeasonModal", "Modals/TeamoftheMonthModal" })
 			for (int i = 0; i < 11; i++)
 				Resources.Load<GameObject>(modal).transform.Find("BottomPanel/Pitch/Shirt" + i);
-		// The tactics screen's 11 pitch slots, 7 bench slots and 7 squad-list slots (TacticsScreen.DrawFormation, DrawSubs, PopulateSquadList).
+		// The tactics screen's 11 pitch slots, 7 bench slots and 7 squad-list slots (TacticsScreen.DrawFormation, DrawSubs, PopulateSquadList);
+		// their shirts carry the 2D collider that the drag's raycast hits (TacticsScreen.Update).
 		Transform tactics = GameObject.Find("GameCanvas").transform.Find("tacticsScreen");
 		for (int i = 0; i < 11; i++)
-			tactics.Find("TacticPitch/Formation/Slot" + i);
+			tactics.Find("TacticPitch/Formation/Slot" + i + "/PlayerShirt").gameObject.AddComponent<Collider2D>();
 		for (int i = 0; i < 7; i++)
 		{
-			tactics.Find("SquadContainer/SubBench/Slot" + i);
-			tactics.Find("SquadContainer/SquadPanel/Slot" + i);
+			tactics.Find("SquadContainer/SubBench/Slot" + i + "/PlayerShirt").gameObject.AddComponent<Collider2D>();
+			tactics.Find("SquadContainer/SquadPanel/Slot" + i + "/PlayerShirt").gameObject.AddComponent<Collider2D>();
 		}
 		// The scene's camera, which maps the pointer to the world (TacticsScreen.Update).
 		new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();

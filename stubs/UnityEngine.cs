@@ -337,12 +337,16 @@ namespace UnityEngine
 		public Transform transform { get; internal set; }
 	}
 
+	// A 2D collider: what a 2D raycast hits.
+	public class Collider2D : Behaviour { }
+
 	public static class Physics2D
 	{
-		// A query at the pointer's position hits the active object under the pointer.
+		// A query at the pointer's position hits the active object under the pointer if it carries a
+		// 2D collider.
 		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction)
 		{
-			if (Input.over == null || !Input.over.activeInHierarchy || origin != (Vector2)Input.mousePosition)
+			if (Input.over == null || !Input.over.activeInHierarchy || origin != (Vector2)Input.mousePosition || !Input.over.components.Exists(c => c is Collider2D))
 				return new RaycastHit2D[0];
 			return new[] { new RaycastHit2D { transform = Input.over.transform } };
 		}

@@ -107,8 +107,14 @@ public class TacticsTests : GameTest
 		Assert.Equal(Player.GetName(sub), Text(PlayerInstructions + "playmaker/Options/OptionsText"));
 		Assert.Equal(Player.GetShortName(playmaker), ShirtName("SquadContainer/SubBench", 1));
 
-		// A squad-list shirt dropped on a pitch shirt: the two trade places with the list.
+		// A squad-list shirt let go over the empty pitch: nothing there to swap with.
 		int listed = Program.Lookup(Shirt("SquadContainer/SquadPanel", 0)).GetComponent<DragDropElement>().playerID;
+		int[] lineup = Managed.Lineup.ToArray();
+		Drag(Shirt("SquadContainer/SquadPanel", 0), Screen + "/TacticPitch");
+		Assert.Equal(lineup, Managed.Lineup);
+		Assert.Equal(Player.GetShortName(listed), ShirtName("SquadContainer/SquadPanel", 0));
+
+		// A squad-list shirt dropped on a pitch shirt: the two trade places with the list.
 		int starter = Managed.Lineup[8];
 		Drag(Shirt("SquadContainer/SquadPanel", 0), Shirt("TacticPitch/Formation", 8));
 		Assert.Equal(listed, Managed.Lineup[8]);
