@@ -12,11 +12,13 @@ using UnityEngine.UI;
 //   click PATH                     invokes the Button on the active object at that scene path (flips a Toggle)
 //   call Component.Method [args]   calls a public method on the first such component (or a static one);
 //                                  args are values, scene paths or game data paths (see Argument)
-//   type PATH TEXT                 types TEXT (as is, to the end of the line) into the input field at PATH
+//   type PATH TEXT                 types TEXT (as is, to the end of the line) into the input field at PATH;
+//                                  on a Slider, drags it to the value TEXT
 //   drag FROM TO                   presses the pointer over FROM, holds it, moves it over TO and lets go
 //   frames N                       runs N frames
 //   dump [PATH]                    prints the active objects under PATH (all roots if none) with texts
 //   quit                           stops (as does the end of input)
+// A PATH step Name#N names the Nth (from 0) of several active siblings called Name, as dump lists them.
 public static class Program
 {
 	static readonly Assembly game = Assembly.Load("Game");
@@ -185,27 +187,43 @@ public static class Program
 		return controller.soccerEngine.match.finished != 1 && !controller.tutorialShown;
 	}
 
-	// The active object at a scene path; unlike Transform.Find it never makes placeholders.
+	// The active object at a scene path; unlike Transform.Find it never makes placeholders. Of several
+	// active siblings of one name a step names the last, and `Name#N` the Nth counted from 0 in the
+	// order that dump lists them (copies of one list item: `PosBtn(Clone)#1`).
 	public static GameObject Lookup(string path)
 	{
 		string[] names = path.Split('/');
+		string rootName = StepName(names[0], out int rootIndex);
+		int roots = 0;
 		foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
 		{
-			if (!root.activeSelf || root.name != names[0])
+			if (!root.activeSelf || root.name != rootName || (rootIndex >= 0 && roots++ != rootIndex))
 				continue;
 			Transform found = root.transform;
 			for (int i = 1; i < names.Length && found != null; i++)
 			{
 				Transform parent = found;
+				string name = StepName(names[i], out int index);
+				int seen = 0;
 				found = null;
 				foreach (Transform child in parent)
-					if (child.gameObject.activeSelf && child.name == names[i])
+					if (child.gameObject.activeSelf && child.name == name && (index < 0 || seen++ == index))
 						found = child;
 			}
 			if (found != null)
 				return found.gameObject;
 		}
 		return null;
+	}
+
+	// A path step's name and its `#N` (-1 when it has none).
+	static string StepName(string step, out int index)
+	{
+		int hash = step.LastIndexOf('#');
+		if (hash > 0 && int.TryParse(step.Substring(hash + 1), NumberStyles.None, CultureInfo.InvariantCulture, out index))
+			return step.Substring(0, hash);
+		index = -1;
+		return step;
 	}
 
 	static void Click(string path)
@@ -235,13 +253,17 @@ public static class Program
 	}
 
 	// A person typing into an input field: the field's text (its Text child that the game reads)
-	// becomes what was typed.
+	// becomes what was typed. On a slider, a person's drag of it to the typed value (its
+	// onValueChanged runs).
 	static void TypeText(string rest)
 	{
 		int end = PathEnd(rest);
 		GameObject field = Lookup(rest.Substring(0, end));
+		Slider slider = field == null ? null : Array.Find(field.GetComponentsInChildren<Slider>(), s => s.gameObject == field);
 		Text shown = field == null ? null : Array.Find(field.GetComponentsInChildren<Text>(), t => t.transform.parent == field.transform);
-		if (shown == null)
+		if (slider != null)
+			slider.value = float.Parse(rest.Substring(end).Trim(), CultureInfo.InvariantCulture);
+		else if (shown == null)
 			Console.WriteLine("no input field at " + rest.Substring(0, end));
 		else
 			shown.text = end < rest.Length ? rest.Substring(end + 1) : string.Empty;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // The transfer lists screen (Transfers -> TransferList) and the player search (Search ->
@@ -59,8 +58,9 @@ public class TransferScreenTests : GameTest
 		OpensProfile(Lists + "ScrollView/Content", wanted);
 	}
 
-	// Transfer-listed players; then Chinese players aged 30 or more on no list (the age modal's
-	// slider is set as a drag would).
+	// Transfer-listed players; then Chinese players aged 30 or more on no list, then of them the
+	// left backs rated 60 or more (the modals' sliders moved by the host as a drag would; the
+	// position buttons are copies of one item, DL the second).
 	[Fact]
 	public void TheSearchListsThePlayersThatMatchItsFilters()
 	{
@@ -81,7 +81,7 @@ public class TransferScreenTests : GameTest
 		Tap(Search + "Filters/Nationality");
 		Tap(Modals + "PlayerNatModal(Clone)/BottomPanel/ScrollView/Content/Chinese");
 		Tap(Search + "Filters/Age");
-		Program.Lookup(Modals + "PlayerAgeModal(Clone)/BottomPanel/Content/MinAgeSlider").GetComponent<Slider>().value = 30;
+		Program.Command("type " + Modals + "PlayerAgeModal(Clone)/BottomPanel/Content/MinAgeSlider 30");
 		Tap(Modals + "PlayerAgeModal(Clone)/BottomPanel/Content/ConfirmBtn");
 		Assert.Equal("Age: 30 - 35+", Text(Search + "Filters/Age/Text"));
 		Tap(Search + "SearchBtn");
@@ -89,5 +89,17 @@ public class TransferScreenTests : GameTest
 			&& CountryData.GetNationality(PlayerData.GetCountryDataID(p)) == "Chinese" && Player.GetAge(p) >= 30);
 		Assert.NotEmpty(found);
 		Assert.Equal(found, Rows(Search + "Results/ScrollView/Content"));
+
+		Tap(Search + "Filters/Position");
+		Tap(Modals + "PlayerPosModal(Clone)/BottomPanel/ScrollView/Content/PosBtn(Clone)#1");
+		Assert.Equal("Position: DL", Text(Search + "Filters/Position/Text"));
+		Tap(Search + "Filters/Rating");
+		Program.Command("type " + Modals + "PlayerRatingModal(Clone)/BottomPanel/Content/MinRatingSlider 60");
+		Assert.Equal("60", Text(Modals + "PlayerRatingModal(Clone)/BottomPanel/Content/MinRatingText"));
+		Tap(Modals + "PlayerRatingModal(Clone)/BottomPanel/Content/ConfirmBtn");
+		Tap(Search + "SearchBtn");
+		List<int> leftBacks = found.FindAll(p => (Player.GetPosition(p) & (int)Constants.PlayerPosition.PLAYER_POS_DL) != 0 && Player.GetRating(p) >= 60);
+		Assert.NotEmpty(leftBacks);
+		Assert.Equal(leftBacks, Rows(Search + "Results/ScrollView/Content"));
 	}
 }
