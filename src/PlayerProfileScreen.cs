@@ -175,7 +175,12 @@ public class PlayerProfileScreen : MonoBehaviour
 		transform.Find(PROFILE + "ContractOffer").gameObject.SetActive(true);
 		SetText(OFFER + "Title", Translation.GetText("string-negotiate-contract"));
 		SetText(OFFER + "Wages/Title", Translation.GetText("weekly-wages"));
-		SetText(OFFER + "Wages/InputField/Text", Transfers.getPlayerWageDemands(playerID, Game.GetCurrentUserClubID(), date).ToString());
+		// He judges the offer (Transfers.processContractOffers) by the wages he asked when he refused
+		// (message 211), else by his demand on the bid's date (a free agent's bid is made by the offer).
+		int bidIndex = Transfers.getUnprocessedBidIndex(playerID, Game.GetCurrentUserClubID());
+		TransferBid bid = bidIndex == -1 ? null : Transfers.GetInstance().transferBids[bidIndex];
+		int demand = bid != null && bid.contract != null && bid.contract.demandedWages != 0 ? bid.contract.demandedWages : Transfers.getPlayerWageDemands(playerID, Game.GetCurrentUserClubID(), bid != null ? bid.date : date);
+		SetText(OFFER + "Wages/InputField/Text", demand.ToString());
 		SetText(OFFER + "SigningFee/Title", Translation.GetText("signing-fee"));
 		SetText(OFFER + "SigningFee/InputField/Text", "0");
 		SetText(OFFER + "Years/Title", Translation.GetText("contract-years"));

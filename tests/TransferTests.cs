@@ -113,8 +113,9 @@ public class TransferTests : GameTest
 	}
 
 	// The bid from the profile (his value to start with); the seller accepts on the next market day
-	// and asks for terms; the contract offered (his demand to start with), the move is made on the
-	// day after: squads, fee and signing fee, wages, history and the club transfers screen.
+	// and asks for terms; the contract offered at the wages shown (his demand on the bid's date, which
+	// he judges the offer by), the move is made on the day after: squads, fee and signing fee, wages,
+	// history and the club transfers screen.
 	[Fact]
 	public void ABidAndContinueSignThePlayer()
 	{
@@ -135,9 +136,9 @@ public class TransferTests : GameTest
 		Assert.True(HasMessage(201, player));
 		Assert.True(HasMessage(208, player));
 		TapMessageButton(208, player);
-		Assert.Equal(Transfers.getPlayerWageDemands(player, 1, DateTime.MinValue).ToString(), Text(Offer + "Wages/InputField/Text"));
+		int wages = int.Parse(Text(Offer + "Wages/InputField/Text"));
+		Assert.Equal(Transfers.getPlayerWageDemands(player, 1, Transfers.GetTransferBid(1, player).date), wages);
 		CloseProfile();
-		int wages = 2 * Transfers.getPlayerWageDemands(player, 1, DateTime.MinValue);
 		OfferContract(player, wages, 1000000);
 		Assert.True(HasMessage(212, player));
 		Assert.False(HasMessage(208, player));
