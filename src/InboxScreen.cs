@@ -80,20 +80,22 @@ public class InboxScreen : MonoBehaviour
 
 	// Messages that ask the user to act carry their button's label as a text param: 203 and 233 (a
 	// bid or a loan request for his player) offer to accept or reject it, 208 (its action
-	// "MENU_player_drawtab") opens the player's profile on its contract part.
+	// "MENU_player_drawtab") opens the player's profile on its contract part, as 211 does when the
+	// player asked for wages (the bid stays open as his counter-offer).
 	void DrawActionButton(GameObject modal, Message message)
 	{
 		int label = message.Type == 203 ? 4 : message.Type == 233 ? 2 : message.Type == 208 ? 1 : -1;
+		bool counter = message.Type == 211 && Convert.ToDouble(message.Params[3]) != 0;
 		Transform button = modal.transform.Find("BottomPanel/ActionBtn");
-		button.gameObject.SetActive(label != -1);
-		if (label == -1)
+		button.gameObject.SetActive(label != -1 || counter);
+		if (label == -1 && !counter)
 			return;
-		button.Find("Text").GetComponent<Text>().text = message.Params[label].ToString();
+		button.Find("Text").GetComponent<Text>().text = counter ? Translation.GetText("string-negotiate-contract") : message.Params[label].ToString();
 		button.GetComponent<Button>().onClick.AddListener(delegate
 		{
 			ModalController modals = ModalController.Instance();
 			modals.CloseInboxMessageModal();
-			if (message.Type == 208)
+			if (message.Type == 208 || counter)
 			{
 				modals.ShowPlayerProfileModal(Convert.ToInt32(message.Params[0]));
 				modals.playerProfileScreen.ShowContractOffer();

@@ -6,7 +6,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The player profile modals: the small card (PlayerProfileModalCard) and the full profile
 /// (PlayerProfileModal) with the player's details, attributes, contract and status, the market's
-/// buttons ("Transfer") and the contract offer ("ContractOffer", opened by message 208's button).
+/// buttons ("Transfer") and the contract offer ("ContractOffer", opened by message 208's and 211's
+/// buttons, or a free agent's contract button).
 /// Attribute rows are cloned from the hidden "AttributeRow"; typed amounts are read from the Text
 /// under each "InputField".
 /// </summary>
@@ -75,7 +76,8 @@ public class PlayerProfileScreen : MonoBehaviour
 	// The market's buttons, each drawn with the state it changes. The user's own player: the
 	// transfer and loan lists and the release. His player out on loan: the recall. Another club's
 	// player: a bid (the amount typed, his value to start with) or a loan request, the withdrawal
-	// of the bid made, the shortlist and the signing for credits.
+	// of the bid made, the shortlist and the signing for credits. A free agent (club 0) is signed by
+	// a contract alone (no fee): the bid button opens the contract part.
 	void DrawMarket()
 	{
 		int userClubID = Game.GetCurrentUserClubID();
@@ -107,16 +109,22 @@ public class PlayerProfileScreen : MonoBehaviour
 		SetButton("RecallBtn", lentOut, "recall-from-loan", delegate { Transfers.RecallPlayerFromLoan(playerID); });
 
 		bool canBid = other && !bidMade && !loanBidMade;
-		transform.Find(MARKET + "BidAmount").gameObject.SetActive(canBid);
+		bool freeAgent = clubID == 0;
+		transform.Find(MARKET + "BidAmount").gameObject.SetActive(canBid && !freeAgent);
 		SetText(MARKET + "BidAmount/InputField/Text", ((int)Player.GetValue(playerID, false, Game.instance.CurrentDate)).ToString());
-		SetButton("BidBtn", canBid, "transfer-bid", delegate
+		SetButton("BidBtn", canBid, freeAgent ? "string-negotiate-contract" : "transfer-bid", delegate
 		{
 			int amount;
-			if (int.TryParse(GetText(MARKET + "BidAmount/InputField/Text"), out amount) && Player.PlayerBidAllowed(playerID, false))
+			if (freeAgent)
+			{
+				if (Player.PlayerBidAllowed(playerID, false))
+					ShowContractOffer();
+			}
+			else if (int.TryParse(GetText(MARKET + "BidAmount/InputField/Text"), out amount) && Player.PlayerBidAllowed(playerID, false))
 				Transfers.placeTransferBid((short)userClubID, playerID, amount);
 		});
 		// No monthly fee and three months, as a computer club asks (Transfers.unmanagedClubMakeLoanApproach).
-		SetButton("LoanBidBtn", canBid, "loan-bid", delegate
+		SetButton("LoanBidBtn", canBid && !freeAgent, "loan-bid", delegate
 		{
 			if (Player.PlayerBidAllowed(playerID, false))
 				Transfers.placeLoanBid((short)userClubID, playerID, 0, 3);
@@ -166,9 +174,10 @@ public class PlayerProfileScreen : MonoBehaviour
 		});
 	}
 
-	// The contract part, for a player whose club has accepted the user's bid (message 208): squad
-	// status, weekly wages (his demand to start with), signing fee and years, offered through
-	// Transfers.confirmContractOffer; his answer comes with the next market day.
+	// The contract part, for a player whose club has accepted the user's bid (message 208), who has
+	// refused the terms and asked for more (211), or a free agent: squad status, weekly wages (his
+	// demand to start with), signing fee and years, offered through Transfers.confirmContractOffer;
+	// his answer comes with the next market day.
 	public void ShowContractOffer()
 	{
 		DateTime date = Game.instance.CurrentDate;

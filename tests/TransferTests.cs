@@ -7,8 +7,8 @@ using Xunit;
 
 // The user's side of the market, by taps: the player profile's market buttons (bid, loan request,
 // withdrawal, the lists, release, recall), the inbox messages' buttons (the contract offer of
-// message 208, the answer to offers 203 and 233). Another club's profile is opened from the player
-// search's rows; amounts are typed. The computer clubs' offers are placed as they place them
+// messages 208 and 211, the answer to offers 203 and 233). Another club's profile is opened from the
+// player search's rows; amounts are typed. The computer clubs' offers are placed as they place them
 // (Transfers).
 public class TransferTests : GameTest
 {
@@ -156,6 +156,48 @@ public class TransferTests : GameTest
 		Assert.Equal(Club.GetName(seller), Row("TransfersIn", player, "ClubToFrom"));
 		Assert.Equal(Helpers.GetValueText(fee, true), Row("TransfersIn", player, "PlayerValue"));
 		Assert.Null(Program.Lookup(ClubTransfers + "TransfersInContainer/ScrollView/TransferPanel/NoPlayerInfo"));
+	}
+
+	// Offered less than his demand, the contract is refused with the wages he asks (211), the bid kept
+	// open; 211's button opens the contract part at those wages, and the raised offer signs him. A
+	// player let go is a free agent: his profile's bid button opens the contract part, and the
+	// contract alone signs him, with no fee.
+	[Fact]
+	public void ARefusedContractIsRaisedFromItsMessageAndAFreeAgentSignsForAContract()
+	{
+		NewGame(70, 1);
+		int player = ListedPlayer();
+		Bid(player, (int)(2 * Player.GetValue(player)));
+		ContinueToNextMarketDay();
+		int offered = Transfers.getPlayerWageDemands(player, 1, Transfers.GetTransferBid(1, player).date) * 4 / 5;
+		OfferContract(player, offered, 0);
+		ContinueToNextMarketDay();
+		Assert.True(HasMessage(211, player));
+		int asked = Transfers.GetTransferBid(1, player).contract.demandedWages;
+		Assert.True(asked > offered);
+		TapMessageButton(211, player);
+		Assert.Equal(asked.ToString(), Text(Offer + "Wages/InputField/Text"));
+		Tap(Offer + "OfferBtn");
+		CloseProfile();
+		ContinueToNextMarketDay();
+		Assert.Contains(player, Club.GetPlayers(1));
+		Assert.Equal(asked, Player.GetStatus(player).wages);
+
+		double fees = Sum(s => s.TransfersOut);
+		int released = Club.GetPlayers(1).First(p => PlayerData.GetCountryDataID(p) != 42 && (Player.GetPosition(p, true) & 0x7E) != 0 && Player.GetRatingQuick(p, Game.CurrentDate) <= 80 && Player.GetFirstTeam(p));
+		OpenOwnProfile(released);
+		Tap(Market + "ReleaseBtn");
+		Tap(Modals + "ConfirmModal(Clone)/BottomPanel/ConfirmBtn");
+		OpenProfile(released);
+		Assert.Null(Program.Lookup(Market + "BidAmount"));
+		Assert.Null(Program.Lookup(Market + "LoanBidBtn"));
+		Tap(Market + "BidBtn");
+		Tap(Offer + "OfferBtn");
+		CloseProfile();
+		ContinueToNextMarketDay();
+		Assert.Contains(released, Club.GetPlayers(1));
+		Assert.True(HasMessage(209, released));
+		Assert.Equal(fees, Sum(s => s.TransfersOut));
 	}
 
 	// Terms agreed, but fee and signing fee would leave no money: the deal stops (16) with a notice.
