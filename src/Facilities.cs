@@ -204,6 +204,27 @@ public static class Facilities
 	}
 
 	/// <summary>
+	/// The unlockable's next level can be bought when its tier is open (at most one above the highest
+	/// fully unlocked tier of its branch, as the upgrade modal's lock shows), it has a level left and
+	/// the club has its cost in club points.
+	/// </summary>
+	public static bool CanBuyFacilityLevel(int id)
+	{
+		FacilityUnlockable facility = GetFacilityUnlockable(id);
+		return facility.Tier <= GetHighestFullyUnlockedFacilityTier(GetFacilityTree(id), GetFacilityBranch(id)) + 1
+			&& GetFacilityLevel(id) < facility.NumLevels && Game.instance.ClubPoints >= facility.Cost;
+	}
+
+	/// <summary>
+	/// Spends the unlockable's cost in club points on its next level, which counts at once.
+	/// </summary>
+	public static void BuyFacilityLevel(int id)
+	{
+		Game.instance.SetClubPoints(Game.instance.ClubPoints - GetFacilityUnlockable(id).Cost);
+		Game.instance.FacilityLevels[id] = GetFacilityLevel(id) + 1;
+	}
+
+	/// <summary>
 	/// Clears every level bought and every upgrade in progress (a new club starts with none).
 	/// </summary>
 	public static void ResetFacilities()

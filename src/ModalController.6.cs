@@ -167,6 +167,20 @@ public partial class ModalController : MonoBehaviour
 
         if (facility.image != null)
             modal.transform.Find("BottomPanel/Image").GetComponent<Image>().sprite = facility.image;        
+
+        // The button buys the next level (the refresh leaves it interactable only when one can be
+        // bought); the tech tree the unlockable sits in (TechTree/ScrollView/Content/branch/
+        // Unlockables) and the top bar's club points are drawn again.
+        Transform techTree = unlockable.transform.parent.parent.parent.parent.parent;
+        int id = facility.ID;
+        modal.transform.Find("BottomPanel/UpgradeBtn").GetComponent<Button>().onClick.AddListener(() =>
+        {
+            Facilities.BuyFacilityLevel(id);
+            RefreshFacilityUpgradeModal(id, modal);
+            FacilitiesOverviewScreen.DrawTechTree(techTree, Facilities.GetFacilityTree(id));
+            UI.GetInstance().UpdateTopBar();
+            UI.GetInstance().UpdateClubPointsBlobs();
+        });
     }
 
     /// <summary>
@@ -211,6 +225,8 @@ public partial class ModalController : MonoBehaviour
             //benefits
             string benefits = Facilities.GetFacilityBenefitsString(facility, currentFacilityLevel, false);
             modal.transform.Find("BottomPanel/Benefits").GetComponent<Text>().text = benefits;
+
+            modal.transform.Find("BottomPanel/UpgradeBtn").GetComponent<Button>().interactable = Facilities.CanBuyFacilityLevel(id);
         }            
     }
     #endregion
