@@ -48,4 +48,21 @@ public class Stadium
 			Game.instance.g_StadiumPieces = pieces;
 		return pieces;
 	}
+
+	/// <summary>
+	/// Starts the next level of the managed club's piece at pos: the level goes up at once, under
+	/// construction, and the seats it adds (its capacity at the new level less the old) count from
+	/// the finish, today plus the level's build days, when Continue's stadium check ends the work.
+	/// The game names no price for a stand, so none is charged.
+	/// </summary>
+	public static void StartPieceConstruction(int pos)
+	{
+		Game game = Game.instance;
+		StadiumPiece piece = yourStadium[pos];
+		piece.level++;
+		piece.underConstruction = true;
+		game.g_BuildingSeats = StadiumStaticData.GetStadiumPieceCapacity(piece.level, pos) - StadiumStaticData.GetStadiumPieceCapacity(piece.level - 1, pos);
+		game.g_StadiumPieceConstructionFinish = game.CurrentDate.AddDays(StadiumStaticData.GetStadiumPieceBuildDays(piece.level, pos));
+		game.g_StadiumUpgradeInProgress = true;
+	}
 }

@@ -5,7 +5,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The stadium screen (UI screen 43). Tabs under "Tabs": 0 the stadium's main facts
 /// ("StadiumMain"), 1 the stadium tech tree ("TechTree"), 2 the eight ring pieces of the stands
-/// ("Stadium/Pieces/Piece0".."Piece7", ring positions as in StadiumStaticData).
+/// ("Stadium/Pieces/Piece0".."Piece7", ring positions as in StadiumStaticData; a tap starts a
+/// piece's next level).
 /// </summary>
 public class StadiumScreen : MonoBehaviour
 {
@@ -65,6 +66,10 @@ public class StadiumScreen : MonoBehaviour
 				piece.Find("Capacity").GetComponent<Text>().text = StadiumStaticData.GetStadiumPieceCapacity(pieces[pos].level, pos).ToString("N0");
 				piece.Find("Roof").gameObject.SetActive(pieces[pos].roof > 0);
 				piece.Find("UnderConstruction").gameObject.SetActive(pieces[pos].underConstruction);
+				// A tap starts the piece's next level (8 is the top one), one construction at a time.
+				int tapped = pos;
+				piece.GetComponent<Button>().interactable = !game.g_StadiumUpgradeInProgress && pieces[pos].level < 8;
+				SetButton(piece, delegate { Stadium.StartPieceConstruction(tapped); SwitchScreens(2, true); });
 			}
 		}
 	}

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine.UI;
 using Xunit;
 
@@ -5,8 +6,10 @@ public class FacilityTests : GameTest
 {
 	const string Stadium = "GameCanvas/stadiumScreen/";
 	const string Tree = Stadium + "TechTree/ScrollView/Content/";
+	const string Pieces = Stadium + "Stadium/Pieces/";
 	const string Modal = Modals + "FacilityUpgradeModal(Clone)/";
 	const string Upgrade = Modal + "BottomPanel/UpgradeBtn";
+	const string SaveSlot = Modals + "SaveLoadModal(Clone)/BottomPanel/SaveSlots/Slot 0";
 
 	// Facilities -> Stadium -> the tab.
 	static void OpenStadium(string tab)
@@ -65,5 +68,50 @@ public class FacilityTests : GameTest
 		Tap("OverlayCanvas/TopBar/BackBtn");
 		Tap("OverlayCanvas/TopBar/BackBtn");
 		Assert.Equal("10 / 54", Text("GameCanvas/overviewScreen/OverviewContainer3/Facilities/FacilitiesContainer/StadiumContainer/Pointstotal"));
+	}
+
+	// A tapped piece starts its next level; no other starts until Continue reaches the finish. A
+	// started stand and a bought level are kept by a save and load.
+	[Fact]
+	public void AStandIsBuiltOneAtATimeAndKeptBySaveAndLoad()
+	{
+		NewGame(70, 2);
+		OpenStadium("TechTreeTab");
+		Buy("maintenance/Unlockables/stadium-redevelopment", 1);
+		Tap(Stadium + "Tabs/StadiumTab");
+		// A corner from level 0 to 1 takes no days and adds no seats.
+		Tap(Pieces + "Piece1");
+		Assert.Equal("1", Text(Pieces + "Piece1/Level"));
+		Assert.NotNull(Program.Lookup(Pieces + "Piece1/UnderConstruction"));
+		Tap(Pieces + "Piece0");
+		Assert.Equal("4", Text(Pieces + "Piece0/Level"));
+		Tap(Stadium + "Tabs/MainTab");
+		Assert.Equal(Game.CurrentDate.ToString("dd/MM/yyyy"), Text(Stadium + "StadiumMain/Construction/Finish"));
+		string capacity = Text(Stadium + "StadiumMain/Capacity");
+
+		Continue();
+		OpenStadium("StadiumTab");
+		Assert.Null(Program.Lookup(Pieces + "Piece1/UnderConstruction"));
+		// A stand from level 4 to 5: 8,000 seats in 140 days, 10% less with redevelopment.
+		Tap(Pieces + "Piece0");
+		string finish = Game.CurrentDate.AddDays(126).ToString("dd/MM/yyyy");
+		Tap(Stadium + "Tabs/MainTab");
+		Assert.Equal(capacity, Text(Stadium + "StadiumMain/Capacity"));
+		Assert.Equal("+8,000", Text(Stadium + "StadiumMain/Construction/Seats"));
+		Assert.Equal(finish, Text(Stadium + "StadiumMain/Construction/Finish"));
+		Tap("OverlayCanvas/TopBar/SettingsBtn");
+		Tap(Modals + "SettingsModal/BottomPanel/SettingsContents/Save/Button");
+		Tap(SaveSlot);
+
+		Restart();
+		Tap("GameCanvas/startScreen/LoadGameBtn");
+		Tap(SaveSlot);
+		OpenStadium("MainTab");
+		Assert.Equal(finish, Text(Stadium + "StadiumMain/Construction/Finish"));
+		Tap(Stadium + "Tabs/StadiumTab");
+		Assert.Equal("5", Text(Pieces + "Piece0/Level"));
+		Assert.NotNull(Program.Lookup(Pieces + "Piece0/UnderConstruction"));
+		Tap(Stadium + "Tabs/TechTreeTab");
+		Assert.Equal("1/3", Text(Tree + "maintenance/Unlockables/stadium-redevelopment/Level"));
 	}
 }
