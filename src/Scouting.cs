@@ -162,7 +162,7 @@ public class Scouting
 	/// The managed association only; its continent with "scouting-continental-network"; everywhere
 	/// with "scouting-world-network" (80).
 	/// </summary>
-	static bool IsInNetwork(int associationID)
+	public static bool IsInNetwork(int associationID)
 	{
 		int managedAssociation = Game.instance.ManagedClub[Game.instance.g_currUser].AssociationID;
 		if (associationID == managedAssociation || Facilities.GetFacilityLevel(80) > 0)
