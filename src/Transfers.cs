@@ -1206,6 +1206,7 @@ public class Transfers
         }
         bid.processed = (short)reason;
         removePlayerFromInProgressList(bid.playerid);
+        Player.RejectTransferOffer(bid.playerid, reason);
         if (bid.clubidfrom == clubID)
         {
             if (bid.processed == 7 || bid.processed == 8 || bid.processed == 9 || bid.processed == 12)

@@ -4,13 +4,15 @@ using UnityEngine;
 using Xunit;
 
 // Scouting by taps: a free scout's assignment from the scout screen (what to scout, a position,
-// youths or seniors), its report after the search's days.
+// youths or seniors), its report after the search's days; and the morale that a rejected offer
+// costs the wanted player.
 public class ScoutTests : GameTest
 {
 	const string Scouts = "GameCanvas/scoutScreen/ScoutAssignments/Scouts/ScrollView/Content/";
 	const string Assign = Modals + "AssignScoutModal(Clone)/BottomPanel/";
 	const string Report = Modals + "ScoutAssignmentsModal(Clone)/BottomPanel/ScrollView/Content/";
 	const string Tour = "OverlayCanvas/Tutorial/TextContainer/";
+	const string Inbox = "GameCanvas/overviewScreen/OverviewContainer3/Inbox/ScrollView/Content/";
 
 	static void OpenScouting()
 	{
@@ -76,5 +78,36 @@ public class ScoutTests : GameTest
 		int first = search.results[0].playerid;
 		Tap(Report + "Player" + first);
 		Assert.Equal(Player.GetName(first, false), Text(Modals + "PlayerProfileModal(Clone)/TopPanel"));
+	}
+
+	// Ten games into the season, the user's refusal (5) of a computer club's offer costs a player who
+	// has not played one morale point; a player who played every game keeps his.
+	[Fact]
+	public void ARejectedOfferLowersTheMoraleOfAPlayerShortOfGamesOnly()
+	{
+		NewGame(70, 1);
+		Game.debugFast2DPitchEngine = true;
+		for (int i = 0; i < 100 && Club.GetSchedule(1).Count(info => info.Fixture.possession[0] != 0 && info.Fixture.competitiontype != 5) < 10; i++)
+		{
+			Game.tutorial.setSkipMatch(true);
+			Continue();
+		}
+		int starter = Club.GetPlayers(1).First(p => Player.GetSeasonPotentialNumGamesSoFar(p, 1) >= 10 && Player.GetCurrentSeasonNumGamesPlayed(p, 1) >= Player.GetSeasonPotentialNumGamesSoFar(p, 1) && Player.GetMorale(p, Game.CurrentDate) > 1);
+		int reserve = Club.GetPlayers(1).First(p => Player.GetSeasonPotentialNumGamesSoFar(p, 1) >= 10 && Player.GetCurrentSeasonNumGamesPlayed(p, 1) == 0 && Player.GetMorale(p, Game.CurrentDate) > 1);
+		int[] morale = { Player.GetMorale(starter, Game.CurrentDate), Player.GetMorale(reserve, Game.CurrentDate) };
+		Assert.True(Transfers.placeTransferBid(2, starter, 500000));
+		Assert.True(Transfers.placeTransferBid(3, reserve, 500000));
+		// The overview's inbox, once a manager-points toast has closed itself (2.5 s).
+		Program.Command("frames 90");
+		Program.Command("call UI.ChangeScreen 4");
+		foreach (int player in new[] { starter, reserve })
+		{
+			Tap(Inbox + "Message " + Game.ManagedClub[0].messages.FindLastIndex(m => m.Type == 203 && m.InfoBoxID1 == player));
+			Tap(Modals + "InboxMessageModal(Clone)/BottomPanel/ActionBtn");
+			Tap(Modals + "ConfirmModal(Clone)/BottomPanel/CancelBtn");
+		}
+		Assert.Equal(new[] { 5, 5 }, new[] { (int)Transfers.GetTransferBid(2, starter).processed, (int)Transfers.GetTransferBid(3, reserve).processed });
+		Assert.Equal(morale[0], Player.GetMorale(starter, Game.CurrentDate));
+		Assert.Equal(morale[1] - 1, Player.GetMorale(reserve, Game.CurrentDate));
 	}
 }
