@@ -95,9 +95,12 @@ public class MatchTests : GameTest
 		cSoccerEngine engine = Engine(3);
 		float t = Play(engine, 0, 600);
 		engine.match.setTeamTactics(engine.match.getTeamTactics("home"), "home");
-		Play(engine, t, t + 600);
-		Assert.False(engine.match.squads["home"].hasPendingInstructions());
-		Assert.Equal(0, engine.match.squads["home"].subsMade);
+		// Played on to the stoppage that drops it (a later injury may ask for a change of its own).
+		cSquad squad = engine.match.squads["home"];
+		for (float asked = t; squad.hasPendingInstructions() && t < asked + 600; )
+			t = Play(engine, t, t + 5);
+		Assert.False(squad.hasPendingInstructions());
+		Assert.Equal(0, squad.subsMade);
 	}
 
 	[Fact]
@@ -138,7 +141,12 @@ public class MatchTests : GameTest
 		match.aheadTime = 0;
 		float t = 0;
 		while (match.engineState != 204)
+		{
+			// The first corner may come after half time (generation waits there for the player).
+			Assert.NotEqual(1, match.finished);
+			match.halfTimeRun |= match.engineState == 212;
 			t = match.update(t + 0.5f, true);
+		}
 		cTeam team = match.teams[match.teamInPlay];
 		foreach (cPlayer p in team.players.Values)
 			if (p.playerNum != match.playerOnBall)
