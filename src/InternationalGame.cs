@@ -1,7 +1,7 @@
 /// <summary>
 /// The national-team game that the World Cup classes (InterCupGroup, Assets.src.InternationalComp)
 /// play in: its own schedule. Its draws run on the game's generator, which DrawNextRound reseeds
-/// and then restores through Game.instance.Random (Extensions.Shuffle draws from it).
+/// and then restores (Extensions.Shuffle draws from it).
 /// </summary>
 public class InternationalGame
 {

@@ -236,7 +236,7 @@ namespace Assets.src
 
                 Status = InternationalCompStatus.CupStage;
                 cup.CurrentRound += 1;
-                Game.instance.Random.SetSeed(seed);
+                InternationalGame.Instance.Random.SetSeed(seed);
                 return;
             }
 
@@ -276,7 +276,7 @@ namespace Assets.src
             Status = InternationalCompStatus.CupStage;
             cup.CurrentRound += 1;
 
-            Game.instance.Random.SetSeed(seed);
+            InternationalGame.Instance.Random.SetSeed(seed);
         }
 
         /// <summary>
