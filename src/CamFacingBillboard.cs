@@ -32,7 +32,7 @@ public class CamFacingBillboard : MonoBehaviour
     if(renderCam != null){			
       // Points the object's forward opposite the camera's forward, so it stays parallel to the
       // view plane.
-      transform.LookAt (transform.position + renderCam.transform.rotation * new Vector3(0f,0f,-1f), new Vector3(0f,0f,-1f));
+      transform.LookAt (transform.position + renderCam.transform.rotation * new Vector3(0f,0f,-1f), renderCam.transform.rotation * Vector3.up);
     }
   }
 }
