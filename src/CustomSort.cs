@@ -265,9 +265,8 @@ public class CustomSort : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Each array is compared field by field, highest first. The last step never returns 0, so two
-    /// identical arrays each claim to come after the other; List.Sort must not be given duplicate
-    /// rows.
+    /// Each array is compared field by field, highest first. Arrays that match in all three
+    /// compared fields return 0 and are treated as tied.
     /// </summary>
     public static int ClubSortRatingMatchdayRatingAge(int[] a, int[] b)
     {
@@ -281,6 +280,8 @@ public class CustomSort : UnityEngine.MonoBehaviour
             return -1;
         if (a[2] < b[2])
             return 1;
-        return -1;
+        if (a[2] > b[2])
+            return -1;
+        return 0;
     }
 }
