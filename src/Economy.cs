@@ -299,7 +299,7 @@ public class Economy {
 
         //rich owners get 10
         if (Club.GetRichOwners(clubid))
-            totalbalance = totalbalance * (10 + Game.instance.Random.GetRand() % 2);
+            totalbalance = seasontickets * (10 + Game.instance.Random.GetRand() % 2);
 
         return totalbalance;
     }
