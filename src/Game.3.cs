@@ -512,6 +512,8 @@ public partial class Game : MonoBehaviour
 		// below treats it as a sacking.
 		if (clubID != 0)
 		{
+			if (careerEntries == null)
+				careerEntries = new List<CareerEntry>();
 			int index = careerEntries.Count;
 			careerEntries.Add(new CareerEntry());
 			careerEntries[index].ClubID = clubID;
