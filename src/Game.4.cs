@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
@@ -454,11 +455,26 @@ public partial class Game : MonoBehaviour {
 
 		string url = "https://www.namepacks.example/sp-name-pack-download.php?packid=" + packID;
 
-		using (var webClient = new System.Net.WebClient())
+		// The pack ID is set now so callers that post the current pack right after this call
+		// send the new one; the downloads run in a coroutine.
+		CurrentNamePackID = packID;
+
+		StartCoroutine(LoadNamePackFromWebRoutine(url, packID, packName));
+	}
+
+	private IEnumerator LoadNamePackFromWebRoutine(string url, int packID, string packName)
+	{
 		{
-			// DownloadString is synchronous and blocks the calling thread for both requests. A
-			// network or HTTP failure throws out of this method before ProcessNamePackData runs.
-			var json = webClient.DownloadString(url);
+			// Both requests run without blocking the main thread. A network or HTTP failure
+			// stops the load before ProcessNamePackData runs.
+			WWW jsonRequest = new WWW(url);
+			yield return jsonRequest;
+			if (!string.IsNullOrEmpty(jsonRequest.error))
+			{
+				LogConsole("ERROR - " + jsonRequest.error);
+				yield break;
+			}
+			var json = jsonRequest.text;
 
 			// Parse
 			var N = SimpleJSON.JSON.Parse(json);
@@ -466,11 +482,17 @@ public partial class Game : MonoBehaviour {
 			//Fix some strings
 			string downloadUrl = ((string)N ["filename"]).Replace("//", "https://");
 
-			// Enforce encoding
-			webClient.Encoding = System.Text.Encoding.UTF8;
-
 			//Get the namepack file
-			string namepackdata = webClient.DownloadString (downloadUrl);
+			WWW packRequest = new WWW(downloadUrl);
+			yield return packRequest;
+			if (!string.IsNullOrEmpty(packRequest.error))
+			{
+				LogConsole("ERROR - " + packRequest.error);
+				yield break;
+			}
+
+			// Enforce encoding
+			string namepackdata = System.Text.Encoding.UTF8.GetString(packRequest.bytes);
 
 			// Process
 			ProcessNamePackData (namepackdata); 
