@@ -65,8 +65,8 @@ public partial class Game : MonoBehaviour {
         foreach (var comp in instance.g_continentalCompetitions.Values)
         {
             // A competition is re-initialised the month before it starts. Month arithmetic here
-            // does not wrap, so currentMonth 12 never matches a startmonth of 1.
-            if (comp == null || comp.startmonth != currentMonth + 1) continue;
+            // wraps, so currentMonth 12 matches a startmonth of 1.
+            if (comp == null || comp.startmonth != currentMonth % 12 + 1) continue;
 
             LogConsole($"Game::initialiseContinentalCompetitions() - continental comp id: {comp.competitionid} is due to be inited");
 
