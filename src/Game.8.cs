@@ -515,6 +515,12 @@ public partial class Game : MonoBehaviour {
                                 bp.averagePoints = avrAllRegular;
                                 bp.leagueName = leagueName;
 
+                                if (!g_youthPlayersOfTheMonth.ContainsKey(month))
+                                {
+                                    g_youthPlayersOfTheMonth.Add(month, new BestPlayerDictionary());
+                                }
+
+                                g_youthPlayersOfTheMonth[month][league.Division + league.AssocID] = bp;
                                 totalAvgRegular = avrAllRegular;
                             }
 
@@ -855,8 +861,14 @@ public partial class Game : MonoBehaviour {
 
                 for (int i = 0; i < (chFTReqCount-firstTeamFour); ++i)
                 {
-                    Player.SetReserveTeam(clubPlayersWithoutGK[i], false);
-                    Player.SetFirstTeam(clubPlayersReserveTeamWithoutGK[i], false);
+                    if (i < clubPlayersWithoutGK.Count)
+                    {
+                        Player.SetReserveTeam(clubPlayersWithoutGK[i], false);
+                    }
+                    if (i < clubPlayersReserveTeamWithoutGK.Count)
+                    {
+                        Player.SetFirstTeam(clubPlayersReserveTeamWithoutGK[i], false);
+                    }
                 }
             }
         }
