@@ -42,9 +42,9 @@ public partial class Game : MonoBehaviour
         Season s = g_season;
         if (s.CountriesBetweenSeasons.Count > 0)
         {
-            for (int i = 0; i < s.CountriesBetweenSeasons.Count; i++)
+            // A copy is walked: the list shrinks here and ProcessEndOfSeason appends to it.
+            foreach (int countryid in new List<int>(s.CountriesBetweenSeasons))
             {
-                int countryid = s.CountriesBetweenSeasons[i];
                 List<string> seasonForCountry = Association.GetAllSeasonIDsForDate(countryid, instance.CurrentDate);
                 // The last ID is taken as the newest, so the list must not be empty.
                 string newSeasonString = seasonForCountry[seasonForCountry.Count - 1];
