@@ -390,10 +390,11 @@ public partial class ModalController : MonoBehaviour
         // descending order so that equal IDs sit next to each other. A country is only examined
         // when its run ends, that is, when the next code differs. For example, the IDs 9, 9, 9, 4
         // give a run of three for the code of 9, checked once the 4 is reached.
-        foreach (short key in (from x in playerData.Values
-                               select x.CountryDataID).OrderByDescending(i => i).ToList())
+        foreach (short? key in (from x in playerData.Values
+                               select (short?)x.CountryDataID).OrderByDescending(i => i).Concat(new short?[] { null }).ToList())
         {
-            currentCode = CountryData.GetCode((int)key);
+            // The trailing null entry ends the last run so that it is examined as well.
+            currentCode = key.HasValue ? CountryData.GetCode((int)key.Value) : null;
             // Consecutive players with the same country code extend the current run.
             if (currentCode == previousCode)
             {
