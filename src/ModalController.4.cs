@@ -291,6 +291,7 @@ public partial class ModalController : MonoBehaviour
             if ((PlayerData.GetPosition(pid) & 1) == 0)
             {
                 //Exclude any GK's from ViceCaptain, TargetMan and Playmaker
+                if (Game.instance.ManagedClub[Game.instance.g_currUser].Captain == pid) selectedViceCap = viceCapDropDown.options.Count;
                 viceCapDropDown.options.Add(new Dropdown.OptionData() { text = Player.GetName(pid, false) });
                 targetManDropDown.options.Add(new Dropdown.OptionData() { text = Player.GetName(pid, false) });
                 pmDropDown.options.Add(new Dropdown.OptionData() { text = Player.GetName(pid, false) });
@@ -302,11 +303,11 @@ public partial class ModalController : MonoBehaviour
 
         // Only the caption label is set here. Each dropdown's value is left as it is.
         capDropDown.captionText.text = capDropDown.options[selected].text;
-        viceCapDropDown.captionText.text = viceCapDropDown.options[selected].text;
-        targetManDropDown.captionText.text = targetManDropDown.options[selected].text;
-        pmDropDown.captionText.text = pmDropDown.options[selected].text;
-        cornerDropDown.captionText.text = cornerDropDown.options[selected].text;
-        freeKickDropDown.captionText.text = freeKickDropDown.options[selected].text;
+        viceCapDropDown.captionText.text = viceCapDropDown.options[selectedViceCap].text;
+        targetManDropDown.captionText.text = targetManDropDown.options[selectedViceCap].text;
+        pmDropDown.captionText.text = pmDropDown.options[selectedViceCap].text;
+        cornerDropDown.captionText.text = cornerDropDown.options[selectedViceCap].text;
+        freeKickDropDown.captionText.text = freeKickDropDown.options[selectedViceCap].text;
     }
     /// <summary>
     /// Fills the name and description for the trait index passed in.
