@@ -624,12 +624,15 @@ public partial class ModalController : MonoBehaviour
 
     #region Send error report panel view 
     /// <summary>
-    /// The result of DisplayModal is not null-checked here, unlike in the other methods.
+    /// The result of DisplayModal is null-checked here, as in the other methods.
     /// </summary>
     public void showSendErrorReportModal()
     {
         GameObject submitBugModal = Resources.Load<GameObject>("Modals/SendErrorReportModal");
         GameObject modal = DisplayModal(submitBugModal, Translation.GetText("bug-report"));
+
+        if (modal == null)
+            return;
 
         modal.transform.Find("BottomPanel/Text1").GetComponent<Text>().text = Translation.GetText("dialog-error"); ;
         modal.transform.Find("BottomPanel/Text2").GetComponent<Text>().text = Translation.GetText("please-report-bug");
