@@ -157,11 +157,11 @@ public partial class ModalController : MonoBehaviour {
     public void showTeamOfTheMonth(BestTeamDictionary team, DateTime previousMonthDate) {
 
 
-        // Plus or minus 28 days always lands in the neighbouring calendar month for any day from 1
-        // to 28. From day 29 to 31 it can land in the same month, for example 31 March minus 28
-        // days is 3 March. Data is then looked up by that month's number.
-        DateTime PreviousToMDate = previousMonthDate.AddDays(-28);
-        DateTime nextToMDate = previousMonthDate.AddDays(28);
+        // Plus or minus one calendar month always lands in the neighbouring month. The day is
+        // clamped to the length of that month, for example 31 March minus one month is 28 or 29
+        // February. Data is then looked up by that month's number.
+        DateTime PreviousToMDate = previousMonthDate.AddMonths(-1);
+        DateTime nextToMDate = previousMonthDate.AddMonths(1);
 
 
         GameObject modal;
