@@ -454,8 +454,8 @@ public partial class ModalController : MonoBehaviour
         playerProfileScreen.InitPlayerProfileScreenCard(isUserTeam, playerID, clubID);
 
         if (!Game.instance.IsChinaBuild){
-            prefabModal.transform.Find("BottomPanel/Container/PlayerCardContainer/PlayerCard/ATK").gameObject.SetActive(true);
-            prefabModal.transform.Find("BottomPanel/Container/PlayerCardContainer/PlayerCard/DEF").gameObject.SetActive(true);
+            profileModal.transform.Find("BottomPanel/Container/PlayerCardContainer/PlayerCard/ATK").gameObject.SetActive(true);
+            profileModal.transform.Find("BottomPanel/Container/PlayerCardContainer/PlayerCard/DEF").gameObject.SetActive(true);
         }
 
         if (Game.isDesktop)
