@@ -1856,6 +1856,11 @@ public class Player
     {
         if (!PlayerData.GetIndecline(playerID))
         {
+            if (!Game.instance.playerRatingCache[0].ContainsKey(playerID))
+            {
+                Game.instance.playerRatingCache[0].Add(playerID, 0);
+            }
+
             if (Game.instance.playerRatingCache[0][playerID] == 0)
             {
                 FillPlayerRatingCache(playerID);
@@ -4275,10 +4280,10 @@ public class Player
     public static void RefreshAllPlayerDataStatus()
     {
         var gPlayerDataNextPlayerId = Game.instance.g_PlayerData_NextPlayerID;
-        // Includes the next ID itself, so each ID up to it must exist.
+        // Includes the next ID itself; IDs with no data are skipped.
         for (int i = 0; i <= gPlayerDataNextPlayerId; i++)
         {
-            if (Game.instance.g_PlayerData[i].Status == 2 && Player.GetClubID(i, DateTime.MinValue) != 0)
+            if (Game.instance.g_PlayerData.ContainsKey(i) && Game.instance.g_PlayerData[i].Status == 2 && Player.GetClubID(i, DateTime.MinValue) != 0)
             {
                 Game.instance.g_PlayerData[i].Status = 0;
             }
@@ -4309,7 +4314,7 @@ public class Player
 
             if (adjustedRating < ratingPathOptions[approxAge + ageOffset])
             {
-                while (adjustedRating < ratingPathOptions[approxAge + ageOffset])
+                while (approxAge + ageOffset > 0 && adjustedRating < ratingPathOptions[approxAge + ageOffset])
                 {
                     ageOffset--;
                 }
