@@ -72,10 +72,10 @@ public class PlayerData
     public PlayerData(string[] fields)
     {
         Forename = "Player";
-        Surname = fields.Length > 14 ? fields[16] : "0";
+        Surname = fields.Length > 16 ? fields[16] : "0";
         CountryDataID = Int16.Parse(fields[5]);
         PhotoFileName = fields[9];
-        SpecialChars = fields.Length > 14 && fields[15] == "1";
+        SpecialChars = fields.Length > 15 && fields[15] == "1";
         Position = Int32.Parse(fields[3]);
         PreferredPosition = Int32.Parse(fields[4]);
         Rating = Int16.Parse(fields[6]);
@@ -90,10 +90,10 @@ public class PlayerData
         // leaves InDecline false.
         InDecline = fields[13].Length > 0 ? Int16.Parse(fields[13]) < 0 : false;
         Description = fields.Length > 14 ? Int16.Parse(fields[14]) : (short)0;
-        PlayerDataID = fields.Length > 14 ? Int32.Parse(fields[16]) : 0;
+        PlayerDataID = fields.Length > 16 ? Int32.Parse(fields[16]) : 0;
         CountryDataID = Int16.Parse(fields[5]);
 
-        SpecialCharsInt = fields.Length > 14 && fields[15] == "1";
+        SpecialCharsInt = fields.Length > 15 && fields[15] == "1";
         PendingTransferExists = false;
         AttributesRankVotes = 0;
         AttributesRankVotesInt = 0;
