@@ -246,8 +246,9 @@ public class Save : MonoBehaviour
 
 			if (m_saveQueued)
 			{
-				// StartCoroutine runs SaveGame up to its only yield at the end, so the queued save
-				// has done its work before the queue flag below is cleared.
+				// StartCoroutine runs SaveGame up to its only yield at the end, so the queue flag is
+				// cleared first to keep the queued save from starting itself again.
+				m_saveQueued = false;
 				SaveData(m_queueSlot, m_queueAutoSave);
 			}
 			m_saveQueued = false;
@@ -290,6 +291,9 @@ public class Save : MonoBehaviour
 			// blocks meanwhile.
 			while (!ajax.isDone) {
 			}
+
+			if (!string.IsNullOrEmpty (ajax.error))
+				return;
 
 			byte[] bytes = ajax.bytes;
 			ES2.SaveRaw (bytes, localFilename);
@@ -389,9 +393,9 @@ public class Save : MonoBehaviour
 
 					// A local save dated at or after a cloud save counts as current.
 					if (offlineSave >= cloudSave)
-						SaveStatus.Add(key, SaveCloudStatus.UpToDate);
+						SaveStatus[key] = SaveCloudStatus.UpToDate;
 					else if (offlineSave < cloudSave)
-						SaveStatus.Add(key, SaveCloudStatus.OutOfDate);
+						SaveStatus[key] = SaveCloudStatus.OutOfDate;
 				}
 			}
 			if (cloudSaveCount > 0)
@@ -441,9 +445,11 @@ public class Save : MonoBehaviour
 			if (LocalSaveCount == 0 && RemoteSaveCount > 0) {
 				AutoDownloadSaveFromCloud ();
 			} else {
-				// On a request error the loading indicator is not hidden here.
+				// On a request error the loading indicator is hidden in the outer branch.
 				UI.GetInstance ().HideGenericLoading ();
 			}
+		} else {
+			UI.GetInstance ().HideGenericLoading ();
 		}
 	}
 
