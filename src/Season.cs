@@ -641,6 +641,7 @@ public class Season
 								arrTurnInfo.Fixtures.Add(tmp);
 								currSeason.Schedule.schedule[t].Fixtures.RemoveAt(f); //remove old fixture
 								t--;
+								break;
 							}
 							else if(currSeason.Schedule.schedule[t].Date < fixtureTime){
 								currSeason.Schedule.schedule[t].Fixtures.RemoveAt(f); //remove old fixture
@@ -655,6 +656,7 @@ public class Season
 								FixtureSet arrTurnInfo = CreateFixtureSetForDate(currSeason.Schedule.schedule, newDate);
 								arrTurnInfo.Fixtures.Add(tmp);
 								t--;
+								break;
 							}
 						}
 					}
