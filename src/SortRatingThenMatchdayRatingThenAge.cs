@@ -2,7 +2,7 @@ using System.Collections.Generic;
 internal class SortRatingThenMatchdayRatingThenAge : IComparer<int[]>
 {
 	/// <summary>
-	/// Sorts descending by index 0, then 1, then 2; full ties never return 0.
+	/// Sorts descending by index 0, then 1, then 2; full ties return 0.
 	/// </summary>
 	public int Compare(int[] a, int[] b)
 	{
@@ -26,6 +26,10 @@ internal class SortRatingThenMatchdayRatingThenAge : IComparer<int[]>
 		{
 			return 1;
 		}
-		return -1;
+		if (a[2] > b[2])
+		{
+			return -1;
+		}
+		return 0;
 	}
 }
