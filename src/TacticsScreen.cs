@@ -284,11 +284,11 @@ public class TacticsScreen : MonoBehaviour {
             // playmaker) to the player taking his place.
             if(offPitchIx == lineupIx1)
             {
-                PlayerInstructionSwap(dragPlayerID, hitPlayerID, lineupIx2);
+                PlayerInstructionSwap(dragPlayerID, hitPlayerID, lineupIx1);
             }
             else if (offPitchIx == lineupIx2)
             {
-                PlayerInstructionSwap(hitPlayerID, dragPlayerID, lineupIx1);
+                PlayerInstructionSwap(hitPlayerID, dragPlayerID, lineupIx2);
             }
             else if (dragPlayerInstructions)
             {
@@ -740,7 +740,7 @@ public class TacticsScreen : MonoBehaviour {
                     continue;
                 }
 
-                Player.SetFirstTeam(clubPlayers[b], false);
+                Player.SetFirstTeam(clubPlayers[b], true);
 				
                 if (Player.checkMinFirstTeam(Game.instance.ManagedClub[Game.instance.g_currUser].ClubID)){
 					
@@ -844,7 +844,7 @@ public class TacticsScreen : MonoBehaviour {
             // The list is rebuilt only on a full redraw. Otherwise SwapPlayers keeps it in step
             // entry by entry. It holds first-team players outside the lineup, sorted by rating
             // from highest down.
-            playersNotInLineup = ClubPlayer.GetPlayers(Game.instance.ManagedClub[0].ClubID).Except(lineup).ToList();
+            playersNotInLineup = ClubPlayer.GetPlayers(Game.instance.ManagedClub[Game.instance.g_currUser].ClubID).Except(lineup).ToList();
             playersNotInLineup = playersNotInLineup.Where(i => Player.GetStatus(i).firstTeam == true).ToList();
             playersNotInLineup.Sort(CustomSort.SortByRatingDesc);
         }

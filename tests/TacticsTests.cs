@@ -104,6 +104,7 @@ public class TacticsTests : GameTest
 		Assert.Equal(sub, Managed.Lineup[playmakerSlot]);
 		Assert.Equal(playmaker, Managed.Lineup[12]);
 		Assert.Equal(sub, Managed.PlaymakerID);
+		Assert.Equal(playmakerSlot, Managed.Playmaker);
 		Assert.Equal(Player.GetName(sub), Text(PlayerInstructions + "playmaker/Options/OptionsText"));
 		Assert.Equal(Player.GetShortName(playmaker), ShirtName("SquadContainer/SubBench", 1));
 
