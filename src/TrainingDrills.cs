@@ -171,7 +171,7 @@ public class TrainingDrills
 		}
 		// Unknown ids give a new empty Sprite instead of null. Resources.Load returns null if the
 		// asset path is absent.
-		return new Sprite();
+		return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
 	}
 
 	/// <summary>
