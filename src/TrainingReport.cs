@@ -11,6 +11,11 @@ public class TrainingReport : MonoBehaviour
 	/// </summary>
 	public void DrawTrainingReportModal(GameObject trainingModal, List<int> playerIds, List<int[]> attributeIds , List<int[]> attributeChanges) {
 		GameObject playerRowObj = trainingModal.transform.Find("BottomPanel/Container/ScrollView/Content/TrainingRow").gameObject;
+		foreach (Transform child in playerRowObj.transform.parent) {
+			if (child.gameObject != playerRowObj) {
+				Destroy(child.gameObject);
+			}
+		}
 
 		for (int i=0;i<playerIds.Count;i+=1) {
 			int playerID = playerIds[i];
@@ -19,6 +24,7 @@ public class TrainingReport : MonoBehaviour
 			int[] playerAttributeArray = playerAttributes.attrsDisplay;
 
 			GameObject playerRow = (GameObject)Instantiate(playerRowObj, playerRowObj.transform.parent, false);
+			playerRow.SetActive(true);
 			playerRow.transform.Find("PlayerName").GetComponent<Text>().text = Player.GetName(playerID, false);
 			playerRow.transform.Find("PlayerName").GetComponent<Button>().onClick.AddListener( () => { ModalController.Instance().ShowPlayerProfileModal(playerID); } );
 			GameObject changeRowObj = playerRow.transform.Find("Changes/changescontainer").gameObject;
