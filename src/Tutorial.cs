@@ -259,7 +259,9 @@ public class Tutorial : MonoBehaviour {
         DisableActiveHighlightImages();
         // Removes the top-bar blocker so the player is not left locked out of the bar after
         // quitting mid-section.
-        topBarPartialBlock.SetActive(false);
+        if (topBarPartialBlock != null) {
+            topBarPartialBlock.SetActive(false);
+        }
         PlayerPrefs.SetInt("showtutorial", 0);
 
     }
