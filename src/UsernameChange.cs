@@ -70,14 +70,17 @@ public class UsernameChange : MonoBehaviour
 	public static void ChangeUsernameCallback(WWW response)
 	{
 		SimpleJSON.JSONNode jSONNode = SimpleJSON.JSON.Parse(response.text);
-		// A missing or non-boolean "success" field would make Convert throw rather than count as a
-		// refusal.
-		bool flag = Convert.ToBoolean((string)jSONNode["success"]);
+		// A missing reply or a missing or non-boolean "success" field counts as a refusal.
+		bool flag = false;
+		if (jSONNode != null)
+		{
+			bool.TryParse((string)jSONNode["success"], out flag);
+		}
 		Game.LogConsole("###ChangeUsernameCallback response.text: " + response.text);
 		if (!flag)
 		{
 			string text = string.Empty;
-			if (jSONNode["error"] != null)
+			if (jSONNode != null && jSONNode["error"] != null)
 			{
 				text = Convert.ToString((string)jSONNode["error"]);
 				if (text == "bannedwords")
