@@ -163,8 +163,8 @@ public class cCommentary
     public cCommentary(cSoccerEngine soccerEngine)
     {
         this.soccerEngine = soccerEngine;
-        // A default fixture is used when no game instance exists. The kit lookup below still reads
-        // Game.instance.
+        // A default fixture is used when no game instance exists. The kit lookup below is skipped
+        // in that case.
         fixInfo = new SeFixtureInfo();  
         if (Game.instance != null)
         {
@@ -173,7 +173,10 @@ public class cCommentary
 
 
         FixtureKitHelper fHelp = new FixtureKitHelper();
-        fHelp.SetFixtureKits(Game.instance.g_ClubData[fixInfo.fixtureInfo.home.clubDataID].HomeColour1, Game.instance.g_ClubData[fixInfo.fixtureInfo.home.clubDataID].HomeColour2, Game.instance.g_ClubData[fixInfo.fixtureInfo.away.clubDataID].HomeColour1, Game.instance.g_ClubData[fixInfo.fixtureInfo.away.clubDataID].HomeColour2, Game.instance.g_ClubData[fixInfo.fixtureInfo.away.clubDataID].AwayColour1, Game.instance.g_ClubData[fixInfo.fixtureInfo.away.clubDataID].AwayColour2);
+        if (Game.instance != null)
+        {
+            fHelp.SetFixtureKits(Game.instance.g_ClubData[fixInfo.fixtureInfo.home.clubDataID].HomeColour1, Game.instance.g_ClubData[fixInfo.fixtureInfo.home.clubDataID].HomeColour2, Game.instance.g_ClubData[fixInfo.fixtureInfo.away.clubDataID].HomeColour1, Game.instance.g_ClubData[fixInfo.fixtureInfo.away.clubDataID].HomeColour2, Game.instance.g_ClubData[fixInfo.fixtureInfo.away.clubDataID].AwayColour1, Game.instance.g_ClubData[fixInfo.fixtureInfo.away.clubDataID].AwayColour2);
+        }
 
        
         Color32 htc1 = fHelp.homeColour1;
@@ -598,11 +601,11 @@ public class cCommentary
                     {
                         prefix = "on";
                         playerNum = playersOn[0];
-                        if(playersOff.Count > 1){
+                        if(playersOn.Count > 1){
                             playerNum2 = playersOn[1];
                             otherteam = team;
                         }
-                        if (playersOff.Count > 2)
+                        if (playersOn.Count > 2)
                         {
                             playerNum3 = playersOn[2];
 
@@ -800,8 +803,8 @@ public class cCommentary
                 playerNum = match.prevPlayerOnBall;
                 gkNum = match.playerOnBall;
 
-                otherteam = team;
-                team = match.teamInPlay;
+                otherteam = match.teamInPlay;
+                team = match.prevTeamInPlay;
 
                 int sFlags = getSaveFlags(match);
 
