@@ -2321,6 +2321,7 @@ public class cMatch {
 						var doPos = this.soccerEngine.places.penaltySpot[1 - team.dirIndex];
 
 						var playerId = team.getCornerTaker((v3d)engineStateInfo["pPos"]);
+						playerOnBall = playerId;
 
 						var opt = new cFormationOptions();
 						opt.speed = 4f;

@@ -146,6 +146,9 @@ public class MatchTests : GameTest
 			Assert.NotEqual(1, match.finished);
 			match.halfTimeRun |= match.engineState == 212;
 			t = match.update(t + 0.5f, true);
+			// From the whistle for the corner, the ball is the taker's, not the keeper's.
+			if (match.engineState == 104)
+				Assert.NotEqual(1, match.playerOnBall);
 		}
 		cTeam team = match.teams[match.teamInPlay];
 		foreach (cPlayer p in team.players.Values)
