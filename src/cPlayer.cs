@@ -621,6 +621,7 @@ public class cPlayer
                 result.collInfo = null;
                 result.idxList = idxList;
                 result.ballPoints = ballPoints;
+                return result;
             }
 			v3d.copy(vPos, ballPoints[idx]);
 
@@ -4936,7 +4937,7 @@ public class cPlayer
 		float aimZ = segment * heightRow + soccerEngine.rand.minMax(0, segment);
 		target = new v3d(goal.vx, aimY, aimZ);
 		v3d aimPos = v3d.sub(target, ballPos, true);
-		if (soccerEngine.rand.Int(9999999) > 0.5f)
+		if (soccerEngine.rand.Float() > 0.5f)
 		{
 			errorH = -errorH;
 		}
