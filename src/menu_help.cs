@@ -323,7 +323,7 @@ public class Help : MonoBehaviour
 
         if (_instance != null)
             return _instance;
-        _instance = new Help();
+        _instance = FindObjectOfType<Help>();
         return _instance;
     }
 

@@ -39,6 +39,7 @@ namespace UnityEngine
 					if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}
+		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
 		public static Object Instantiate(Object original) { return Clone(original, null, false); }
 		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false); }
