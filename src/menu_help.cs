@@ -268,8 +268,9 @@ public class Help : MonoBehaviour
     public void SubmitBugCallback(WWW response)
     {
         SimpleJSON.JSONNode node = SimpleJSON.JSON.Parse(response.text);
-        bool success = Convert.ToBoolean((string)node["success"]);
-        int ticketID = Convert.ToInt32((string)node["ticketData"]["ticketID"]);
+        // A failed request or a reply without a boolean "success" counts as a failure.
+        bool success = node != null && node["success"].AsBool;
+        int ticketID = success ? Convert.ToInt32((string)node["ticketData"]["ticketID"]) : 0;
         string msg = string.Empty;
         if (success)
         {
