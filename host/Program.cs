@@ -109,7 +109,7 @@ public static class Program
 		Transform squadList = Resources.Load<GameObject>("Modals/SquadModal").transform.Find("BottomPanel/SquadContainer/ScrollView/SquadPanel");
 		squadList.Find("PlayerRow");
 		squadList.gameObject.isPlaceholder = false;
-		// The best-team modals fill the eleven shirts of their pitch by child index (ModalController.7).
+		// The best-team modals fill the eleven shirts of their pitch by child index (ModalController.AwardsAndOffers.cs).
 		foreach (string modal in new[] { "Modals/TeamOfTheSeasonModal", "Modals/TeamoftheMonthModal" })
 			for (int i = 0; i < 11; i++)
 				Resources.Load<GameObject>(modal).transform.Find("BottomPanel/Pitch/Shirt" + i);

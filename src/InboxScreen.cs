@@ -60,7 +60,7 @@ public class InboxScreen : MonoBehaviour
 		modal.transform.Find("BottomPanel/Date").GetComponent<Text>().text = message.Date.ToString("dd/MM/yyyy");
 		modal.transform.Find("BottomPanel/Text").GetComponent<Text>().text = message.FullText;
 		Transform info = modal.transform.Find("BottomPanel/InfoBtn");
-		// The team of the month (904) and of the year (1004) carry the best eleven (Game.8.cs).
+		// The team of the month (904) and of the year (1004) carry the best eleven (Game.Awards.cs).
 		BestTeamDictionary team = message.Params.Length > 0 ? message.Params[0] as BestTeamDictionary : null;
 		info.gameObject.SetActive(message.InfoBoxType != 0 || team != null);
 		info.GetComponent<Button>().onClick.AddListener(delegate

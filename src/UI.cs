@@ -232,7 +232,7 @@ public class UI : MonoBehaviour
 				scoutScreen.switchScreens(0);
 				break;
 			case Screens.CUPDRAWSCREEN:
-				// A continental draw is finished by the next Continue (Game.5.cs); a domestic one is not.
+				// A continental draw is finished by the next Continue (Game.Continue.cs); a domestic one is not.
 				cupDrawScreen.compid = Game.instance.competition != null ? Game.instance.competition.competitionid : -1;
 				break;
 			case Screens.WORLDCLUBTRANSFERSSCREEN:
