@@ -173,7 +173,7 @@ public partial class Game : MonoBehaviour
         public Fixture fixture;
     }
 
-    static StadiumPiece abz(int i)
+    static StadiumPiece NewStadiumPiece(int i)
     {
         return new StadiumPiece();
     }
