@@ -39,9 +39,9 @@ public class ClubTransfersScreen : MonoBehaviour {
 		int clubID = (clubid == 0 ? game.ManagedClub[0].ClubID : clubid);
 
 		if (clubid == 0) { // Draw own club's transfers
-			clubTransfersScreen = UI.screens[40];
+			clubTransfersScreen = UI.screens[(int)UI.Screens.CLUBTRANSFERSSCREEN];
 		} else { // Draw world clubs transfers
-			clubTransfersScreen = UI.screens[39];
+			clubTransfersScreen = UI.screens[(int)UI.Screens.WORLDCLUBTRANSFERSSCREEN];
 		}
 
 		NavBar = clubTransfersScreen.transform.Find("ClubTransferButtons").gameObject;

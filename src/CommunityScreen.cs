@@ -115,7 +115,7 @@ public class CommunityScreen : MonoBehaviour {
 	{
 		Game game = Game.instance;
 
-		GameObject communityContainer = UI.screens[51];
+		GameObject communityContainer = UI.screens[(int)UI.Screens.COMMUNITYSCREEN];
 
 		GameObject socialMediaPanel = communityContainer.transform.Find ("SearchResults").gameObject;
 		GameObject searchPanel = socialMediaPanel.transform.Find ("ResultsContainer/ScrollView/Panel").gameObject;

@@ -64,12 +64,12 @@ public partial class Game : MonoBehaviour
                 // shows screen 4, and flowpos 13 wraps back to 0.
                 if (this.g_matchday_flowpos == 0)
                 {
-                    this.nextScreen = 4;
+                    this.nextScreen = (int)UI.Screens.OVERVIEWSCREEN;
                     this.g_matchday_flowpos++;
                 }
                 if (this.g_matchday_flowpos == 13)
                 {
-                    this.nextScreen = 4;
+                    this.nextScreen = (int)UI.Screens.OVERVIEWSCREEN;
                     this.g_matchday_flowpos = 0;
                 }
                 //skip all the in-match stuff and go straight to the postmatch 2 hours later
@@ -99,9 +99,9 @@ public partial class Game : MonoBehaviour
             //
             // dont clear this out until we have correctly processed the day otherwise we wont know we are waiting for it
             //
-            if (UI.GetInstance().g_currentscreen == 36)
+            if (UI.GetInstance().g_currentscreen == (int)UI.Screens.CUPDRAWSCREEN)
             {
-                UI.GetInstance().CheckForAndCreateScreenIfNeeded(36);
+                UI.GetInstance().CheckForAndCreateScreenIfNeeded((int)UI.Screens.CUPDRAWSCREEN);
                 if (UI.GetInstance().cupDrawScreen.compid != -1)
                 {
                     UI.GetInstance().cupDrawScreen.finishContinentalDraw();
@@ -251,7 +251,7 @@ public partial class Game : MonoBehaviour
                     stopLooping = this.checkedManagerSackng();
                     if (stopLooping)
                     {
-                        this.nextScreen = 4;
+                        this.nextScreen = (int)UI.Screens.OVERVIEWSCREEN;
                     }
                     break;
                 case 7:
@@ -263,7 +263,7 @@ public partial class Game : MonoBehaviour
                     stopLooping = Player.Process();
                     if (stopLooping)
                     {
-                        this.nextScreen = 4;
+                        this.nextScreen = (int)UI.Screens.OVERVIEWSCREEN;
                     }
                     break;
                 case 8:
@@ -274,7 +274,7 @@ public partial class Game : MonoBehaviour
                     stopLooping = (Physio.Process() || stopLooping);
                     if (stopLooping)
                     {
-                        this.nextScreen = 4;
+                        this.nextScreen = (int)UI.Screens.OVERVIEWSCREEN;
                     }
                     break;
                 case 9:
@@ -285,7 +285,7 @@ public partial class Game : MonoBehaviour
                     stopLooping2 = Staff.ProcessTransfers();
                     if (stopLooping || stopLooping2)
                     {
-                        this.nextScreen = 4;
+                        this.nextScreen = (int)UI.Screens.OVERVIEWSCREEN;
                     }
                     break;
                 case 10:
@@ -328,7 +328,7 @@ public partial class Game : MonoBehaviour
                     // keeps whatever the 09:00 pass last set.
                     if (stopLooping || stopLooping2)
                     {
-                        this.nextScreen = 4;
+                        this.nextScreen = (int)UI.Screens.OVERVIEWSCREEN;
                     }
                     // BuildUpProcess() is on the left of || so it runs every day at 11:00,
                     // whatever the earlier flags hold.
@@ -359,7 +359,7 @@ public partial class Game : MonoBehaviour
                                         if (currentSeason.Cups[cupIndex].AssocID == ManagedClub[instance.g_currUser].AssociationID && currentSeason.Cups[cupIndex].InCup.Count > 2)
                                         {
                                             stopLooping = true;
-                                            this.nextScreen = 36;
+                                            this.nextScreen = (int)UI.Screens.CUPDRAWSCREEN;
                                             // If several cups qualify on the same day, the last
                                             // one in the list is the one shown.
                                             this.cup = currentSeason.Cups[cupIndex];
@@ -383,7 +383,7 @@ public partial class Game : MonoBehaviour
                                 // 1.
                                 if (comp.clubs.Contains(ManagedClub[g_currUser].ClubID) && comp.continents.Contains(1))
                                 {
-                                    this.nextScreen = 36;
+                                    this.nextScreen = (int)UI.Screens.CUPDRAWSCREEN;
                                     this.competition = comp;
                                     stopLooping = true;
                                 }
@@ -415,7 +415,7 @@ public partial class Game : MonoBehaviour
             if (this.ManagedClub[this.g_currUser].ClubID == 0 && this.CurrentDate.DayOfWeek == DayOfWeek.Saturday && this.CurrentDate.Hour == 12)
             {
                 stopLooping = true;
-                this.nextScreen = 4;
+                this.nextScreen = (int)UI.Screens.OVERVIEWSCREEN;
             }
             // While time is locked the hour is not advanced, and this pass ends after the hourly
             // processes. The stadium check below is skipped.

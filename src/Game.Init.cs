@@ -476,10 +476,10 @@ public partial class Game : MonoBehaviour
         
         Stadium.SetupStadium(-1, true);
         
-		UI.GetInstance().g_currentscreen = 4;
+		UI.GetInstance().g_currentscreen = (int)UI.Screens.OVERVIEWSCREEN;
 		UI.GetInstance().UpdateTopBar();
 		UI.GetInstance().SetupNavBar();
-		UI.GetInstance().ChangeScreen(4, false);
+		UI.GetInstance().ChangeScreen((int)UI.Screens.OVERVIEWSCREEN, false);
 		UI.GetInstance().HideSelectedSubMenu();
 		ManagedClub[g_currUser].sacked = false;
 		

@@ -21,7 +21,7 @@ public class ManagerScreen : MonoBehaviour {
 	public void InitManagerScreen()
 	{
 		ImageController.LoadTrophyImages ();
-		GameObject scr = UI.screens[15];
+		GameObject scr = UI.screens[(int)UI.Screens.MANAGERSCREEN];
 
 		scr.transform.Find("Container/ManagerTabs/ProfileTab").GetComponent<Button>().onClick.AddListener(()=> this.ShowProfile());
 		scr.transform.Find("Container/ManagerTabs/TrophiesTab").GetComponent<Button>().onClick.AddListener(()=> this.ShowTrophies());

@@ -27,7 +27,7 @@ public class MatchReportScreen : MonoBehaviour
 			button.onClick.AddListener(delegate
 			{
 				Game.instance.matchReportVisible = false;
-				UI.GetInstance().ChangeScreen(4);
+				UI.GetInstance().ChangeScreen((int)UI.Screens.OVERVIEWSCREEN);
 			});
 		}
 	}

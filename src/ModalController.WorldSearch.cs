@@ -284,8 +284,8 @@ public partial class ModalController : MonoBehaviour
         // Waits until every logo of the league's clubs has been fetched before changing screen.
         // The spinner stays visible until this finishes.
         yield return StartCoroutine(Game.instance.GetClubImages(GetClubImageInfo(leagueID), Game.instance.cachedClubImages, "SM2018_club_image_cache"));
-        // Moves to screen 33 with the league ID as its argument.
-        UI.GetInstance().ChangeScreen(33, leagueID);
+        // Moves to the league tables screen with the league ID as its argument.
+        UI.GetInstance().ChangeScreen((int)UI.Screens.LEAGUETABLESSCREEN, leagueID);
         overlayCanvas.transform.Find("LoadSpinner").gameObject.SetActive(false);
     }
 

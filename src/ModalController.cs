@@ -392,7 +392,7 @@ public partial class ModalController : MonoBehaviour
 
             waitingForAjaxRequest = false;
             UI.GetInstance().UpdateTopBar();
-            UI.GetInstance().ChangeScreen(4, false);
+            UI.GetInstance().ChangeScreen((int)UI.Screens.OVERVIEWSCREEN, false);
             Save.SaveData(Save.currentSlot, true);
         }
         else

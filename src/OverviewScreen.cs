@@ -60,14 +60,14 @@ public class OverviewScreen : MonoBehaviour
     {
         if (!Game.isDesktop)
         {
-            GameObject screen = UI.screens[4];
+            GameObject screen = UI.screens[(int)UI.Screens.OVERVIEWSCREEN];
             Button btn = screen.transform.Find("OverviewContainer3/Facilities").GetComponent<Button>();
 
             TranslateOverviewScreen(screen);
         }
         else
         {
-            GameObject screen = UI.screens[4];
+            GameObject screen = UI.screens[(int)UI.Screens.OVERVIEWSCREEN];
             TranslateOverviewScreen(screen);
         }
     }

@@ -2611,7 +2611,7 @@ public class Player
                 userClubID
             });
             ModalController.Instance().CloseModal();
-            UI.GetInstance().ChangeScreen(4);
+            UI.GetInstance().ChangeScreen((int)UI.Screens.OVERVIEWSCREEN);
             Save.SaveData(Save.currentSlot, true);
             return;
         }
@@ -2623,7 +2623,7 @@ public class Player
     {
         ModalController.Instance().ShowConfirmModal(Translation.GetText("not-enough-credits"), Translation.GetText("not-enough-credits"), delegate
         {
-            UI.GetInstance().ChangeScreen(8, ShopScreen.ScreenTypes.Credits);
+            UI.GetInstance().ChangeScreen((int)UI.Screens.SHOPSCREEN, ShopScreen.ScreenTypes.Credits);
             ModalController.Instance().CloseAllModals();
         }, Translation.GetText("go-to-shop"));
     }
@@ -4746,9 +4746,9 @@ public class Player
         {
             Helpers.ShowToast(msg);
             ModalController.Instance().CloseAllModals();
-            if (UI.GetInstance().g_currentscreen == 9)
+            if (UI.GetInstance().g_currentscreen == (int)UI.Screens.SQUADSCREEN)
             {
-                UI.GetInstance().CheckForAndCreateScreenIfNeeded(9);
+                UI.GetInstance().CheckForAndCreateScreenIfNeeded((int)UI.Screens.SQUADSCREEN);
                 UI.GetInstance().squadScreen.DrawSquad(Game.GetCurrentUserClubID());
                 if (firstTeam)
                 {
@@ -4759,9 +4759,9 @@ public class Player
                 UI.GetInstance().squadScreen.setSquadTab("ReserveTeamButton");
                 return;
             }
-            else if (UI.GetInstance().g_currentscreen == 41)
+            else if (UI.GetInstance().g_currentscreen == (int)UI.Screens.YOUTHSCREEN)
             {
-                UI.GetInstance().CheckForAndCreateScreenIfNeeded(41);
+                UI.GetInstance().CheckForAndCreateScreenIfNeeded((int)UI.Screens.YOUTHSCREEN);
                 UI.GetInstance().youthScreen.YouthScreenRefresh();
                 return;
             }

@@ -61,7 +61,7 @@ public class SaveFileUpload
 			Save.SaveStatus[slot] = SaveCloudStatus.UpToDate;
 		if (SaveLoadScreen.instance != null)
 			SaveLoadScreen.instance.drawSaveSlots();
-		if (UI.screens[0].activeSelf)
+		if (UI.screens[(int)UI.Screens.STARTSCREEN].activeSelf)
 			UI.GetInstance().DrawStartScreen();
 	}
 

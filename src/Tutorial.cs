@@ -428,8 +428,8 @@ public class Tutorial : MonoBehaviour {
         GameObject tacticsImage = UI.secondSideBars[UI.SecondSideBars.ClubTabs].transform.Find("TacticsTab/TutorialTacticsImage").gameObject;
 
         // The tactics screen may not be built yet. Creating it first lets the Find calls below
-        // reach it. The same applies to screens 45, 13 and 20 further down.
-        UI.GetInstance().CheckForAndCreateScreenIfNeeded(14);
+        // reach it. The same applies to the facilities overview, training and scout screens further down.
+        UI.GetInstance().CheckForAndCreateScreenIfNeeded((int)UI.Screens.TACTICSSCREEN);
         GameObject AttImage = UI.GetInstance().tacticsScreen.transform.Find("SquadContainer/TutorialAttImage").gameObject;
         GameObject DeffImage = UI.GetInstance().tacticsScreen.transform.Find("SquadContainer/TutorialDeffImage").gameObject;
         GameObject subImage = null;
@@ -455,18 +455,18 @@ public class Tutorial : MonoBehaviour {
         GameObject facilityImage = UI.GetInstance().sideBar.transform.Find("Menu/Panel/Facilities/TutorialFacilitiesImage").gameObject;
         GameObject overviewImage = UI.secondSideBars[UI.SecondSideBars.FacilitiesTabs].transform.Find("Overview/TutorialFacOverImage").gameObject;
 
-        UI.GetInstance().CheckForAndCreateScreenIfNeeded(45);
+        UI.GetInstance().CheckForAndCreateScreenIfNeeded((int)UI.Screens.FACILITIESOVERVIEWSCREEN);
         GameObject pointsImage = UI.GetInstance().faciltiiesOverviewScreen.transform.Find("Container/ManagerHeading/TutorialPointsImage").gameObject;
 
         GameObject trainingFacilityImage = UI.secondSideBars[UI.SecondSideBars.FacilitiesTabs].transform.Find("Training/TutorialTacticsImage").gameObject;
 
-        UI.GetInstance().CheckForAndCreateScreenIfNeeded(13);
+        UI.GetInstance().CheckForAndCreateScreenIfNeeded((int)UI.Screens.TRAININGSCREEN);
         GameObject trainingImage = UI.GetInstance().trainingScreen.transform.Find("TrainingDrillsContainer/SlotInfo/BeginTrainingBtn/TutorialTrainingImage").gameObject;
 
         GameObject stadiumImage = UI.secondSideBars[UI.SecondSideBars.FacilitiesTabs].transform.Find("Stadium/TutorialStadiumImage").gameObject;
 
         GameObject scoutImage = UI.secondSideBars[UI.SecondSideBars.FacilitiesTabs].transform.Find("Scouting/TutorialScoutImage").gameObject;
-        UI.GetInstance().CheckForAndCreateScreenIfNeeded(20);
+        UI.GetInstance().CheckForAndCreateScreenIfNeeded((int)UI.Screens.SCOUTSCREEN);
         GameObject currentScoutImage = UI.GetInstance().scoutScreen.transform.Find("ScoutAssignments/Scouts/TutorialScoutImage").gameObject;
 
         GameObject youthImage = UI.secondSideBars[UI.SecondSideBars.FacilitiesTabs].transform.Find("Youth/TutorialYouthImage").gameObject;
@@ -712,24 +712,24 @@ public class Tutorial : MonoBehaviour {
                 break;
 
             case Stage.s8c:
-                UI.GetInstance().ChangeScreen(47, TransferScreen.ScreenTypes.LoanList);
+                UI.GetInstance().ChangeScreen((int)UI.Screens.TRANSFERSSCREEN, TransferScreen.ScreenTypes.LoanList);
                 break;
             case Stage.s8d:
-                UI.GetInstance().ChangeScreen(47, TransferScreen.ScreenTypes.ShortList);
+                UI.GetInstance().ChangeScreen((int)UI.Screens.TRANSFERSSCREEN, TransferScreen.ScreenTypes.ShortList);
                 break;
 
             case Stage.s8e:
-                UI.GetInstance().ChangeScreen(47, TransferScreen.ScreenTypes.AllTransfers);
+                UI.GetInstance().ChangeScreen((int)UI.Screens.TRANSFERSSCREEN, TransferScreen.ScreenTypes.AllTransfers);
                 break;
 
             case Stage.s10c:
-                UI.GetInstance().ChangeScreen(8, ShopScreen.ScreenTypes.Cash);
+                UI.GetInstance().ChangeScreen((int)UI.Screens.SHOPSCREEN, ShopScreen.ScreenTypes.Cash);
                 break;
             case Stage.s10d:
-                UI.GetInstance().ChangeScreen(8, ShopScreen.ScreenTypes.Points);
+                UI.GetInstance().ChangeScreen((int)UI.Screens.SHOPSCREEN, ShopScreen.ScreenTypes.Points);
                 break;
             case Stage.s10e:
-                UI.GetInstance().ChangeScreen(8, ShopScreen.ScreenTypes.Credits);
+                UI.GetInstance().ChangeScreen((int)UI.Screens.SHOPSCREEN, ShopScreen.ScreenTypes.Credits);
                 break;
         }
 
