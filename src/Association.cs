@@ -243,7 +243,7 @@ public class Association
 			if (league.AssocID == assocID && league.Division == 1)
 			{
 				List<short> clubs = new List<short>(league.ClubID);
-				return clubs.GetRange(0, Math.Min((int)league.NumClubs, clubs.Count));
+				return clubs.GetRange(0, Math.Min(league.NumClubs, clubs.Count));
 			}
 		}
 		LeagueData topDivision = GetTopDivision(assocID);

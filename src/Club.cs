@@ -262,7 +262,7 @@ public class Club
 		if (league != null)
 		{
 			clubs.AddRange(league.ClubID);
-			clubs = clubs.GetRange(0, Math.Min((int)league.NumClubs, clubs.Count));
+			clubs = clubs.GetRange(0, Math.Min(league.NumClubs, clubs.Count));
 		}
 		else
 		{

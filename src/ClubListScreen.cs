@@ -9,19 +9,19 @@ public class ClubListScreen : MonoBehaviour
 	{
 		Game game = Game.instance;
 
-		GameObject gameCanvas = (GameObject)UI.GetInstance().gameCanvas;
+		GameObject gameCanvas = UI.GetInstance().gameCanvas;
 
-		GameObject clubListScreen = (GameObject)gameCanvas.transform.Find("clubListScreen").gameObject;
+		GameObject clubListScreen = gameCanvas.transform.Find("clubListScreen").gameObject;
 
-		GameObject scrollView = (GameObject)clubListScreen.transform.Find("Container/ScrollView").gameObject;
+		GameObject scrollView = clubListScreen.transform.Find("Container/ScrollView").gameObject;
 
-		GameObject clubListAnchor = (GameObject)scrollView.transform.Find("ClubList").gameObject;
+		GameObject clubListAnchor = scrollView.transform.Find("ClubList").gameObject;
 
-		GameObject clubRow = (GameObject)scrollView.transform.Find("ClubList/HelperRow").gameObject;
+		GameObject clubRow = scrollView.transform.Find("ClubList/HelperRow").gameObject;
 
 		LeagueData leagueData = game.g_LeagueData[leagueID];
 
-		((Text)clubListScreen.transform.Find("Container/TitlePanel/Text").GetComponent<Text>()).text = Translation.GetText("club-search-results");
+		clubListScreen.transform.Find("Container/TitlePanel/Text").GetComponent<Text>().text = Translation.GetText("club-search-results");
 
 		int nCount1 = clubListAnchor.transform.childCount;
 		// Starts at 1 so the template row at child 0 survives; Destroy is deferred, so childCount
@@ -51,12 +51,12 @@ public class ClubListScreen : MonoBehaviour
 			// opens its own club.
 			newClubRow.GetComponent<Button>().onClick.AddListener(delegate () { UI.GetInstance().DrawClubScreen(clubID); });
 
-			((Text)newClubRow.transform.Find("ClubName").GetComponent<Text>()).text = Club.GetName(clubID);
+			newClubRow.transform.Find("ClubName").GetComponent<Text>().text = Club.GetName(clubID);
 
 			string logoFilename = Game.instance.g_ClubData[clubID].LogoFilename;
 			// Runs on this component, so the logo load stops if this object is disabled or
 			// destroyed.
-			base.StartCoroutine(Game.instance.LoadImage(Helpers.GetClubImageUrl(logoFilename), logoFilename, ((Image)newClubRow.transform.Find("ClubImage").GetComponent<Image>()), Game.instance.cachedClubImages, "SM2018_club_image_cache", "https://club-images.example/club-imgs/"));
+			base.StartCoroutine(Game.instance.LoadImage(Helpers.GetClubImageUrl(logoFilename), logoFilename, newClubRow.transform.Find("ClubImage").GetComponent<Image>(), Game.instance.cachedClubImages, "SM2018_club_image_cache", "https://club-images.example/club-imgs/"));
 
 			cpt++;
 		}

@@ -394,7 +394,7 @@ public partial class ModalController : MonoBehaviour
                                select (short?)x.CountryDataID).OrderByDescending(i => i).Concat(new short?[] { null }).ToList())
         {
             // The trailing null entry ends the last run so that it is examined as well.
-            currentCode = key.HasValue ? CountryData.GetCode((int)key.Value) : null;
+            currentCode = key.HasValue ? CountryData.GetCode(key.Value) : null;
             // Consecutive players with the same country code extend the current run.
             if (currentCode == previousCode)
             {
