@@ -22,18 +22,16 @@ public static partial class Constants {
     /// The array keeps every element exactly as written, in order. 8071005 occurs twice. Contains
     /// and indexOf-style checks are unaffected by that, but turning the array into a dictionary
     /// would throw on the repeated key. A HashSet built from it would silently hold one element
-    /// fewer than the array length. One element is a named constant, so its value follows that
-    /// constant if it is ever changed.
+    /// fewer than the array length.
     /// </summary>
-    public static readonly int[] STAFF_IDS = new int[]{2, 3, 4, 8, 9, 16, 41, CONST_FACILITY_STADIUM_HOME_TURF, 43808, 49051, 50659, 8071005, 430237, 520502, 654661, 1444089, 2150248, 2596984, 2933715, 3034117, 3370947, 3373068, 4618999, 4759491, 4884559, 1393808, 7355409, 8730415, 8071005, 8169915, 3062483, 9308449, 9343493, 9343429, 9333467, 9343352, 864894, 7487147, 10576938, 11669059, 14156855, 10546407};
+    public static readonly int[] STAFF_IDS = new int[]{2, 3, 4, 8, 9, 16, 41, 67, 43808, 49051, 50659, 8071005, 430237, 520502, 654661, 1444089, 2150248, 2596984, 2933715, 3034117, 3370947, 3373068, 4618999, 4759491, 4884559, 1393808, 7355409, 8730415, 8071005, 8169915, 3062483, 9308449, 9343493, 9343429, 9333467, 9343352, 864894, 7487147, 10576938, 11669059, 14156855, 10546407};
     /// <summary>
-    /// There are ten thresholds, starting at 0 for index 0, and two of them are named constants
-    /// rather than literals. The literal thresholds rise: 0, 100, then 400, 600, 1000, 2000, then
-    /// 6000, 10000. The named ones have to keep that order for a search that walks the array from
+    /// There are ten thresholds, starting at 0 for index 0. They rise: 0, 100, 200, 400, 600, 1000,
+    /// 2000, 4000, 6000, 10000, and have to keep that order for a search that walks the array from
     /// the start. The ten entries line up in count with the ten reward keys 1 to 10 in
     /// CONST_MANAGER_LEVEL_REWARDS.
     /// </summary>
-    public static readonly int[] CONST_MANAGER_LEVEL_POINTS = new int[]{0, 100, PLAYER_BOOST_COST_HEAL, 400, 600, 1000, 2000, EQ_CHANCE_CORNER_GOAL, 6000, 10000};
+    public static readonly int[] CONST_MANAGER_LEVEL_POINTS = new int[]{0, 100, 200, 400, 600, 1000, 2000, 4000, 6000, 10000};
     /// <summary>
     /// The keys are manager levels 1 to 10, and there is no entry for level 0. Cash is 0 at every
     /// level, so only ClubPoints pay out. Those amounts run 10, then 4, 6, 8, and on up by 2 to 20.
@@ -146,11 +144,9 @@ public static partial class Constants {
 
     /// <summary>
     /// Like every dictionary here, the keys are added one by one, so two keys that evaluate to the
-    /// same number throw during static initialization. That matters here because six of the keys
-    /// are named constants. The trailing comments give the rating each key is meant to stand for,
-    /// one per rating from 99 down to 85, and the last key covers 85 and below. Changing the value
-    /// of one of those named constants moves its row to another rating or collides with a literal
-    /// key. The values are plain counts per rating, and the entries for 98 and above are zero.
+    /// same number throw during static initialization. The trailing comments give the rating each
+    /// key stands for, one per rating from 99 down to 85, and the last key covers 85 and below.
+    /// The values are plain counts per rating, and the entries for 98 and above are zero.
     /// </summary>
     public static readonly Dictionary<int, int> CONST_POTENTIAL_RATING_ALLOCATION_GUIDE = new Dictionary<int, int>{
         {CONST_PLAYER_MAX_RATING, 0},	// 99+++
@@ -160,14 +156,14 @@ public static partial class Constants {
         {95, 2},	// 95
         {94, 3},	// 94
         {93, 3},	// 93
-        {CONST_TRANSFER_UNMANAGED_BID_RATING_THRESHOLD, 7},	// 92
+        {92, 7},	// 92
         {91, 14},	// 91
-        {CONST_FACILITY_TRAINING_GROUND_PHYSICAL_BOOST, 21},	// 90
+        {90, 21},	// 90
         {89, 38},	// 89
-        {CONST_FACILITY_SCOUTING_NETWORK_ATTRIBUTES_SELECTIONS, CONST_FACILITY_STADIUM_CORPORATE_HOSPITALITY},	// 88
+        {88, 59},	// 88
         {87, 87},	// 87
-        {CONST_FACILITY_SCOUTING_NETWORK_EXTRA_RESULTS, CONST_MESSAGE_TYPE_FRIENDLY_ARRANGED},	// 86
-        {CONST_FACILITY_SCOUTING_NETWORK_ABILITY_JUDGER, 142},	// 85 and below
+        {86, 107},	// 86
+        {85, 142},	// 85 and below
     };
     /// <summary>
     /// All four codes also appear in g_countrydata_playable_list. The codes are compared as exact
@@ -1086,66 +1082,66 @@ public static partial class Constants {
 	/// Every entry pairs a first value with a dictionary keyed by the exact strings "[60-89]" and
 	/// "[90-99]". A lookup must build the same string, brackets included, or the indexer throws
 	/// KeyNotFoundException. Each int[] holds two ages, and the second is never lower than the
-	/// first in the rows written with literals. The keys are 1, 10 to 14, 20 to 25 without 26, 27,
-	/// 28 and 40 to 44. CONST_PLAYER_PEAK_AGE_DATA and CONST_PLAYER_DECLINE_AGE_DATA use the same
+	/// first. The keys are 1, 10 to 14, 20 to 25 without 26, 27, 28 and 40 to 44.
+	/// CONST_PLAYER_PEAK_AGE_DATA and CONST_PLAYER_DECLINE_AGE_DATA use the same
 	/// key set, so adding a key to one table without the others makes an indexer lookup throw for
 	/// that key in the tables that lack it.
 	/// </summary>
 	public static readonly Dictionary<int, PlayerRetirementData> CONST_PLAYER_RETIREMENT_DATA = new Dictionary<int, PlayerRetirementData>{
 		{ 1, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 42} },
 				{ "[90-99]", new int[]{ 33, 42} },
 			}
 		) },
 		{ 10, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 40} },
-				{ "[90-99]", new int[]{ MATCH_PREVIEW_SCREEEN, 40} },
+				{ "[90-99]", new int[]{ 34, 40} },
 			}
 		) },
 		{ 11, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 38} },
 				{ "[90-99]", new int[]{ 33, 38} },
 			}
 		) },
 		{ 12, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 40} },
 				{ "[90-99]", new int[]{ 33, 40} },
 			}
 		) },
 		{ 13, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 40} },
 				{ "[90-99]", new int[]{ 35, 40} },
 			}
 		) },
 		{ 14, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 40} },
 				{ "[90-99]", new int[]{ 35, 40} },
 			}
 		) },
 		{ 20, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 40} },
-				{ "[90-99]", new int[]{ MATCH_PREVIEW_SCREEEN, 38} },
+				{ "[90-99]", new int[]{ 34, 38} },
 			}
 		) },
 		{ 21, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 40} },
-				{ "[90-99]", new int[]{ MATCH_PREVIEW_SCREEEN, 38} },
+				{ "[90-99]", new int[]{ 34, 38} },
 			}
 		) },
 		{ 22, new PlayerRetirementData(
@@ -1163,7 +1159,7 @@ public static partial class Constants {
 			}
 		) },
 		{ 24, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 40} },
 				{ "[90-99]", new int[]{ 33, 40} },
@@ -1172,7 +1168,7 @@ public static partial class Constants {
 		{ 25, new PlayerRetirementData(
 			35,
 			new Dictionary<string, int[]>{
-				{ "[60-89]", new int[]{ MATCH_PREVIEW_SCREEEN, 39} },
+				{ "[60-89]", new int[]{ 34, 39} },
 				{ "[90-99]", new int[]{ 35, 37} },
 			}
 		) },
@@ -1180,25 +1176,25 @@ public static partial class Constants {
 			35,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 38} },
-				{ "[90-99]", new int[]{ MATCH_PREVIEW_SCREEEN, 37} },
+				{ "[90-99]", new int[]{ 34, 37} },
 			}
 		) },
 		{ 28, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 41} },
 				{ "[90-99]", new int[]{ 35, 39} },
 			}
 		) },
 		{ 40, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 41} },
 				{ "[90-99]", new int[]{ 33, 39} },
 			}
 		) },
 		{ 41, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 41} },
 				{ "[90-99]", new int[]{ 33, 39} },
@@ -1208,18 +1204,18 @@ public static partial class Constants {
 			35,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 38} },
-				{ "[90-99]", new int[]{ MATCH_PREVIEW_SCREEEN, 37} },
+				{ "[90-99]", new int[]{ 34, 37} },
 			}
 		) },
 		{ 43, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 41} },
 				{ "[90-99]", new int[]{ 35, 39} },
 			}
 		) },
 		{ 44, new PlayerRetirementData(
-			CUP_DRAW_SCREEN,
+			36,
 			new Dictionary<string, int[]>{
 				{ "[60-89]", new int[]{ 33, 40} },
 				{ "[90-99]", new int[]{ 35, 38} },
@@ -1319,8 +1315,8 @@ public static partial class Constants {
 					new int[]{ 25, 16 },
 					new int[]{ 26, 40 },
 					new int[]{ 27, 48 },
-					new int[]{ 28, CONST_FACILITY_STADIUM_HOSPITALITY },
-					new int[]{ 29, MATCH_PREVIEW_SCREEEN },
+					new int[]{ 28, 57 },
+					new int[]{ 29, 34 },
 					new int[]{ 30, 27 },
 					new int[]{ 31, 5 },
 					new int[]{ 32, 2 }
@@ -2317,9 +2313,9 @@ public static partial class Constants {
 	};
 
 	/// <summary>
-	/// The keys are short, and each cell is a short[]. Every value written into it, including the
-	/// named constant used as an age, has to be a constant expression within the short range;
-	/// otherwise the implicit conversion does not compile. The layout matches
+	/// The keys are short, and each cell is a short[]. Every value written into it has to be a
+	/// constant expression within the short range; otherwise the implicit conversion does not
+	/// compile. The layout matches
 	/// CONST_PLAYER_PEAK_AGE_DATA: key, then rating band 0 to 5 following
 	/// CONST_RATING_BANDING_NAMES, then rows of {age, weight}. Ages rise within each band and may
 	/// skip years. An int variable used as the lookup key must be cast to short. A short and an int
@@ -2519,7 +2515,7 @@ public static partial class Constants {
 					new short[]{ 31, 4 },
 					new short[]{ 32, 2 },
 					new short[]{ 33, 2 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 2 }
+					new short[]{ 34, 2 }
 				},
 				new short[][]{ // >= 95 - // 99
 					new short[]{ 29, 8 },
@@ -2527,7 +2523,7 @@ public static partial class Constants {
 					new short[]{ 31, 4 },
 					new short[]{ 32, 2 },
 					new short[]{ 33, 2 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 2 }
+					new short[]{ 34, 2 }
 				}
 			}
 		},
@@ -2703,7 +2699,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				},
 				new short[][]{ // 70 - 79
 					new short[]{ 29, 10 },
@@ -2711,7 +2707,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				},
 				new short[][]{ // >= 80-84
 					new short[]{ 29, 10 },
@@ -2719,7 +2715,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				},
 				new short[][]{ // 85 - 89
 					new short[]{ 29, 10 },
@@ -2727,7 +2723,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				},
 				new short[][]{ // >= 90 - 94
 					new short[]{ 29, 10 },
@@ -2735,7 +2731,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				},
 				new short[][]{ // >= 95 - // 99
 					new short[]{ 29, 10 },
@@ -2743,7 +2739,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				}
 			}
 		},
@@ -2856,7 +2852,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				},
 				new short[][]{ // 70 - 79
 					new short[]{ 29, 10 },
@@ -2864,7 +2860,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				},
 				new short[][]{ // >= 80-84
 					new short[]{ 29, 10 },
@@ -2872,7 +2868,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				},
 				new short[][]{ // 85 - 89
 					new short[]{ 29, 10 },
@@ -2880,7 +2876,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				},
 				new short[][]{ // >= 90 - 94
 					new short[]{ 29, 10 },
@@ -2888,7 +2884,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				},
 				new short[][]{ // >= 95 - // 99
 					new short[]{ 29, 10 },
@@ -2896,7 +2892,7 @@ public static partial class Constants {
 					new short[]{ 31, 100 },
 					new short[]{ 32, 25 },
 					new short[]{ 33, 10 },
-					new short[]{ MATCH_PREVIEW_SCREEEN, 3 }
+					new short[]{ 34, 3 }
 				}
 			}
 		},
@@ -3340,12 +3336,11 @@ public static partial class Constants {
     public static readonly Color32 attributeRedColour = new Color32(255, 0, 0, 255);
     public static readonly Color32 attributeOrangeColour = new Color32(255, 132, 0, 255);
     /// <summary>
-    /// Color32 takes byte arguments. The two named constants therefore have to be compile-time
-    /// constants between 0 and 255; a static readonly int or an out-of-range value would not
-    /// convert implicitly. The other colours use literal bytes, and every one of them has alpha
-    /// 255, which makes it fully opaque.
+    /// Color32 takes byte arguments, so each value has to be a compile-time constant between 0 and
+    /// 255; a static readonly int or an out-of-range value would not convert implicitly. Every
+    /// colour here has alpha 255, which makes it fully opaque.
     /// </summary>
-    public static readonly Color32 attributeYellowColour = new Color32(CONST_MESSAGE_TYPE_INCOMING_PENDING_TRANSFER_REMINDER, CONST_MESSAGE_TYPE_TRANSFER_WINDOW_INFO, 0, 255);
+    public static readonly Color32 attributeYellowColour = new Color32(241, 225, 0, 255);
     public static readonly Color32 attributeGreenColour = new Color32(0, 255, 44, 255);
     public static readonly Color32 attributeDarkGreenColour = new Color32(93, 255, 0, 255);
     public static readonly Color32 attributeGreyColour = new Color32(66, 66, 66, 255);
@@ -3376,10 +3371,10 @@ public static partial class Constants {
     /// </summary>
     public static bool isGameLoading = false;
     /// <summary>
-    /// Each key becomes one entry when the class is first used. Any key written as a named constant
-    /// must not equal another key. A clash makes the collection initializer's Add throw
-    /// ArgumentException during static initialization, and that leaves the whole Constants class
-    /// unusable through TypeInitializationException. The ContinentalCup entries use the string ids
+    /// Each key becomes one entry when the class is first used, so no key may equal another. A
+    /// clash makes the collection initializer's Add throw ArgumentException during static
+    /// initialization, and that leaves the whole Constants class unusable through
+    /// TypeInitializationException. The ContinentalCup entries use the string ids
     /// "0" to "3", and there are four of them, just as CONST_CONTINENTAL_CUP_PRIZE_MONEY has four
     /// entries. Not every code in g_countrydata_playable_list has an entry here: "URU" appears only
     /// there. Several countries have only a rating 0 entry. A search by country must therefore
@@ -3395,62 +3390,62 @@ public static partial class Constants {
         { 5, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "ITA", rating = 0 }},
         { 80, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "ITA", rating = 1 }},
         { 42, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "GER", rating = 0 }},
-        { CONST_TRANSFER_UNMANAGED_BID_RATING_THRESHOLD, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "GER", rating = 1 }},
+        { 92, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "GER", rating = 1 }},
         { 20, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "FRA", rating = 0 }},
         { 24, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "FRA", rating = 1 }},
         { 38, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "NED", rating = 0 }},
         { 46, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "NED", rating = 1 }},
         { 7, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "POR", rating = 0 }},
         { 12, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "POR", rating = 1 }},
-        { CONST_FACILITY_STADIUM_CORPORATE_HOSPITALITY, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "RUS", rating = 0 }},
+        { 59, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "RUS", rating = 0 }},
         { 161, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "RUS", rating = 1 }},
-        { CUP_DRAW_SCREEN, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "SCO", rating = 0 }},
+        { 36, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "SCO", rating = 0 }},
         { 100, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "SCO", rating = 1 }},
         { 11, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "TUR", rating = 0 }},
         { 138, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "TUR", rating = 1 }},
         { 17, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "GRE", rating = 0 }},
         { 140, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "GRE", rating = 1 }},
-        { CONST_FACILITY_STADIUM_CLUB_CHANNEL, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "BEL", rating = 0 }},
+        { 58, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "BEL", rating = 0 }},
         { 155, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "BEL", rating = 1 }},
         { 74, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "SUI", rating = 0 }},
-        { CONST_FACILITY_STADIUM_REDEVELOPMENT, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "AUT", rating = 0 }},
+        { 61, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "AUT", rating = 0 }},
         { 190, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "UKR", rating = 0 }},
-        { CONST_MESSAGE_TYPE_TRANSFER_SHORTLIST_BID_ACCEPTED, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "UKR", rating = 1 }},
+        { 210, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "UKR", rating = 1 }},
         { 18, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "ROM", rating = 0 }},
         { 40, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "ROM", rating = 1 }},
         { 27, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "CRO", rating = 0 }},
         { 156, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "CRO", rating = 1 }},
         { 45, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "POL", rating = 0 }},
-        { CONST_FACILITY_SCOUTING_NETWORK_SQUAD_SELECTIONS, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "POL", rating = 1 }},
+        { 76, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "POL", rating = 1 }},
         { 153, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "CZE", rating = 0 }},
         { 29, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "SCG", rating = 0 }},
         { 44, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "SCG", rating = 1 }},
-        { CONST_FACILITY_STADIUM_GROUNDSMAN, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "DEN", rating = 0 }},
-        { CONST_FACILITY_STADIUM_FORTRESS, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "SWE", rating = 0 }},
-        { CONST_FACILITY_SCOUTING_NETWORK_YOUTH_SPECIALIST, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "NOR", rating = 0 }},
+        { 65, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "DEN", rating = 0 }},
+        { 70, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "SWE", rating = 0 }},
+        { 83, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "NOR", rating = 0 }},
         { 135, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "NOR", rating = 1 }},
         { 128, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "USA", rating = 0 }},
         { 137, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "USA", rating = 1 }},
         { 87, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "MEX", rating = 0 }},
         { 9, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "BRA", rating = 0 }},
-        { CONST_MESSAGE_TYPE_TRANSFER_BID_RECEIVED, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "BRA", rating = 1 }},
+        { 207, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "BRA", rating = 1 }},
         { 32, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "ARG", rating = 0 }},
         { 131, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "ARG", rating = 1 }},
         { 43, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "COL", rating = 0 }},
-        { CONST_FACILITY_STADIUM_FRANCHISING, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "COL", rating = 1 }},
+        { 56, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "COL", rating = 1 }},
         { 53, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "CHI", rating = 0 }},
         { 169, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "CHI", rating = 1 }},
         { 14, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "JPN", rating = 0 }},
-        { CONST_FACILITY_STADIUM_WALL_OF_SOUND, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "JPN", rating = 1 }},
+        { 71, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "JPN", rating = 1 }},
         { 126, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "KOR", rating = 0 }},
         { 82, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "CHN", rating = 0 }},
-        { CONST_PLAYER_MAX_RATING, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "CHN", rating = 1 }},
+        { 99, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "CHN", rating = 1 }},
         { 110, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "AUS", rating = 0 }},
-        { CONST_MESSAGE_TYPE_TRANSFER_BID_SENT, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "AUS", rating = 1 }},
-        { CONST_FACILITY_SCOUTING_NETWORK_CONTINENTAL_NETWORK, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "EGY", rating = 0 }},
+        { 206, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "AUS", rating = 1 }},
+        { 75, new CupTypeData{ typeId = CupTypeID.DomesticCup, id = "EGY", rating = 0 }},
         { 30, new CupTypeData{ typeId = CupTypeID.ContinentalCup, id = "0", rating = 0 }},
         { 94, new CupTypeData{ typeId = CupTypeID.ContinentalCup, id = "1", rating = 1 }},
         { 28, new CupTypeData{ typeId = CupTypeID.ContinentalCup, id = "2", rating = 0 }},
-        { MATCH_PREVIEW_SCREEEN, new CupTypeData{ typeId = CupTypeID.ContinentalCup, id = "3", rating = 0 }},
+        { 34, new CupTypeData{ typeId = CupTypeID.ContinentalCup, id = "3", rating = 0 }},
     };
 }
