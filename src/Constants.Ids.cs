@@ -3,10 +3,7 @@ using System.Collections.Generic;
 
 public static partial class Constants
 {
-    // Values the tables in Constants.cs rely on: every CUP_DATA_ID_MAP key stays distinct and the
-    // potential guide keeps one key per rating from 99 down to 85.
     public const int CONST_PLAYER_MAX_RATING = 99;
-    public const int CONST_TRANSFER_UNMANAGED_BID_RATING_THRESHOLD = 92;
 
     public const int CONST_FACILITY_TRAINING_GROUND_PHYSICAL_BOOST = 90;
 
@@ -36,19 +33,6 @@ public static partial class Constants
     public const int CONST_FACILITY_SCOUTING_NETWORK_ABILITY_JUDGER = 85;
     public const int CONST_FACILITY_SCOUTING_NETWORK_EXTRA_RESULTS = 86;
     public const int CONST_FACILITY_SCOUTING_NETWORK_ATTRIBUTES_SELECTIONS = 88;
-
-    public const int MATCH_PREVIEW_SCREEEN = 34;
-    public const int CUP_DRAW_SCREEN = 36;
-
-    public const int PLAYER_BOOST_COST_HEAL = 200;
-    public const int EQ_CHANCE_CORNER_GOAL = 4000;
-
-    public const int CONST_MESSAGE_TYPE_FRIENDLY_ARRANGED = 107;
-    public const int CONST_MESSAGE_TYPE_TRANSFER_BID_SENT = 206;
-    public const int CONST_MESSAGE_TYPE_TRANSFER_BID_RECEIVED = 207;
-    public const int CONST_MESSAGE_TYPE_TRANSFER_SHORTLIST_BID_ACCEPTED = 210;
-    public const int CONST_MESSAGE_TYPE_TRANSFER_WINDOW_INFO = 225;
-    public const int CONST_MESSAGE_TYPE_INCOMING_PENDING_TRANSFER_REMINDER = 241;
 
     /// <summary>
     /// Fixture.competitiontype values.
