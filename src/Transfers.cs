@@ -128,7 +128,7 @@ public class Transfers
     /// </summary>
     private static DateTime sixWeeksAgo;
 
-    private static DateTime oneWeekAgo;
+    private static DateTime threeWeeksAgo;
 
     /// <summary>
     /// Scratch copies of the squad used by populateClubTransferList. They are overwritten on every
@@ -566,7 +566,7 @@ public class Transfers
         // 3,628,800 s is 42 days. A club that sold within this span is not asked to sell again.
         sixWeeksAgo = Game.instance.CurrentDate.AddSeconds(-3628800.0);
         // 1,814,400 s is 21 days. A club that bought within this span does not buy again.
-        oneWeekAgo = Game.instance.CurrentDate.AddSeconds(-1814400.0);
+        threeWeeksAgo = Game.instance.CurrentDate.AddSeconds(-1814400.0);
         bool flag = false;
         int g_ClubDataLastClubIndex = Game.instance.g_ClubDataLastClubIndex;
         int clubID = Game.instance.ManagedClub[0].ClubID;
@@ -665,7 +665,7 @@ public class Transfers
                 int num4 = 0;
                 for (int l = 1; l < g_ClubDataLastClubIndex; l++)
                 {
-                    if (Club.Exists(l) && l != clubID && Club.GetAssociationID(l) == assoc && clubWillBuyPlayers(l, oneWeekAgo))
+                    if (Club.Exists(l) && l != clubID && Club.GetAssociationID(l) == assoc && clubWillBuyPlayers(l, threeWeeksAgo))
                     {
                         list6.Add((short)l);
                         num4++;
@@ -697,7 +697,7 @@ public class Transfers
                                 // A buyer must be new to headline deals, rate the player above 45,
                                 // have reputation 20 or more, and not have bought in the last 21
                                 // days.
-                                if (g_bigTransferClubs.IndexOf(list8[n]) != -1 || GetPlayerRatingForClub(g_bigPlayersList[m], list8[n]) <= 45 || Club.GetReputation(list8[n]) < 20 || !clubWillBuyPlayers(list8[n], oneWeekAgo))
+                                if (g_bigTransferClubs.IndexOf(list8[n]) != -1 || GetPlayerRatingForClub(g_bigPlayersList[m], list8[n]) <= 45 || Club.GetReputation(list8[n]) < 20 || !clubWillBuyPlayers(list8[n], threeWeeksAgo))
                                 {
                                     continue;
                                 }
@@ -2867,7 +2867,7 @@ public class Transfers
             requiredBands = getRatingBandDiffereces(originalRatingBandings, ratingBandings);
         }
         bool flag = false;
-        int rand = 3;
+        int listingChance = 3;
         for (short num = 0; num < 6; num = (short)(num + 1))
         {
             RatingBanding ratingBanding = requiredBands[num];
@@ -2944,7 +2944,7 @@ public class Transfers
                     {
                         Game.instance.g_clubdata_transferlist.Add(clubid, new ListInt());
                     }
-                    if (Game.instance.Random.GetRand(rand) == 0)
+                    if (Game.instance.Random.GetRand(listingChance) == 0)
                     {
                         Game.instance.g_clubdata_transferlist[clubid].Add(num8);
                         clubPlayerList.Splice(k, 1);
@@ -2969,7 +2969,7 @@ public class Transfers
                     {
                         Game.instance.g_clubdata_transferlist.Add(clubid, new ListInt());
                     }
-                    if (Game.instance.Random.GetRand(rand) == 0)
+                    if (Game.instance.Random.GetRand(listingChance) == 0)
                     {
                         Game.instance.g_clubdata_transferlist[clubid].Add(num9);
                         clubPlayerList.Splice(l, 1);
@@ -2994,7 +2994,7 @@ public class Transfers
                     {
                         Game.instance.g_clubdata_transferlist.Add(clubid, new ListInt());
                     }
-                    if (Game.instance.Random.GetRand(rand) == 0)
+                    if (Game.instance.Random.GetRand(listingChance) == 0)
                     {
                         Game.instance.g_clubdata_transferlist[clubid].Add(num10);
                         clubPlayerList.Splice(m, 1);
@@ -5156,7 +5156,7 @@ public class Transfers
         return true;
     }
 
-    private static bool clubWillBuyPlayers(int clubId, DateTime oneWeekAgo)
+    private static bool clubWillBuyPlayers(int clubId, DateTime threeWeeksAgo)
     {
         int num = 0;
         List<Transfer> list = Game.instance.g_transferhistory;
@@ -5164,7 +5164,7 @@ public class Transfers
         for (int i = 0; i < count; i++)
         {
             Transfer transfer = list[i];
-            if (transfer.ClubIDNew == clubId && transfer.Date > oneWeekAgo && ++num >= 1)
+            if (transfer.ClubIDNew == clubId && transfer.Date > threeWeeksAgo && ++num >= 1)
             {
                 return false;
             }
@@ -5731,7 +5731,7 @@ public class Transfers
     {
         Dictionary<int, List<string>> dictionary = new Dictionary<int, List<string>>();
         int currentUserClubID = Game.GetCurrentUserClubID();
-        bool num = Player.GetClubID(playerID) == currentUserClubID;
+        bool isOwnPlayer = Player.GetClubID(playerID) == currentUserClubID;
         int num2 = 0;
         List<int> list = Club.GetPlayers(currentUserClubID);
         list = Util.SortListDescending(list);
@@ -5905,7 +5905,7 @@ public class Transfers
         {
             list3.Add(Translation.GetText("player-report-unknown-vvyoung"));
         }
-        if (num)
+        if (isOwnPlayer)
         {
             if (num3 >= num2 + 2)
             {
