@@ -567,7 +567,7 @@ public class Transfers
         sixWeeksAgo = Game.instance.CurrentDate.AddSeconds(-3628800.0);
         // 1,814,400 s is 21 days. A club that bought within this span does not buy again.
         threeWeeksAgo = Game.instance.CurrentDate.AddSeconds(-1814400.0);
-        bool flag = false;
+        bool processToday = false;
         int g_ClubDataLastClubIndex = Game.instance.g_ClubDataLastClubIndex;
         int clubID = Game.instance.ManagedClub[0].ClubID;
         int associationID = Club.GetAssociationID(clubID);
@@ -580,9 +580,9 @@ public class Transfers
         else
         {
             g_lastDateTransfersProcessed = currentDate;
-            flag = true;
+            processToday = true;
         }
-        if (!flag)
+        if (!processToday)
         {
             return false;
         }
@@ -593,18 +593,18 @@ public class Transfers
         processContractOffers();
         // Collects every respawned player once. They form the free-agent pool that is offered as
         // club 0's transfer list.
-        List<int> list = new List<int>();
-        List<int> list2 = new List<int>(Game.instance.g_PlayerData.Keys);
-        for (int i = 0; i < list2.Count; i++)
+        List<int> respawnedPlayers = new List<int>();
+        List<int> allPlayerIds = new List<int>(Game.instance.g_PlayerData.Keys);
+        for (int i = 0; i < allPlayerIds.Count; i++)
         {
-            int num = list2[i];
-            if (PlayerData.GetRespawned(num))
+            int candidateId = allPlayerIds[i];
+            if (PlayerData.GetRespawned(candidateId))
             {
-                list.Add(num);
+                respawnedPlayers.Add(candidateId);
             }
         }
         Dictionary<int, bool> assocsOutsideTransferWindow = getAssocsOutsideTransferWindow();
-        bool flag2 = true;
+        bool managedAssocWindowOpen = true;
         processManagedClubTransferListedPlayers();
         // Youth academy respawns are only looked for while the managed squad is under 100 players.
         if (Club.GetNumPlayers(clubID) < 100)
@@ -615,25 +615,25 @@ public class Transfers
         {
             // Associations are shuffled so no country always gets first pick of the shared player
             // pool.
-            List<short> list3 = new List<short>(g_internationalTransferAssociations);
-            list3.Shuffle();
-            var list4 = new List<short>();
-            var list5 = new List<short>();
-            int num2 = 0;
-            for (int j = 0; j < list3.Count; j++)
+            List<short> assocOrder = new List<short>(g_internationalTransferAssociations);
+            assocOrder.Shuffle();
+            var sellerClubs = new List<short>();
+            var headlineBuyers = new List<short>();
+            int headlineBidsThisPass = 0;
+            for (int j = 0; j < assocOrder.Count; j++)
             {
-                short assoc = list3[j];
+                short assoc = assocOrder[j];
                 // A closed association does no buying. If it is the managed club's own
                 // association, the closing countdown is replaced by the opening countdown.
                 if (assocsOutsideTransferWindow[assoc])
                 {
                     if (assoc == associationID)
                     {
-                        flag2 = false;
+                        managedAssocWindowOpen = false;
                     }
                     continue;
                 }
-                list4.Clear();
+                sellerClubs.Clear();
                 // Selling clubs must be in an association that is in its window, be a partner of
                 // the buying association, and not have sold within the last 42 days. Clubs with
                 // reputation 20 or more are also kept as headline buyers.
@@ -642,78 +642,78 @@ public class Transfers
                     int associationID2 = Club.GetAssociationID(k);
                     if (Club.Exists(k) && assocsOutsideTransferWindow.ContainsKey(associationID2) && !assocsOutsideTransferWindow[associationID2] && willBuyFromAssociation(assoc, (short)associationID2) && clubWillSellPlayers(k, sixWeeksAgo))
                     {
-                        list4.Add((short)k);
+                        sellerClubs.Add((short)k);
                         if (Club.GetReputation(k) >= 20)
                         {
-                            list5.Add((short)k);
+                            headlineBuyers.Add((short)k);
                         }
                     }
                 }
-                list4.Shuffle();
+                sellerClubs.Shuffle();
                 // The managed club is moved to the front of the sellers so its listed players are
                 // looked at first.
                 if (clubID != 0)
                 {
-                    var num3 = list4.IndexOf((short)clubID);
-                    if (num3 != -1)
+                    var managedSellerIndex = sellerClubs.IndexOf((short)clubID);
+                    if (managedSellerIndex != -1)
                     {
-                        list4.Splice(num3, 1);
-                        list4.Insert(0, (short)clubID);
+                        sellerClubs.Splice(managedSellerIndex, 1);
+                        sellerClubs.Insert(0, (short)clubID);
                     }
                 }
-                List<short> list6 = new List<short>();
-                int num4 = 0;
+                List<short> buyerClubs = new List<short>();
+                int eligibleBuyers = 0;
                 for (int l = 1; l < g_ClubDataLastClubIndex; l++)
                 {
                     if (Club.Exists(l) && l != clubID && Club.GetAssociationID(l) == assoc && clubWillBuyPlayers(l, threeWeeksAgo))
                     {
-                        list6.Add((short)l);
-                        num4++;
+                        buyerClubs.Add((short)l);
+                        eligibleBuyers++;
                     }
                 }
-                list6.Shuffle();
+                buyerClubs.Shuffle();
                 // How many buyers act today grows with progress through the window. For example,
                 // 20 eligible clubs at 35% gives ceil(20 × 0.35) = 7 buyers. At 100% every
                 // eligible club acts.
                 double currentTransferWindowPosition = getCurrentTransferWindowPosition(assoc);
-                int num5 = (int)Math.Ceiling(num4 * (currentTransferWindowPosition / 100.0));
-                num5 = Math.Min(num4, num5);
-                num4 = num5;
+                int buyersToday = (int)Math.Ceiling(eligibleBuyers * (currentTransferWindowPosition / 100.0));
+                buyersToday = Math.Min(eligibleBuyers, buyersToday);
+                eligibleBuyers = buyersToday;
                 // Headline signings happen only between 30% and 90% of a window, in a fixed set of
                 // associations. There must be fewer than 20 headline clubs, and at least 172,800 s
                 // (2 days) since the last one. Each association pass allows at most 3.
                 if (currentTransferWindowPosition >= 30.0 && currentTransferWindowPosition <= 90.0 && (assoc == 81 || assoc == 64 || assoc == 68 || assoc == 74 || assoc == 107 || assoc == 42) && g_bigTransferClubs.Count < 20 && (g_bigTransferDate == 0 || Extensions.GetEpochSeconds(Game.instance.CurrentDate) - g_bigTransferDate > 172800))
                 {
                     g_bigPlayersList.Shuffle();
-                    for (int m = 0; m < g_bigPlayersList.Count && num2 < 3; m++)
+                    for (int m = 0; m < g_bigPlayersList.Count && headlineBidsThisPass < 3; m++)
                     {
                         // A target must not be on loan, must not have moved within 274 days, and
                         // must have no bid already open.
                         if (!PlayerData.GetOnLoan(g_bigPlayersList[m]) && !playerIsTransferBanned(g_bigPlayersList[m]) && getUnprocessedBidCountForPlayer(g_bigPlayersList[m]) == 0)
                         {
-                            var list8 = getInterestedUnmanagedClubsForPlayer(g_bigPlayersList[m], Player.GetClubID(g_bigPlayersList[m]), list5);
-                            for (int n = 0; n < list8.Count; n++)
+                            var interestedClubs = getInterestedUnmanagedClubsForPlayer(g_bigPlayersList[m], Player.GetClubID(g_bigPlayersList[m]), headlineBuyers);
+                            for (int n = 0; n < interestedClubs.Count; n++)
                             {
                                 // A buyer must be new to headline deals, rate the player above 45,
                                 // have reputation 20 or more, and not have bought in the last 21
                                 // days.
-                                if (g_bigTransferClubs.IndexOf(list8[n]) != -1 || GetPlayerRatingForClub(g_bigPlayersList[m], list8[n]) <= 45 || Club.GetReputation(list8[n]) < 20 || !clubWillBuyPlayers(list8[n], threeWeeksAgo))
+                                if (g_bigTransferClubs.IndexOf(interestedClubs[n]) != -1 || GetPlayerRatingForClub(g_bigPlayersList[m], interestedClubs[n]) <= 45 || Club.GetReputation(interestedClubs[n]) < 20 || !clubWillBuyPlayers(interestedClubs[n], threeWeeksAgo))
                                 {
                                     continue;
                                 }
                                 short clubID2 = Player.GetClubID(g_bigPlayersList[m], Game.instance.CurrentDate);
                                 // Free agents (club 0) and moves between rival clubs are skipped
                                 // in the headline spree.
-                                if (clubID2 == 0 || Club.AreRivals(list8[n], clubID2))
+                                if (clubID2 == 0 || Club.AreRivals(interestedClubs[n], clubID2))
                                 {
                                     continue;
                                 }
-                                if (placeTransferBid(list8[n], g_bigPlayersList[m], calculateBidAmount(g_bigPlayersList[m], list8[n])))
+                                if (placeTransferBid(interestedClubs[n], g_bigPlayersList[m], calculateBidAmount(g_bigPlayersList[m], interestedClubs[n])))
                                 {
                                     g_bigTransfersMadeThisYear++;
-                                    num2++;
+                                    headlineBidsThisPass++;
                                     g_bigTransferDate = Extensions.GetEpochSeconds(Game.instance.CurrentDate);
-                                    g_bigTransferClubs.Add(list8[n]);
+                                    g_bigTransferClubs.Add(interestedClubs[n]);
                                 }
                                 // Only the first suitable buyer is tried per target, whether or
                                 // not its bid is placed.
@@ -722,18 +722,18 @@ public class Transfers
                         }
                     }
                 }
-                List<int> list7 = new List<int>();
+                List<int> freeAgentPool = new List<int>();
                 // Respawned players count as available to an association when their country is the
                 // association itself or one of its partners.
-                List<short> list9 = getPartnerAssociations(assoc);
-                list9 = list9 == null ? new List<short>()
+                List<short> partnerAssocs = getPartnerAssociations(assoc);
+                partnerAssocs = partnerAssocs == null ? new List<short>()
                 {
                     assoc
-                } : list9.Cast<short>().Concat(new List<short>()
+                } : partnerAssocs.Cast<short>().Concat(new List<short>()
                 {
                     assoc
                 }).ToList();
-                List<int> list10 = new List<int>();
+                List<int> targets = new List<int>();
                 if (!Game.instance.g_clubdata_transferlist.ContainsKey(0))
                 {
                     Game.instance.g_clubdata_transferlist.Add(0, new ListInt());
@@ -741,63 +741,63 @@ public class Transfers
                 // Club 0's list is cleared before rebuilding, so players from another
                 // association's pool do not carry over.
                 Game.instance.g_clubdata_transferlist[0].List = null;
-                list7 = Game.instance.g_clubdata_transferlist[0].List;
-                for (int num6 = 0; num6 < list.Count; num6++)
+                freeAgentPool = Game.instance.g_clubdata_transferlist[0].List;
+                for (int respawnIndex = 0; respawnIndex < respawnedPlayers.Count; respawnIndex++)
                 {
-                    int num7 = list[num6];
-                    if (PlayerData.GetRespawned(num7) && list9.IndexOf(PlayerData.GetCountryDataID(num7)) != -1)
+                    int respawnedId = respawnedPlayers[respawnIndex];
+                    if (PlayerData.GetRespawned(respawnedId) && partnerAssocs.IndexOf(PlayerData.GetCountryDataID(respawnedId)) != -1)
                     {
-                        if (list7 == null)
+                        if (freeAgentPool == null)
                         {
-                            list7 = new List<int> { num7 };
+                            freeAgentPool = new List<int> { respawnedId };
 
                             continue;
                         }
-                        list7.Add(num7);
+                        freeAgentPool.Add(respawnedId);
                     }
                 }
                 // The free-agent pool is put at the front of the sellers only when it has players.
                 // getPlayersForClub indexes the list for every seller id.
-                if (list7 != null && list7.Count > 0)
+                if (freeAgentPool != null && freeAgentPool.Count > 0)
                 {
-                    list4.Insert(0, 0);
-                    Game.instance.g_clubdata_transferlist[0].List = list7;
+                    sellerClubs.Insert(0, 0);
+                    Game.instance.g_clubdata_transferlist[0].List = freeAgentPool;
                 }
-                for (int num8 = 0; num8 < num5; num8++)
+                for (int buyerIndex = 0; buyerIndex < buyersToday; buyerIndex++)
                 {
-                    short num9 = list6[num8];
+                    short buyerClubId = buyerClubs[buyerIndex];
                     // Squads of 22 or fewer get respawned players first, so small clubs can reach
                     // a working size.
-                    if (Club.GetNumPlayers(num9) <= 22)
+                    if (Club.GetNumPlayers(buyerClubId) <= 22)
                     {
-                        giveRespawnsToSmallClubs(num9, list7, list, false);
+                        giveRespawnsToSmallClubs(buyerClubId, freeAgentPool, respawnedPlayers, false);
                     }
                     // Each buyer shops on one weekday, chosen by its id modulo 7 matched to the
                     // day of the week. On the last day of the window every buyer shops.
-                    if (num9 % 7 == (int)Game.instance.CurrentDate.DayOfWeek || isLastDay)
+                    if (buyerClubId % 7 == (int)Game.instance.CurrentDate.DayOfWeek || isLastDay)
                     {
-                        list10 = getPlayersForClub(num9, list4, null, 1);
+                        targets = getPlayersForClub(buyerClubId, sellerClubs, null, 1);
                     }
                     else
                     {
-                        list10 = null;
+                        targets = null;
                     }
-                    if (list10 != null)
+                    if (targets != null)
                     {
-                        for (int num10 = 0; num10 < list10.Count; num10++)
+                        for (int targetIndex = 0; targetIndex < targets.Count; targetIndex++)
                         {
-                            int playerId = list10[num10];
-                            short num11 = Player.GetClubID(playerId, Game.instance.CurrentDate);
-                            float num12 = 0f;
+                            int playerId = targets[targetIndex];
+                            short sellerClubId = Player.GetClubID(playerId, Game.instance.CurrentDate);
+                            float bidAmount = 0f;
                             // A free agent keeps amount 0, so no fee is charged.
-                            if (num11 != 0)
+                            if (sellerClubId != 0)
                             {
-                                num12 = calculateBidAmount(playerId, num9, IsPlayerOnTransferList(playerId, num11));
+                                bidAmount = calculateBidAmount(playerId, buyerClubId, IsPlayerOnTransferList(playerId, sellerClubId));
                             }
                             // Bids for managed-club players go through the bid queue so the user
                             // can answer. Only one bid is placed per buyer per day, and only while
                             // managedClubCanReceiveBid allows.
-                            if (num11 == clubID)
+                            if (sellerClubId == clubID)
                             {
                                 if (managedClubCanReceiveBid())
                                 {
@@ -805,23 +805,23 @@ public class Transfers
                                     // 1,000,000 rounds to 10,000, up to 5,000,000 to 100,000, and
                                     // above that to 1,000,000. For example, 1,234,567 becomes
                                     // 1,200,000. An offer that rounds to zero becomes 1,000.
-                                    if (num12 <= 1000000f)
+                                    if (bidAmount <= 1000000f)
                                     {
-                                        num12 = Helpers.toNearest(num12, 10000.0);
+                                        bidAmount = Helpers.toNearest(bidAmount, 10000.0);
                                     }
-                                    else if (num12 <= 5000000f)
+                                    else if (bidAmount <= 5000000f)
                                     {
-                                        num12 = Helpers.toNearest(num12, 100000.0);
+                                        bidAmount = Helpers.toNearest(bidAmount, 100000.0);
                                     }
                                     else
                                     {
-                                        num12 = Helpers.toNearest(num12, 1000000.0);
+                                        bidAmount = Helpers.toNearest(bidAmount, 1000000.0);
                                     }
-                                    if (num12 == 0f)
+                                    if (bidAmount == 0f)
                                     {
-                                        num12 = 1000f;
+                                        bidAmount = 1000f;
                                     }
-                                    placeTransferBid(num9, playerId, num12);
+                                    placeTransferBid(buyerClubId, playerId, bidAmount);
                                     break;
                                 }
                                 continue;
@@ -833,7 +833,7 @@ public class Transfers
                             {
                                 if (getUnprocessedBidCountForPlayer(playerId) < 3)
                                 {
-                                    placeTransferBid(num9, playerId, num12);
+                                    placeTransferBid(buyerClubId, playerId, bidAmount);
                                     break;
                                 }
                                 continue;
@@ -842,36 +842,36 @@ public class Transfers
                             // respawn moves, instead of a fee.
                             if (PlayerData.GetRespawned(playerId))
                             {
-                                num12 = -3f;
+                                bidAmount = -3f;
                             }
                             // After a direct move, a seller that has now sold within 42 days is
                             // taken off this day's seller list.
-                            if (transferPlayer(playerId, num11, num9, (int)num12) != null && num11 != 0 && !clubWillSellPlayers(num11, sixWeeksAgo))
+                            if (transferPlayer(playerId, sellerClubId, buyerClubId, (int)bidAmount) != null && sellerClubId != 0 && !clubWillSellPlayers(sellerClubId, sixWeeksAgo))
                             {
-                                if (list4.IndexOf(num11) != -1)
+                                if (sellerClubs.IndexOf(sellerClubId) != -1)
                                 {
-                                    list4.Splice(list4.IndexOf(num11), 1);
+                                    sellerClubs.Splice(sellerClubs.IndexOf(sellerClubId), 1);
                                 }
                                 else
                                 {
-                                    Debug.LogError("Transfers::ProcessAll() - playeroldclubid " + Club.GetName((int)num11, true) + " was not in partnerClubs");
+                                    Debug.LogError("Transfers::ProcessAll() - playeroldclubid " + Club.GetName((int)sellerClubId, true) + " was not in partnerClubs");
                                 }
                             }
                         }
                     }
                     // Only clubs in division 0 or 1 also try to strengthen by loan. -1 means the
                     // club has no division on this date.
-                    int division = Club.GetDivision(num9, Game.instance.CurrentDate);
+                    int division = Club.GetDivision(buyerClubId, Game.instance.CurrentDate);
                     if (division == -1 || division > 1)
                     {
                         continue;
                     }
-                    TransferProfile transferProfile = Game.instance.getTransferProfile(num9);
+                    TransferProfile transferProfile = Game.instance.getTransferProfile(buyerClubId);
                     if (transferProfile == null)
                     {
                         continue;
                     }
-                    int num13 = transferProfile.topPlayersRatingAverage;
+                    int topPlayersAverage = transferProfile.topPlayersRatingAverage;
                     bool bKeepersAreBotheringMe = false;
                     bool bDefendersAreBotheringMe = false;
                     bool bMidfieldersAreBotheringMe = false;
@@ -879,19 +879,19 @@ public class Transfers
                     // A position line counts as weak when its top average falls behind the squad's
                     // top average. Keepers need a 5-point gap, and the other lines need 2. For
                     // example, a squad at 80 with keepers at 74 wants a keeper.
-                    if (num13 - transferProfile.topKeeperRatingAverage >= 5)
+                    if (topPlayersAverage - transferProfile.topKeeperRatingAverage >= 5)
                     {
                         bKeepersAreBotheringMe = true;
                     }
-                    if (num13 - transferProfile.topDefenderRatingAverage >= 2)
+                    if (topPlayersAverage - transferProfile.topDefenderRatingAverage >= 2)
                     {
                         bDefendersAreBotheringMe = true;
                     }
-                    if (num13 - transferProfile.topMidfielderRatingAverage >= 2)
+                    if (topPlayersAverage - transferProfile.topMidfielderRatingAverage >= 2)
                     {
                         bMidfieldersAreBotheringMe = true;
                     }
-                    if (num13 - transferProfile.topForwardRatingAverage >= 2)
+                    if (topPlayersAverage - transferProfile.topForwardRatingAverage >= 2)
                     {
                         bForwardsAreBotheringMe = true;
                     }
@@ -899,49 +899,49 @@ public class Transfers
                     {
                         continue;
                     }
-                    int associationID3 = Club.GetAssociationID(num9);
+                    int associationID3 = Club.GetAssociationID(buyerClubId);
                     // Lenders come from the top divisions of this association and its partners.
-                    List<short> list11 = Association.GetTopDivisionClubs(associationID3);
-                    for (int num16 = 0; num16 < list9.Count; num16++)
+                    List<short> lenderClubs = Association.GetTopDivisionClubs(associationID3);
+                    for (int partnerIndex = 0; partnerIndex < partnerAssocs.Count; partnerIndex++)
                     {
-                        if (list9[num16] != associationID3)
+                        if (partnerAssocs[partnerIndex] != associationID3)
                         {
-                            list11 = list11.Concat(Association.GetTopDivisionClubs(list9[num16])).ToList();
+                            lenderClubs = lenderClubs.Concat(Association.GetTopDivisionClubs(partnerAssocs[partnerIndex])).ToList();
                         }
                     }
-                    bool flag3 = false;
-                    int num17 = list11.Count;
-                    for (int num18 = 0; num18 < num17 && !flag3; num18++)
+                    bool loanApproachMade = false;
+                    int lenderCount = lenderClubs.Count;
+                    for (int lenderIndex = 0; lenderIndex < lenderCount && !loanApproachMade; lenderIndex++)
                     {
-                        short num19 = list11[num18];
-                        if (num19 == num9)
+                        short lenderClubId = lenderClubs[lenderIndex];
+                        if (lenderClubId == buyerClubId)
                         {
                             continue;
                         }
                         // Lenders that loaned a player within the last 7 days, rivals, and squads
                         // of 22 or fewer are skipped.
-                        if ((Game.instance.CurrentDate - Game.instance.getLastLoanDate(num19)).TotalDays < 7.0)
+                        if ((Game.instance.CurrentDate - Game.instance.getLastLoanDate(lenderClubId)).TotalDays < 7.0)
                         {
                             continue;
                         }
-                        if (Club.AreRivals(num19, num9))
+                        if (Club.AreRivals(lenderClubId, buyerClubId))
                         {
                             continue;
                         }
-                        if (Club.GetNumPlayers(num19) <= 22)
+                        if (Club.GetNumPlayers(lenderClubId) <= 22)
                         {
                             continue;
                         }
-                        TransferProfile transferProfile2 = Game.instance.getTransferProfile(num19);
+                        TransferProfile transferProfile2 = Game.instance.getTransferProfile(lenderClubId);
                         if (transferProfile2 == null)
                         {
                             continue;
                         }
-                        List<int> list12 = new List<int>(transferProfile2.loanCandidates);
+                        List<int> loanCandidates = new List<int>(transferProfile2.loanCandidates);
                         // The managed club lends only while it has fewer than 3 open bids against
                         // it, and while its squad minus those bids is still 22 or more. Its manual
                         // loan list is checked first.
-                        if (num19 == clubID)
+                        if (lenderClubId == clubID)
                         {
                             var managedClubUnprocessedBids = getManagedClubUnprocessedBids();
                             if (managedClubUnprocessedBids >= 3)
@@ -952,28 +952,28 @@ public class Transfers
                             {
                                 continue;
                             }
-                            list12 = instance.loanList.Concat(list12).ToList();
+                            loanCandidates = instance.loanList.Concat(loanCandidates).ToList();
                         }
-                        int num20 = list12.Count;
-                        for (int num21 = 0; num21 < num20; num21++)
+                        int loanCandidateCount = loanCandidates.Count;
+                        for (int loanCandidateIndex = 0; loanCandidateIndex < loanCandidateCount; loanCandidateIndex++)
                         {
-                            int playerId2 = list12[num21];
+                            int playerId2 = loanCandidates[loanCandidateIndex];
                             short clubID3 = Player.GetClubID(playerId2, Game.instance.CurrentDate);
                             // Free agents, or players no longer at this lender, are removed from
                             // the lender's loan candidates so they are not picked again.
                             if (clubID3 == 0)
                             {
-                                if (Game.instance.getTransferProfile(num19).loanCandidates.IndexOf(playerId2) != -1)
+                                if (Game.instance.getTransferProfile(lenderClubId).loanCandidates.IndexOf(playerId2) != -1)
                                 {
-                                    Game.instance.getTransferProfile(num19).loanCandidates.Splice(Game.instance.getTransferProfile(num19).loanCandidates.IndexOf(playerId2), 1);
+                                    Game.instance.getTransferProfile(lenderClubId).loanCandidates.Splice(Game.instance.getTransferProfile(lenderClubId).loanCandidates.IndexOf(playerId2), 1);
                                 }
                                 continue;
                             }
-                            if (Player.GetClubID(playerId2, Game.instance.CurrentDate) != num19)
+                            if (Player.GetClubID(playerId2, Game.instance.CurrentDate) != lenderClubId)
                             {
-                                if (Game.instance.getTransferProfile(num19).loanCandidates.IndexOf(playerId2) != -1)
+                                if (Game.instance.getTransferProfile(lenderClubId).loanCandidates.IndexOf(playerId2) != -1)
                                 {
-                                    Game.instance.getTransferProfile(num19).loanCandidates.Splice(Game.instance.getTransferProfile(num19).loanCandidates.IndexOf(playerId2), 1);
+                                    Game.instance.getTransferProfile(lenderClubId).loanCandidates.Splice(Game.instance.getTransferProfile(lenderClubId).loanCandidates.IndexOf(playerId2), 1);
                                 }
                                 continue;
                             }
@@ -995,34 +995,34 @@ public class Transfers
                             {
                                 continue;
                             }
-                            bool flag4 = false;
+                            bool isManagedClubPlayer = false;
                             if (clubID3 == clubID)
                             {
-                                flag4 = true;
+                                isManagedClubPlayer = true;
                             }
-                            int num22 = PlayerData.GetPosition(playerId2);
-                            int num23 = PlayerData.GetRating(playerId2);
+                            int position = PlayerData.GetPosition(playerId2);
+                            int rating = PlayerData.GetRating(playerId2);
                             // Managed-club players only need to fit the weak line. Other
                             // candidates must also beat that line's top average. At most one loan
                             // approach is made per borrowing club per day.
-                            if (bKeepersAreBotheringMe && (num22 & 1) != 0 && (flag4 || num23 > transferProfile.topKeeperRatingAverage))
+                            if (bKeepersAreBotheringMe && (position & 1) != 0 && (isManagedClubPlayer || rating > transferProfile.topKeeperRatingAverage))
                             {
-                                flag3 = unmanagedClubMakeLoanApproach(playerId2, num19, num9);
+                                loanApproachMade = unmanagedClubMakeLoanApproach(playerId2, lenderClubId, buyerClubId);
                                 break;
                             }
-                            if (bDefendersAreBotheringMe && (num22 & 0x7E) != 0 && (flag4 || num23 > transferProfile.topDefenderRatingAverage))
+                            if (bDefendersAreBotheringMe && (position & 0x7E) != 0 && (isManagedClubPlayer || rating > transferProfile.topDefenderRatingAverage))
                             {
-                                flag3 = unmanagedClubMakeLoanApproach(playerId2, num19, num9);
+                                loanApproachMade = unmanagedClubMakeLoanApproach(playerId2, lenderClubId, buyerClubId);
                                 break;
                             }
-                            if (bMidfieldersAreBotheringMe && (num22 & 0x1FF0) != 0 && (flag4 || num23 > transferProfile.topMidfielderRatingAverage))
+                            if (bMidfieldersAreBotheringMe && (position & 0x1FF0) != 0 && (isManagedClubPlayer || rating > transferProfile.topMidfielderRatingAverage))
                             {
-                                flag3 = unmanagedClubMakeLoanApproach(playerId2, num19, num9);
+                                loanApproachMade = unmanagedClubMakeLoanApproach(playerId2, lenderClubId, buyerClubId);
                                 break;
                             }
-                            if (bForwardsAreBotheringMe && (num22 & 0xE000) != 0 && (flag4 || num23 > transferProfile.topForwardRatingAverage))
+                            if (bForwardsAreBotheringMe && (position & 0xE000) != 0 && (isManagedClubPlayer || rating > transferProfile.topForwardRatingAverage))
                             {
-                                flag3 = unmanagedClubMakeLoanApproach(playerId2, num19, num9);
+                                loanApproachMade = unmanagedClubMakeLoanApproach(playerId2, lenderClubId, buyerClubId);
                                 break;
                             }
                         }
@@ -1032,7 +1032,7 @@ public class Transfers
         }
         // Countdown notices go out 7, 3 and 1 days before close, and 7 and 1 days before opening.
         // The open or closed notice is sent once on each change of state.
-        if (flag2)
+        if (managedAssocWindowOpen)
         {
             DateTime dateTime = getCurrentTransferWindowEndDate((short)associationID);
             int daysLeft = (int)(dateTime - currentDate).TotalDays;
