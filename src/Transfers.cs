@@ -232,11 +232,11 @@ public class Transfers
 
     public static bool HasMadeTransferBid(int clubID, int playerID)
     {
-        List<TransferBid> list = GetInstance().transferBids;
+        List<TransferBid> bids = GetInstance().transferBids;
         bool result = false;
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < bids.Count; i++)
         {
-            if (list[i].playerid == playerID && list[i].clubidfrom == clubID)
+            if (bids[i].playerid == playerID && bids[i].clubidfrom == clubID)
             {
                 result = true;
                 break;
@@ -251,11 +251,11 @@ public class Transfers
     /// </summary>
     public static bool HasMadeLoanBid(int clubID, int playerID)
     {
-        List<LoanBid> list = GetInstance().loanBids;
+        List<LoanBid> bids = GetInstance().loanBids;
         bool result = false;
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < bids.Count; i++)
         {
-            if (list[i].playerid == playerID && list[i].clubidfrom == clubID && list[i].processed == 0)
+            if (bids[i].playerid == playerID && bids[i].clubidfrom == clubID && bids[i].processed == 0)
             {
                 result = true;
                 break;
@@ -267,12 +267,12 @@ public class Transfers
     public static TransferBid GetTransferBid(int clubID, int playerID)
     {
         TransferBid result = null;
-        List<TransferBid> list = GetInstance().transferBids;
-        for (int i = 0; i < list.Count; i++)
+        List<TransferBid> bids = GetInstance().transferBids;
+        for (int i = 0; i < bids.Count; i++)
         {
-            if (list[i].playerid == playerID && list[i].clubidfrom == clubID)
+            if (bids[i].playerid == playerID && bids[i].clubidfrom == clubID)
             {
-                result = list[i];
+                result = bids[i];
                 break;
             }
         }
@@ -282,12 +282,12 @@ public class Transfers
     public static LoanBid GetLoanBid(int clubID, int playerID)
     {
         LoanBid result = null;
-        List<LoanBid> list = GetInstance().loanBids;
-        for (int i = 0; i < list.Count; i++)
+        List<LoanBid> bids = GetInstance().loanBids;
+        for (int i = 0; i < bids.Count; i++)
         {
-            if (list[i].playerid == playerID && list[i].clubidfrom == clubID)
+            if (bids[i].playerid == playerID && bids[i].clubidfrom == clubID)
             {
-                result = list[i];
+                result = bids[i];
                 break;
             }
         }
@@ -321,13 +321,13 @@ public class Transfers
     /// </summary>
     public static bool IsOnTransferList(int playerID)
     {
-        bool flag = GetInstance().transferList.Contains(playerID);
-        int num = Player.GetClubID(playerID);
-        if (num != 0 && Game.instance.g_clubdata_transferlist != null && Game.instance.g_clubdata_transferlist.ContainsKey(num) && num != Game.GetCurrentUserClubID())
+        bool isListed = GetInstance().transferList.Contains(playerID);
+        int clubId = Player.GetClubID(playerID);
+        if (clubId != 0 && Game.instance.g_clubdata_transferlist != null && Game.instance.g_clubdata_transferlist.ContainsKey(clubId) && clubId != Game.GetCurrentUserClubID())
         {
-            flag = flag || Game.instance.g_clubdata_transferlist[num].Contains(playerID);
+            isListed = isListed || Game.instance.g_clubdata_transferlist[clubId].Contains(playerID);
         }
-        return flag;
+        return isListed;
     }
 
     public static bool AddToLoanList(int playerID)
@@ -348,15 +348,15 @@ public class Transfers
     /// </summary>
     public static bool IsOnLoanList(int playerID)
     {
-        bool flag = GetInstance().loanList.Contains(playerID);
-        int num = Player.GetClubID(playerID);
+        bool isListed = GetInstance().loanList.Contains(playerID);
+        int clubId = Player.GetClubID(playerID);
         Dictionary<int, TransferProfile> g_clubdata_transferprofile = Game.instance.g_clubdata_transferprofile;
-        if (g_clubdata_transferprofile.ContainsKey(num) && num != Game.GetCurrentUserClubID())
+        if (g_clubdata_transferprofile.ContainsKey(clubId) && clubId != Game.GetCurrentUserClubID())
         {
-            TransferProfile transferProfile = g_clubdata_transferprofile[num];
-            flag = flag || transferProfile.loanCandidates.Contains(playerID);
+            TransferProfile transferProfile = g_clubdata_transferprofile[clubId];
+            isListed = isListed || transferProfile.loanCandidates.Contains(playerID);
         }
-        return flag;
+        return isListed;
     }
 
     public static void RemovePendingTransfersForClub(int clubID, bool includeLoanReturns)
@@ -412,8 +412,8 @@ public class Transfers
     {
         if (Game.instance.g_CountryData.ContainsKey(assocId) && Game.instance.g_CountryData[assocId].Popular && g_transferWindows.ContainsKey(assocId) && g_transferWindows[assocId].Count > 1)
         {
-            const int num = 0;
-            return new DateTime(currentDate.Year, g_transferWindows[assocId][num].startMonth, g_transferWindows[assocId][num].startDay);
+            const int firstWindowIndex = 0;
+            return new DateTime(currentDate.Year, g_transferWindows[assocId][firstWindowIndex].startMonth, g_transferWindows[assocId][firstWindowIndex].startDay);
         }
         return DateTime.MinValue;
     }
@@ -429,11 +429,11 @@ public class Transfers
         if (g_transfersEnabled)
         {
             g_internationalTransferAssociations = new List<short>();
-            for (short num = 0; num < Game.instance.g_CountryData.Count; num = (short)(num + 1))
+            for (short assocId = 0; assocId < Game.instance.g_CountryData.Count; assocId = (short)(assocId + 1))
             {
-                if (Game.instance.g_CountryData.ContainsKey(num) && Game.instance.g_CountryData[num].Popular)
+                if (Game.instance.g_CountryData.ContainsKey(assocId) && Game.instance.g_CountryData[assocId].Popular)
                 {
-                    g_internationalTransferAssociations.Add(num);
+                    g_internationalTransferAssociations.Add(assocId);
                 }
             }
             SetupAssociationTransferWindows();
@@ -454,70 +454,70 @@ public class Transfers
     private static void SetupAssociationTransferWindows()
     {
         g_transferWindows = new Dictionary<short, List<TransferWindow>>();
-        for (short num = 0; num < Game.instance.g_CountryData.Count; num = (short)(num + 1))
+        for (short assocId = 0; assocId < Game.instance.g_CountryData.Count; assocId = (short)(assocId + 1))
         {
-            if (Game.instance.g_CountryData.ContainsKey(num) && Game.instance.g_CountryData[num].Popular)
+            if (Game.instance.g_CountryData.ContainsKey(assocId) && Game.instance.g_CountryData[assocId].Popular)
             {
-                LeagueData topDivision = Association.GetTopDivision(num);
-                g_transferWindows.Add(num, new List<TransferWindow>());
+                LeagueData topDivision = Association.GetTopDivision(assocId);
+                g_transferWindows.Add(assocId, new List<TransferWindow>());
                 if (topDivision != null && topDivision.BeginTransferDay != -1 && topDivision.BeginTransferMonth != -1 && topDivision.EndTransferDay != -1 && topDivision.EndTransferMonth != -1)
                 {
                     TransferWindow item = new TransferWindow(topDivision.BeginTransferDay, topDivision.BeginTransferMonth, topDivision.EndTransferDay, topDivision.EndTransferMonth);
-                    g_transferWindows[num].Add(item);
+                    g_transferWindows[assocId].Add(item);
                 }
                 // The break window runs from the last day of the month before the latest season
                 // end, to the last day of the month after the latest season start.
-                List<int> leagueIDsForAssoc = Game.instance.getLeagueIDsForAssoc(num);
-                short num2 = -1;
-                short num3 = -1;
+                List<int> leagueIDsForAssoc = Game.instance.getLeagueIDsForAssoc(assocId);
+                short latestSeasonStartMonth = -1;
+                short latestSeasonEndMonth = -1;
                 if (leagueIDsForAssoc.Count > 0)
                 {
                     for (int i = 0; i < leagueIDsForAssoc.Count; i++)
                     {
                         int index = leagueIDsForAssoc[i];
-                        num2 = Math.Max(num2, Game.instance.g_LeagueData[index].SeasonOneStart);
-                        num3 = Math.Max(num3, Game.instance.g_LeagueData[index].SeasonOneEnd);
+                        latestSeasonStartMonth = Math.Max(latestSeasonStartMonth, Game.instance.g_LeagueData[index].SeasonOneStart);
+                        latestSeasonEndMonth = Math.Max(latestSeasonEndMonth, Game.instance.g_LeagueData[index].SeasonOneEnd);
                     }
-                    short num4 = (short)Game.instance.CurrentDate.Year;
+                    short windowYear = (short)Game.instance.CurrentDate.Year;
                     // A season ending in January wraps: the window starts on the last day of
                     // December of the previous year. For example, end month 1 becomes month 13,
                     // and then 13 - 1 = 12.
-                    if (num3 == 1)
+                    if (latestSeasonEndMonth == 1)
                     {
-                        num4--;
-                        num3 = 13;
+                        windowYear--;
+                        latestSeasonEndMonth = 13;
                     }
-                    short day = (short)DateTime.DaysInMonth(num4, num3 - 1);
-                    short day2 = (short)DateTime.DaysInMonth(Game.instance.CurrentDate.Year, num2 + 1);
-                    g_transferWindows[num].Add(new TransferWindow(day, (short)(num3 - 1), day2, (short)(num2 + 1)));
-                    g_transferWindowEndDates.Add(num, calculateCurrentTransferWindowEndDate(num));
-                    g_transferWindowNextStartDates.Add(num, calculateNextTransferWindowDate(num));
+                    short day = (short)DateTime.DaysInMonth(windowYear, latestSeasonEndMonth - 1);
+                    short day2 = (short)DateTime.DaysInMonth(Game.instance.CurrentDate.Year, latestSeasonStartMonth + 1);
+                    g_transferWindows[assocId].Add(new TransferWindow(day, (short)(latestSeasonEndMonth - 1), day2, (short)(latestSeasonStartMonth + 1)));
+                    g_transferWindowEndDates.Add(assocId, calculateCurrentTransferWindowEndDate(assocId));
+                    g_transferWindowNextStartDates.Add(assocId, calculateNextTransferWindowDate(assocId));
                 }
                 // An association that starts the game inside a window gets a start date one week
                 // (604,800 s) before the game start. This lets the window position be computed
                 // from day one.
-                if (g_transferWindowEndDates.ContainsKey(num) && g_transferWindowEndDates[num] != DateTime.MinValue)
+                if (g_transferWindowEndDates.ContainsKey(assocId) && g_transferWindowEndDates[assocId] != DateTime.MinValue)
                 {
-                    g_transferWindowCurrentStartDates.Add(num, Game.instance.StartDate.AddSeconds(-604800.0));
+                    g_transferWindowCurrentStartDates.Add(assocId, Game.instance.StartDate.AddSeconds(-604800.0));
                 }
                 else
                 {
-                    g_transferWindowCurrentStartDates.Add(num, DateTime.MinValue);
+                    g_transferWindowCurrentStartDates.Add(assocId, DateTime.MinValue);
                 }
             }
-            if (!g_transferWindows.ContainsKey(num) || g_transferWindows[num].Count <= 1)
+            if (!g_transferWindows.ContainsKey(assocId) || g_transferWindows[assocId].Count <= 1)
             {
                 continue;
             }
             // If the first window's start or end month falls inside the second window's months,
             // the two overlap. The first one is then dropped so only one window is active at a
             // time.
-            TransferWindow transferWindow = g_transferWindows[num][0];
-            TransferWindow transferWindow2 = g_transferWindows[num][1];
+            TransferWindow transferWindow = g_transferWindows[assocId][0];
+            TransferWindow transferWindow2 = g_transferWindows[assocId][1];
             if (transferWindow.startMonth >= transferWindow2.startMonth && transferWindow.startMonth <= transferWindow2.endMonth || transferWindow.endMonth >= transferWindow2.startMonth && transferWindow.endMonth <= transferWindow2.endMonth)
             {
-                g_transferWindows[num].RemoveAt(0);
-                Debug.Log("Removing Mid-Season Transfer Window for " + CountryData.GetName(num));
+                g_transferWindows[assocId].RemoveAt(0);
+                Debug.Log("Removing Mid-Season Transfer Window for " + CountryData.GetName(assocId));
             }
         }
     }
@@ -541,17 +541,17 @@ public class Transfers
         // On the last day, extra passes force outstanding bids to a decision. Phase 2 and later
         // skip the computer-club buying loop because lastDayPhase < 2 fails. Phase 3 runs three
         // times so chains of responses can settle.
-        bool flag = Transfers.isLastDayOfTransferWindow((short)Game.instance.ManagedClub[0].AssociationID, Game.instance.CurrentDate);
-        Transfers.processAll(flag, 1);
-        if (flag)
+        bool isLastDay = Transfers.isLastDayOfTransferWindow((short)Game.instance.ManagedClub[0].AssociationID, Game.instance.CurrentDate);
+        Transfers.processAll(isLastDay, 1);
+        if (isLastDay)
         {
-            Transfers.processAll(flag, 2);
+            Transfers.processAll(isLastDay, 2);
         }
-        if (flag)
+        if (isLastDay)
         {
-            Transfers.processAll(flag, 3);
-            Transfers.processAll(flag, 3);
-            Transfers.processAll(flag, 3);
+            Transfers.processAll(isLastDay, 3);
+            Transfers.processAll(isLastDay, 3);
+            Transfers.processAll(isLastDay, 3);
         }
         return count != Game.instance.ManagedClub[0].messages.Count;
     }
@@ -1034,39 +1034,39 @@ public class Transfers
         // The open or closed notice is sent once on each change of state.
         if (managedAssocWindowOpen)
         {
-            DateTime dateTime = getCurrentTransferWindowEndDate((short)associationID);
-            int daysLeft = (int)(dateTime - currentDate).TotalDays;
+            DateTime windowEndDate = getCurrentTransferWindowEndDate((short)associationID);
+            int daysLeft = (int)(windowEndDate - currentDate).TotalDays;
             switch (daysLeft)
             {
                 case 7:
                 case 3:
                 case 1:
-                    Messages.Add(238, associationID, dateTime, daysLeft);
+                    Messages.Add(238, associationID, windowEndDate, daysLeft);
                     break;
             }
             g_sendTransferWindowClosedMessage = true;
             if (g_sendTransferWindowOpenMessage)
             {
                 g_sendTransferWindowOpenMessage = false;
-                Messages.Add(225, true, dateTime, associationID);
+                Messages.Add(225, true, windowEndDate, associationID);
             }
         }
         else
         {
-            DateTime dateTime2 = getNextTransferWindowDate((short)associationID);
-            int daysToOpen = (int)(dateTime2 - currentDate).TotalDays;
+            DateTime nextWindowDate = getNextTransferWindowDate((short)associationID);
+            int daysToOpen = (int)(nextWindowDate - currentDate).TotalDays;
             switch (daysToOpen)
             {
                 case 7:
                 case 1:
-                    Messages.Add(237, associationID, dateTime2, daysToOpen);
+                    Messages.Add(237, associationID, nextWindowDate, daysToOpen);
                     break;
             }
             g_sendTransferWindowOpenMessage = true;
             if (g_sendTransferWindowClosedMessage)
             {
                 g_sendTransferWindowClosedMessage = false;
-                Messages.Add(225, false, dateTime2, associationID);
+                Messages.Add(225, false, nextWindowDate, associationID);
             }
         }
         return true;
@@ -1099,8 +1099,8 @@ public class Transfers
                 try
                 {
                     Message message = messages[i];
-                    int num = (int)message.Params[1];
-                    if ((message.Type == 233 && num == bid.playerid) || (message.Type == 203 && num == bid.playerid))
+                    int messagePlayerId = (int)message.Params[1];
+                    if ((message.Type == 233 && messagePlayerId == bid.playerid) || (message.Type == 203 && messagePlayerId == bid.playerid))
                     {
                         Messages.DeleteAtIndex(i);
                     }
@@ -1129,9 +1129,9 @@ public class Transfers
                 Message message2 = messages[j];
                 if (message2.Type == 202)
                 {
-                    int num2 = (int)message2.Params[1];
-                    int num3 = (int)message2.Params[4];
-                    if (num3 == bid.clubidfrom && num2 == bid.playerid)
+                    int messagePlayerId = (int)message2.Params[1];
+                    int messageBuyerId = (int)message2.Params[4];
+                    if (messageBuyerId == bid.clubidfrom && messagePlayerId == bid.playerid)
                     {
                         Messages.DeleteAtIndex(j);
                     }
@@ -1173,9 +1173,9 @@ public class Transfers
                 try
                 {
                     Message message = messages[i];
-                    int num = (int)message.Params[0];
-                    int num2 = (int)message.Params[1];
-                    if (message.Type == 203 && num == bid.clubidfrom && num2 == bid.playerid)
+                    int messageClubId = (int)message.Params[0];
+                    int messagePlayerId = (int)message.Params[1];
+                    if (message.Type == 203 && messageClubId == bid.clubidfrom && messagePlayerId == bid.playerid)
                     {
                         Messages.DeleteAtIndex(i);
                         break;
@@ -1222,8 +1222,8 @@ public class Transfers
             {
                 // The asking price is raised by a random 10–30% and rounded to a tidy step. Above
                 // 1,000,000 the step is 100,000, above 100,000 it is 10,000, and otherwise 1,000.
-                float num3 = (float)Game.instance.Random.GetRand(1.1, 1.3);
-                requiredBid *= num3;
+                float markup = (float)Game.instance.Random.GetRand(1.1, 1.3);
+                requiredBid *= markup;
                 if (requiredBid > 1000000f)
                 {
                     requiredBid = Helpers.toNearest(requiredBid, 100000.0);
@@ -1263,9 +1263,9 @@ public class Transfers
                 for (int j = 0; j < messages.Count; j++)
                 {
                     Message message2 = messages[j];
-                    int num4 = (int)message2.Params[0];
-                    int num5 = (int)message2.Params[1];
-                    if (message2.Type == 203 && num4 == bid.clubidfrom && num5 == bid.playerid)
+                    int messageClubId = (int)message2.Params[0];
+                    int messagePlayerId = (int)message2.Params[1];
+                    if (message2.Type == 203 && messageClubId == bid.clubidfrom && messagePlayerId == bid.playerid)
                     {
                         Messages.DeleteAtIndex(j);
                     }
@@ -1280,9 +1280,9 @@ public class Transfers
                     {
                         continue;
                     }
-                    int num6 = (int)message3.Params[0];
-                    int num7 = (int)message3.Params[1];
-                    if (num6 == bid.clubidfrom && num7 == bid.playerid)
+                    int messageClubId = (int)message3.Params[0];
+                    int messagePlayerId = (int)message3.Params[1];
+                    if (messageClubId == bid.clubidfrom && messagePlayerId == bid.playerid)
                     {
                         Messages.DeleteAtIndex(k);
                     }
@@ -1320,8 +1320,8 @@ public class Transfers
                     try
                     {
                         Message message = messages[i];
-                        int num = (int)message.Params[1];
-                        if ((message.Type == 233 && num == bid.playerid) || (message.Type == 203 && num == bid.playerid))
+                        int messagePlayerId = (int)message.Params[1];
+                        if ((message.Type == 233 && messagePlayerId == bid.playerid) || (message.Type == 203 && messagePlayerId == bid.playerid))
                         {
                             Messages.DeleteAtIndex(i);
                         }
@@ -1342,9 +1342,9 @@ public class Transfers
                     try
                     {
                         Message message2 = messages[j];
-                        int num2 = (int)message2.Params[1];
-                        int num3 = (int)message2.Params[4];
-                        if (message2.Type == 202 && num3 == bid.clubidfrom && num2 == bid.playerid)
+                        int messagePlayerId = (int)message2.Params[1];
+                        int messageBuyerId = (int)message2.Params[4];
+                        if (message2.Type == 202 && messageBuyerId == bid.clubidfrom && messagePlayerId == bid.playerid)
                         {
                             Messages.DeleteAtIndex(j);
                         }
@@ -1380,9 +1380,9 @@ public class Transfers
             try
             {
                 Message message = messages[i];
-                int num = (int)message.Params[1];
-                int num2 = (int)message.Params[0];
-                if (message.Type == 233 && num == bid.playerid && num2 == bid.clubidfrom)
+                int messagePlayerId = (int)message.Params[1];
+                int messageClubId = (int)message.Params[0];
+                if (message.Type == 233 && messagePlayerId == bid.playerid && messageClubId == bid.clubidfrom)
                 {
                     Messages.DeleteAtIndex(i);
                     break;
@@ -1450,11 +1450,11 @@ public class Transfers
         int position = Player.GetPosition(playerID, true);
         // Players under 23 are profiled on their rating two years ahead, and at age + 2. For
         // example, a 20-year-old is recorded as 22.
-        short num = Player.GetApproxAge(playerID);
+        short profileAge = Player.GetApproxAge(playerID);
         short rating;
-        if (num < 23)
+        if (profileAge < 23)
         {
-            num += 2;
+            profileAge += 2;
             rating = Player.GetRatingQuick(playerID, Game.instance.CurrentDate.AddYears(2));
         }
         else
@@ -1465,7 +1465,7 @@ public class Transfers
         TransferProfile transferProfile = Game.instance.getTransferProfile(clubToID);
         if (transferProfile != null && transferProfile.ratingBandings.ContainsKey(playerRatingBanding))
         {
-            addPlayerToTransferProfile(transferProfile, num, transferProfile.ratingBandings[playerRatingBanding], position);
+            addPlayerToTransferProfile(transferProfile, profileAge, transferProfile.ratingBandings[playerRatingBanding], position);
         }
         if (clubFromID != 0)
         {
@@ -1476,7 +1476,7 @@ public class Transfers
                 {
                     Debug.Log("big player getting transfered...");
                 }
-                removePlayerFromTransferProfile(transferProfile2, num, transferProfile2.ratingBandings[playerRatingBanding], position, PlayerData.GetCountryDataID(playerID));
+                removePlayerFromTransferProfile(transferProfile2, profileAge, transferProfile2.ratingBandings[playerRatingBanding], position, PlayerData.GetCountryDataID(playerID));
             }
             if (refreshClub)
             {
@@ -1541,24 +1541,24 @@ public class Transfers
                 RespawnPlayerForClub(clubFromID, (Constants.PlayerPosition)position2);
             }
             List<int> playersByPos = Helpers.GetPlayersByPos(players, genericPositionMask, false);
-            int num2 = 0;
+            int minimumForLine = 0;
             if ((genericPositionMask & 1) != 0)
             {
-                num2 = 2;
+                minimumForLine = 2;
             }
             else if ((genericPositionMask & 0xE) != 0)
             {
-                num2 = 5;
+                minimumForLine = 5;
             }
             else if ((genericPositionMask & 0x1FF0) != 0)
             {
-                num2 = 5;
+                minimumForLine = 5;
             }
             else if ((genericPositionMask & 0xE000) != 0)
             {
-                num2 = 4;
+                minimumForLine = 4;
             }
-            if (playersByPos.Count < num2)
+            if (playersByPos.Count < minimumForLine)
             {
                 RespawnPlayerForClub(clubFromID, (Constants.PlayerPosition)genericPositionMask);
             }
@@ -1576,13 +1576,13 @@ public class Transfers
     /// </summary>
     public static void acceptContractOffer(TransferBid bid)
     {
-        int num = Club.GetAssociationID(bid.clubidfrom);
-        if (bid.clubidto != 0 && outsideTransferWindow((short)num))
+        int buyerAssocId = Club.GetAssociationID(bid.clubidfrom);
+        if (bid.clubidto != 0 && outsideTransferWindow((short)buyerAssocId))
         {
-            DateTime dateTime = getNextTransferWindowDate((short)num);
-            if (dateTime != DateTime.MinValue)
+            DateTime nextWindowDate = getNextTransferWindowDate((short)buyerAssocId);
+            if (nextWindowDate != DateTime.MinValue)
             {
-                createPendingTransfer(bid.playerid, bid.clubidto, bid.clubidfrom, bid.amount, dateTime, bid.contract);
+                createPendingTransfer(bid.playerid, bid.clubidto, bid.clubidfrom, bid.amount, nextWindowDate, bid.contract);
             }
         }
         else
@@ -1651,13 +1651,13 @@ public class Transfers
     /// </summary>
     public static void acceptContractOffer(LoanBid bid)
     {
-        int num = Club.GetAssociationID(bid.clubidfrom);
-        if (bid.clubidto != 0 && outsideTransferWindow((short)num))
+        int buyerAssocId = Club.GetAssociationID(bid.clubidfrom);
+        if (bid.clubidto != 0 && outsideTransferWindow((short)buyerAssocId))
         {
-            DateTime dateTime = getNextTransferWindowDate((short)num);
-            if (dateTime != DateTime.MinValue)
+            DateTime nextWindowDate = getNextTransferWindowDate((short)buyerAssocId);
+            if (nextWindowDate != DateTime.MinValue)
             {
-                createPendingTransfer(bid.playerid, bid.clubidto, bid.clubidfrom, -1, dateTime, bid.contract);
+                createPendingTransfer(bid.playerid, bid.clubidto, bid.clubidfrom, -1, nextWindowDate, bid.contract);
             }
         }
         else
@@ -1779,19 +1779,19 @@ public class Transfers
     /// </summary>
     public static void removeUnprocessedTransferBids(int playerID, int clubID = 0)
     {
-        List<TransferBid> list = GetInstance().transferBids;
-        for (int num = list.Count; num > 0; num--)
+        List<TransferBid> bids = GetInstance().transferBids;
+        for (int i = bids.Count; i > 0; i--)
         {
-            TransferBid transferBid = list[num - 1];
+            TransferBid transferBid = bids[i - 1];
             if (transferBid.playerid == playerID && transferBid.processed == 0)
             {
                 if (clubID == 0)
                 {
-                    list.Splice(num - 1, 1);
+                    bids.Splice(i - 1, 1);
                 }
                 else if (transferBid.clubidfrom == clubID)
                 {
-                    list.Splice(num - 1, 1);
+                    bids.Splice(i - 1, 1);
                 }
             }
         }
@@ -1799,12 +1799,12 @@ public class Transfers
 
     public static void SetupPreGameLoans()
     {
-        List<Transfer> list = Game.instance.g_transferhistory;
-        for (int i = 0; i < list.Count; i++)
+        List<Transfer> history = Game.instance.g_transferhistory;
+        for (int i = 0; i < history.Count; i++)
         {
-            if (list[i].LoanEndDate == DateTime.MinValue)
+            if (history[i].LoanEndDate == DateTime.MinValue)
             {
-                SetupLoanReturnTransfer(list[i]);
+                SetupLoanReturnTransfer(history[i]);
             }
         }
     }
@@ -1816,8 +1816,8 @@ public class Transfers
     /// </summary>
     public static void SetupLoanReturnTransfer(Transfer transfer)
     {
-        int num = transfer.PlayersIn[0];
-        DateTime dateTime = DateTime.MinValue;
+        int playerId = transfer.PlayersIn[0];
+        DateTime loanEndDate = DateTime.MinValue;
         DateTime currentDate = Game.instance.CurrentDate;
         int year = currentDate.Year;
         int month = currentDate.Month;
@@ -1833,14 +1833,14 @@ public class Transfers
         DateTime nthDayOfMonth = Helpers.GetNthDayOfMonth(1, DayOfWeek.Saturday, leagueData.SeasonOneEnd, year);
         if (nthDayOfMonth < currentDate)
         {
-            dateTime = Helpers.GetNthDayOfMonth(1, DayOfWeek.Saturday, leagueData.SeasonOneEnd, year + 1);
+            loanEndDate = Helpers.GetNthDayOfMonth(1, DayOfWeek.Saturday, leagueData.SeasonOneEnd, year + 1);
         }
         else
         {
-            dateTime = nthDayOfMonth;
+            loanEndDate = nthDayOfMonth;
         }
-        transfer.LoanEndDate = dateTime;
-        createPendingTransfer(num, transfer.ClubIDNew, transfer.ClubIDOld, -2, dateTime);
+        transfer.LoanEndDate = loanEndDate;
+        createPendingTransfer(playerId, transfer.ClubIDNew, transfer.ClubIDOld, -2, loanEndDate);
     }
 
     /// <summary>
@@ -1853,12 +1853,12 @@ public class Transfers
         if (clubIdTo == currentUserClubID && amount != -1 && amount != -2)
         {
             ManagedClub currentUserClub = Game.instance.ManagedClub[0];
-            int num = amount;
+            int totalCost = amount;
             if (contract != null)
             {
-                num += contract.signingFee;
+                totalCost += contract.signingFee;
             }
-            if (currentUserClub.Balance - (double)num < 0.0)
+            if (currentUserClub.Balance - (double)totalCost < 0.0)
             {
                 Messages.Add(230, currentUserClubID, playerId, clubIdFrom);
                 return;
@@ -1916,31 +1916,31 @@ public class Transfers
         {
             thedate = Game.instance.CurrentDate;
         }
-        List<Transfer> list = Game.instance.g_transferhistory;
-        List<Transfer> list2 = new List<Transfer>();
-        for (int i = 0; i < list.Count; i++)
+        List<Transfer> history = Game.instance.g_transferhistory;
+        List<Transfer> activeLoans = new List<Transfer>();
+        for (int i = 0; i < history.Count; i++)
         {
-            if (list[i].ClubIDOld == clubID && list[i].LoanEndDate != DateTime.MinValue && list[i].LoanEndDate > thedate)
+            if (history[i].ClubIDOld == clubID && history[i].LoanEndDate != DateTime.MinValue && history[i].LoanEndDate > thedate)
             {
-                list2.Add(new Transfer(list[i]));
+                activeLoans.Add(new Transfer(history[i]));
             }
         }
         ListString listString = new ListString();
         int j = 0;
-        while (j < list2.Count)
+        while (j < activeLoans.Count)
         {
-            if (j == 4 && list2.Count > 5)
+            if (j == 4 && activeLoans.Count > 5)
             {
                 listString.Add(Translation.GetText("and-others"));
                 break;
             }
-            var transfer = list2[j];
+            var transfer = activeLoans[j];
             var playerIn = transfer.PlayersIn[0];
             var loanClub = transfer.ClubIDNew;
             var dateEnd = transfer.LoanEndDate;
 
-            string text = Translation.GetText("string-msg-loaned-out-2");
-            var dictionary = new Dictionary<string, string>
+            string template = Translation.GetText("string-msg-loaned-out-2");
+            var replacements = new Dictionary<string, string>
             {
                 {
                     "Player Name",
@@ -1955,7 +1955,7 @@ public class Transfers
                     dateEnd.ToString("dd/MM/yyyy")
                 }
             };
-            listString.Add(Translation.TemplateReplace(text, dictionary));
+            listString.Add(Translation.TemplateReplace(template, replacements));
             j++;
         }
         if (listString.Count() > 0)
@@ -1967,31 +1967,31 @@ public class Transfers
 
     public static int GetClubNumberOfLoanedInPlayers(int clubId)
     {
-        int num = 0;
+        int loanedIn = 0;
         List<int> players = Club.GetPlayers(clubId);
         for (int i = 0; i < players.Count; i++)
         {
             if (PlayerData.GetOnLoan(players[i]))
             {
-                num++;
+                loanedIn++;
             }
         }
-        return num;
+        return loanedIn;
     }
 
     public static int GetNumberActiveLoanInBids(int clubId)
     {
-        int num = 0;
+        int activeBids = 0;
         for (int i = 0; i < GetInstance().loanBids.Count; i++)
         {
             LoanBid loanBid = GetInstance().loanBids[i];
             // Codes 0, 1 and 3 count as active: waiting, agreed, or being completed.
             if (loanBid.clubidfrom == clubId && (loanBid.processed == 0 || loanBid.processed == 1 || loanBid.processed == 3))
             {
-                num++;
+                activeBids++;
             }
         }
-        return num;
+        return activeBids;
     }
 
     public static int GetPlayerRatingForClub(int playerid, int clubidfrom)
@@ -2048,14 +2048,14 @@ public class Transfers
         int clubID = Player.GetClubID(playerId);
         if (clubID != 0)
         {
-            List<int> list;
+            List<int> loanList;
             int i;
             if (Game.instance.ManagedClub[0].ClubID == clubID)
             {
-                list = GetInstance().loanList;
-                for (i = list.Count; i > 0; i--)
+                loanList = GetInstance().loanList;
+                for (i = loanList.Count; i > 0; i--)
                 {
-                    if (list[i - 1] == playerId)
+                    if (loanList[i - 1] == playerId)
                     {
                         result = true;
                         break;
@@ -2067,10 +2067,10 @@ public class Transfers
                 TransferProfile transferProfile = Game.instance.getTransferProfile(clubID);
                 if (transferProfile != null)
                 {
-                    list = transferProfile.loanCandidates;
-                    for (i = list.Count; i > 0; i--)
+                    loanList = transferProfile.loanCandidates;
+                    for (i = loanList.Count; i > 0; i--)
                     {
-                        if (list[i - 1] == playerId)
+                        if (loanList[i - 1] == playerId)
                         {
                             result = true;
                             break;
@@ -2084,10 +2084,10 @@ public class Transfers
 
     public static void removePlayerFromLoanList(int playerId)
     {
-        int num = instance.loanList.IndexOf(playerId);
-        if (num != -1)
+        int index = instance.loanList.IndexOf(playerId);
+        if (index != -1)
         {
-            instance.loanList.RemoveAt(num);
+            instance.loanList.RemoveAt(index);
         }
     }
 
@@ -2095,10 +2095,10 @@ public class Transfers
     {
         if (Game.instance.g_clubdata_transferlist.ContainsKey(clubId) && Game.instance.g_clubdata_transferlist[clubId].List != null)
         {
-            int num = Game.instance.g_clubdata_transferlist[clubId].IndexOf(playerId);
-            if (num != -1)
+            int index = Game.instance.g_clubdata_transferlist[clubId].IndexOf(playerId);
+            if (index != -1)
             {
-                Game.instance.g_clubdata_transferlist[clubId].RemoveAt(num);
+                Game.instance.g_clubdata_transferlist[clubId].RemoveAt(index);
             }
         }
         if (clubId == Game.instance.ManagedClub[0].ClubID)
@@ -2109,10 +2109,10 @@ public class Transfers
 
     public static void removePlayerFromTransferList(int playerId)
     {
-        int num = instance.transferList.IndexOf(playerId);
-        if (num != -1)
+        int index = instance.transferList.IndexOf(playerId);
+        if (index != -1)
         {
-            instance.transferList.RemoveAt(num);
+            instance.transferList.RemoveAt(index);
         }
     }
 
@@ -2128,25 +2128,25 @@ public class Transfers
         {
             return giveRespawnToManagedClub(clubid, (int)pos) > 0;
         }
-        int num = (int)pos;
-        int num2 = 0;
+        int positionMask = (int)pos;
+        int respawnedId = 0;
         int seed = Game.instance.Random.GetSeed();
-        Game.instance.Random.SetSeed(clubid + num);
-        int num3 = Math.Max(1, Game.instance.g_PlayerData_NextPlayerID - Game.instance.Random.GetRand(1000, 2000));
-        for (int i = num3; i < Game.instance.g_PlayerData_NextPlayerID; i++)
+        Game.instance.Random.SetSeed(clubid + positionMask);
+        int searchStartId = Math.Max(1, Game.instance.g_PlayerData_NextPlayerID - Game.instance.Random.GetRand(1000, 2000));
+        for (int i = searchStartId; i < Game.instance.g_PlayerData_NextPlayerID; i++)
         {
-            if (!PlayerData.HasRespawnedAnotherPlayer(i) && (num == 0 || (PlayerData.GetPosition(i) & num) > 0) && Player.GetPotential(i) < 80)
+            if (!PlayerData.HasRespawnedAnotherPlayer(i) && (positionMask == 0 || (PlayerData.GetPosition(i) & positionMask) > 0) && Player.GetPotential(i) < 80)
             {
-                num2 = Generator.RespawnPlayer(i, Game.instance.CurrentDate, 18, Club.GetCountryDataID(clubid), -1);
+                respawnedId = Generator.RespawnPlayer(i, Game.instance.CurrentDate, 18, Club.GetCountryDataID(clubid), -1);
                 break;
             }
         }
-        if (num2 > 0)
+        if (respawnedId > 0)
         {
-            transferPlayer(num2, 0, clubid, -3);
+            transferPlayer(respawnedId, 0, clubid, -3);
         }
         Game.instance.Random.SetSeed(seed);
-        return num2 > 0;
+        return respawnedId > 0;
     }
 
     public static bool transferWindowsExist(short associd)
@@ -2161,54 +2161,54 @@ public class Transfers
     /// </summary>
     public static DateTime calculateCurrentTransferWindowEndDate(short associd)
     {
-        DateTime invalidDate = DateTime.MinValue;
+        DateTime endDate = DateTime.MinValue;
         DateTime currentDate = Game.instance.CurrentDate;
-        int num = 0;
+        int windowCount = 0;
         int day;
         int month;
         if (transferWindowsExist(associd))
         {
             day = currentDate.Day;
             month = currentDate.Month;
-            num = g_transferWindows[associd].Count;
-            for (int i = 0; i < num; i++)
+            windowCount = g_transferWindows[associd].Count;
+            for (int i = 0; i < windowCount; i++)
             {
                 TransferWindow transferWindow = g_transferWindows[associd][i];
-                int num2 = transferWindow.startDay;
-                int num3 = transferWindow.startMonth;
-                int num4 = transferWindow.endDay;
-                int num5 = transferWindow.endMonth;
-                if (num3 <= num5)
+                int startDay = transferWindow.startDay;
+                int startMonth = transferWindow.startMonth;
+                int endDay = transferWindow.endDay;
+                int endMonth = transferWindow.endMonth;
+                if (startMonth <= endMonth)
                 {
-                    if (month >= num3 && month <= num5 && ((month != num3 && month != num5) || ((month == num3 && day >= num2) || (month == num5 && day <= num4))))
+                    if (month >= startMonth && month <= endMonth && ((month != startMonth && month != endMonth) || ((month == startMonth && day >= startDay) || (month == endMonth && day <= endDay))))
                     {
-                        invalidDate = new DateTime(currentDate.Year, num5, num4, 23, 59, 0);
+                        endDate = new DateTime(currentDate.Year, endMonth, endDay, 23, 59, 0);
                     }
                 }
-                else if (num3 > num5 && (month >= num3 || month <= num5) && ((month != num3 && month != num5) || ((month == num3 && day >= num2) || (month == num5 && day <= num4))))
+                else if (startMonth > endMonth && (month >= startMonth || month <= endMonth) && ((month != startMonth && month != endMonth) || ((month == startMonth && day >= startDay) || (month == endMonth && day <= endDay))))
                 {
-                    if (month >= num3)
+                    if (month >= startMonth)
                     {
                         try
                         {
-                            invalidDate = new DateTime(currentDate.Year + 1, num5, num4, 23, 59, 0);
+                            endDate = new DateTime(currentDate.Year + 1, endMonth, endDay, 23, 59, 0);
                         }
                         catch (Exception)
                         {
-                            if (num5 == 2 && num4 == 29)
+                            if (endMonth == 2 && endDay == 29)
                             {
-                                invalidDate = new DateTime(currentDate.Year + 1, num5, num4 - 1, 23, 59, 0);
+                                endDate = new DateTime(currentDate.Year + 1, endMonth, endDay - 1, 23, 59, 0);
                             }
                         }
                     }
                     else
                     {
-                        invalidDate = new DateTime(currentDate.Year, num5, num4, 23, 59, 0);
+                        endDate = new DateTime(currentDate.Year, endMonth, endDay, 23, 59, 0);
                     }
                 }
             }
         }
-        return invalidDate;
+        return endDate;
     }
 
     /// <summary>
@@ -2217,7 +2217,7 @@ public class Transfers
     /// </summary>
     public static DateTime calculateNextTransferWindowDate(short associd)
     {
-        DateTime invalidDate = DateTime.MinValue;
+        DateTime nextDate = DateTime.MinValue;
         DateTime currentDate = Game.instance.CurrentDate;
         if (g_transferWindows.ContainsKey(associd))
         {
@@ -2229,23 +2229,23 @@ public class Transfers
                 TransferWindow transferWindow = g_transferWindows[associd][i];
                 if (transferWindow.startMonth == month && transferWindow.startDay > day)
                 {
-                    invalidDate = new DateTime(currentDate.Year, month, transferWindow.startDay);
+                    nextDate = new DateTime(currentDate.Year, month, transferWindow.startDay);
                     break;
                 }
                 if (transferWindow.startMonth > month)
                 {
-                    invalidDate = new DateTime(currentDate.Year, transferWindow.startMonth, transferWindow.startDay);
+                    nextDate = new DateTime(currentDate.Year, transferWindow.startMonth, transferWindow.startDay);
                     break;
                 }
             }
-            if (invalidDate == DateTime.MinValue && g_transferWindows[associd].Count > 0)
+            if (nextDate == DateTime.MinValue && g_transferWindows[associd].Count > 0)
             {
                 int day2 = g_transferWindows[associd][0].startDay;
                 int month2 = g_transferWindows[associd][0].startMonth;
-                invalidDate = new DateTime(currentDate.Year + 1, month2, day2);
+                nextDate = new DateTime(currentDate.Year + 1, month2, day2);
             }
         }
-        return invalidDate;
+        return nextDate;
     }
 
     public static bool outsideTransferWindow(short associd)
@@ -2304,72 +2304,72 @@ public class Transfers
     /// </summary>
     public static void SetupPartnerAssociations()
     {
-        short num = (short)CountryData.GetCountryIDFromCode("ENG");
-        short num2 = (short)CountryData.GetCountryIDFromCode("SCO");
-        short num3 = (short)CountryData.GetCountryIDFromCode("WAL");
-        short num4 = (short)CountryData.GetCountryIDFromCode("ESP");
-        short num5 = (short)CountryData.GetCountryIDFromCode("ARG");
-        short num6 = (short)CountryData.GetCountryIDFromCode("BRA");
-        short num7 = (short)CountryData.GetCountryIDFromCode("USA");
-        short num8 = (short)CountryData.GetCountryIDFromCode("ITA");
-        short num9 = (short)CountryData.GetCountryIDFromCode("POR");
-        short num10 = (short)CountryData.GetCountryIDFromCode("JPN");
-        short num11 = (short)CountryData.GetCountryIDFromCode("FRA");
-        short num12 = (short)CountryData.GetCountryIDFromCode("NED");
-        short num13 = (short)CountryData.GetCountryIDFromCode("GER");
-        short num14 = (short)CountryData.GetCountryIDFromCode("SCG");
-        short num15 = (short)CountryData.GetCountryIDFromCode("AUT");
-        short num16 = (short)CountryData.GetCountryIDFromCode("GRE");
-        g_internationalTransferAssociationPartners.Add(num, new List<short>
+        short eng = (short)CountryData.GetCountryIDFromCode("ENG");
+        short sco = (short)CountryData.GetCountryIDFromCode("SCO");
+        short wal = (short)CountryData.GetCountryIDFromCode("WAL");
+        short esp = (short)CountryData.GetCountryIDFromCode("ESP");
+        short arg = (short)CountryData.GetCountryIDFromCode("ARG");
+        short bra = (short)CountryData.GetCountryIDFromCode("BRA");
+        short usa = (short)CountryData.GetCountryIDFromCode("USA");
+        short ita = (short)CountryData.GetCountryIDFromCode("ITA");
+        short por = (short)CountryData.GetCountryIDFromCode("POR");
+        short jpn = (short)CountryData.GetCountryIDFromCode("JPN");
+        short fra = (short)CountryData.GetCountryIDFromCode("FRA");
+        short ned = (short)CountryData.GetCountryIDFromCode("NED");
+        short ger = (short)CountryData.GetCountryIDFromCode("GER");
+        short scg = (short)CountryData.GetCountryIDFromCode("SCG");
+        short aut = (short)CountryData.GetCountryIDFromCode("AUT");
+        short gre = (short)CountryData.GetCountryIDFromCode("GRE");
+        g_internationalTransferAssociationPartners.Add(eng, new List<short>
             {
-                num2,
-                num3,
-                num4,
-                num5,
-                num6
+                sco,
+                wal,
+                esp,
+                arg,
+                bra
             });
-        g_internationalTransferAssociationPartners.Add(num4, new List<short>
+        g_internationalTransferAssociationPartners.Add(esp, new List<short>
             {
-                num9,
-                num,
-                num8
+                por,
+                eng,
+                ita
             });
-        g_internationalTransferAssociationPartners.Add(num5, new List<short>
+        g_internationalTransferAssociationPartners.Add(arg, new List<short>
             {
-                num8,
-                num6,
-                num4
+                ita,
+                bra,
+                esp
             });
-        g_internationalTransferAssociationPartners.Add(num6, new List<short>
+        g_internationalTransferAssociationPartners.Add(bra, new List<short>
             {
-                num9,
-                num5,
-                num10
+                por,
+                arg,
+                jpn
             });
-        g_internationalTransferAssociationPartners.Add(num11, new List<short>
+        g_internationalTransferAssociationPartners.Add(fra, new List<short>
             {
-                num9,
-                num4,
-                num
+                por,
+                esp,
+                eng
             });
-        g_internationalTransferAssociationPartners.Add(num13, new List<short>
+        g_internationalTransferAssociationPartners.Add(ger, new List<short>
             {
-                num,
-                num11,
-                num8,
-                num12
+                eng,
+                fra,
+                ita,
+                ned
             });
-        g_internationalTransferAssociationPartners.Add(num7, new List<short>
+        g_internationalTransferAssociationPartners.Add(usa, new List<short>
             {
-                num,
-                num5,
-                num2
+                eng,
+                arg,
+                sco
             });
-        g_internationalTransferAssociationPartners.Add(num14, new List<short>
+        g_internationalTransferAssociationPartners.Add(scg, new List<short>
             {
-                num8,
-                num15,
-                num16
+                ita,
+                aut,
+                gre
             });
     }
 
@@ -2379,18 +2379,18 @@ public class Transfers
     /// </summary>
     public static void updateTransferProfile(bool setOriginalRatings, int associd = -1)
     {
-        List<int> list = new List<int>();
-        foreach (ContinentalComp value in Game.instance.g_continentalCompetitions.Values)
+        List<int> continentalClubs = new List<int>();
+        foreach (ContinentalComp competition in Game.instance.g_continentalCompetitions.Values)
         {
-            if (value != null)
+            if (competition != null)
             {
-                list.AddRange(value.clubs);
+                continentalClubs.AddRange(competition.clubs);
             }
         }
         List<int> chosenCountries = Game.instance.ChosenCountries;
         foreach (int key in Game.instance.g_ClubData.Keys)
         {
-            if (chosenCountries.Contains(Club.GetAssociationID(key)) || list.Contains(key))
+            if (chosenCountries.Contains(Club.GetAssociationID(key)) || continentalClubs.Contains(key))
             {
                 updateClubTransferProfile(key, setOriginalRatings);
             }
@@ -2417,23 +2417,23 @@ public class Transfers
         List<int> players = Club.GetPlayers(clubid);
         for (int i = 0; i < players.Count; i++)
         {
-            int num = players[i];
-            short rating = PlayerData.GetRating(num);
-            short num2 = rating;
-            int position = PlayerData.GetPosition(num);
-            short countryDataID = PlayerData.GetCountryDataID(num);
-            short num3 = (short)Player.GetApproxAge(num);
-            short num4 = num3;
+            int playerId = players[i];
+            short rating = PlayerData.GetRating(playerId);
+            short profileRating = rating;
+            int position = PlayerData.GetPosition(playerId);
+            short countryDataID = PlayerData.GetCountryDataID(playerId);
+            short age = (short)Player.GetApproxAge(playerId);
+            short profileAge = age;
             // Young players are profiled at their projected rating and age two years on, matching
             // transferPlayer.
-            if (num3 < 23)
+            if (age < 23)
             {
-                num4 += 2;
-                num2 = Player.GetRatingQuick(num, Game.instance.CurrentDate.AddYears(2));
+                profileAge += 2;
+                profileRating = Player.GetRatingQuick(playerId, Game.instance.CurrentDate.AddYears(2));
             }
             if (setOriginalRatings)
             {
-                transferProfile.originalAverageAge += num3;
+                transferProfile.originalAverageAge += age;
                 transferProfile.originalNumPlayers++;
                 transferProfile.originalRatingBandings = addPlayertoProfileBandingArray(transferProfile.originalRatingBandings, rating, position, countryDataID);
             }
@@ -2442,58 +2442,58 @@ public class Transfers
                 transferProfile.ratingBandings = resetProfileBanding();
             }
 
-            addPlayerToTransferProfile(transferProfile, num4,
-                transferProfile.ratingBandings[getPlayerRatingBanding(num2)], position, countryDataID);
+            addPlayerToTransferProfile(transferProfile, profileAge,
+                transferProfile.ratingBandings[getPlayerRatingBanding(profileRating)], position, countryDataID);
             // Players within 2 years of retirement are marked and taken out of the current bands,
             // so the club looks to replace them.
-            if (Player.GetRetirementAge(num) - num3 <= 2)
+            if (Player.GetRetirementAge(playerId) - age <= 2)
             {
                 if (clubid == clubID)
                 {
-                    var playerStatusInfo = Player.GetStatus(num);
+                    var playerStatusInfo = Player.GetStatus(playerId);
                     if (!playerStatusInfo.retirementWarned)
                     {
                         playerStatusInfo.retirementWarned = true;
                     }
                 }
-                var banding = getPlayerRatingBanding(Player.GetRatingQuick(num, Game.instance.CurrentDate));
+                var banding = getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate));
 
-                removePlayerFromTransferProfile(transferProfile, Player.GetRatingQuick(num, Game.instance.CurrentDate),
+                removePlayerFromTransferProfile(transferProfile, Player.GetRatingQuick(playerId, Game.instance.CurrentDate),
                     transferProfile.ratingBandings[banding],
-                    Player.GetPosition(num), countryDataID);
+                    Player.GetPosition(playerId), countryDataID);
             }
-            bool flag = false;
+            bool isLongTermInjured = false;
             if (clubid == clubID)
             {
-                var dictionary = Game.instance.g_injuredPlayers.InjuryEnd;
-                if (dictionary.ContainsKey(num))
+                var injuryEnds = Game.instance.g_injuredPlayers.InjuryEnd;
+                if (injuryEnds.ContainsKey(playerId))
                 {
-                    int count = dictionary[num].Count();
+                    int count = injuryEnds[playerId].Count();
                     // An injury ending more than 2,592,000 in ToFileTimeUtc units from now marks
                     // the player as long-term injured. That player is also taken out of the
                     // current bands.
-                    if (dictionary[num][count - 1].ToFileTimeUtc() - Game.instance.CurrentDate.ToFileTimeUtc() > 2592000L)
+                    if (injuryEnds[playerId][count - 1].ToFileTimeUtc() - Game.instance.CurrentDate.ToFileTimeUtc() > 2592000L)
                     {
-                        flag = true;
+                        isLongTermInjured = true;
                     }
                 }
             }
-            if (flag)
+            if (isLongTermInjured)
             {
                 if (clubid == clubID)
                 {
-                    var playerStatusInfo = Player.GetStatus(num);
+                    var playerStatusInfo = Player.GetStatus(playerId);
                     if (!playerStatusInfo.injuryWarned)
                     {
                         playerStatusInfo.injuryWarned = true;
                     }
                 }
-                var banding = getPlayerRatingBanding(Player.GetRatingQuick(num, Game.instance.CurrentDate));
+                var banding = getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate));
 
-                removePlayerFromTransferProfile(transferProfile, Player.GetApproxAge(num), transferProfile.ratingBandings[banding], Player.GetPosition(num, true),
+                removePlayerFromTransferProfile(transferProfile, Player.GetApproxAge(playerId), transferProfile.ratingBandings[banding], Player.GetPosition(playerId, true),
                     countryDataID);
             }
-            short countryDataID2 = PlayerData.GetCountryDataID(num);
+            short countryDataID2 = PlayerData.GetCountryDataID(playerId);
 
             if (setOriginalRatings)
             {
@@ -2595,14 +2595,14 @@ public class Transfers
     /// <summary>
     /// The banding is rebuilt if key 0 is missing, so indexing by band never fails.
     /// </summary>
-    private static Dictionary<short, RatingBanding> addPlayertoProfileBandingArray(Dictionary<short, RatingBanding> array, short rating, int playerpos, short nationality)
+    private static Dictionary<short, RatingBanding> addPlayertoProfileBandingArray(Dictionary<short, RatingBanding> bandings, short rating, int playerpos, short nationality)
     {
-        if (!array.ContainsKey(0))
+        if (!bandings.ContainsKey(0))
         {
-            array = resetProfileBanding();
+            bandings = resetProfileBanding();
         }
-        addPlayertoRatingBanding(array[getPlayerRatingBanding(rating)], playerpos, nationality);
-        return array;
+        addPlayertoRatingBanding(bandings[getPlayerRatingBanding(rating)], playerpos, nationality);
+        return bandings;
     }
 
     private static void addPlayertoRatingBanding(RatingBanding banding, int playerpos, short nationality = -1)
@@ -2642,9 +2642,9 @@ public class Transfers
     /// </summary>
     private static void addPlayerToTransferProfile(TransferProfile profile, short playerage, RatingBanding banding = null, int playerpos = -1, short nationality = -1)
     {
-        var num = (short)(profile.averageAge * profile.numPlayers);
+        var totalAge = (short)(profile.averageAge * profile.numPlayers);
         profile.numPlayers++;
-        profile.averageAge = (short)((num + playerage) / profile.numPlayers);
+        profile.averageAge = (short)((totalAge + playerage) / profile.numPlayers);
         if (banding != null && playerpos != -1 && nationality != -1)
         {
             addPlayertoRatingBanding(banding, playerpos, nationality);
@@ -2656,7 +2656,7 @@ public class Transfers
     /// </summary>
     private static void removePlayerFromTransferProfile(TransferProfile profile, short playerage, RatingBanding banding = null, int playerpos = -1, short nationality = -1)
     {
-        var num = profile.averageAge * profile.numPlayers;
+        var totalAge = profile.averageAge * profile.numPlayers;
         if (profile.numPlayers == 1)
         {
             profile.averageAge = 0;
@@ -2664,7 +2664,7 @@ public class Transfers
         else
         {
             profile.numPlayers--;
-            profile.averageAge = (short)((num - playerage) / profile.numPlayers);
+            profile.averageAge = (short)((totalAge - playerage) / profile.numPlayers);
         }
         if (banding != null && playerpos != -1 && nationality != -1)
         {
@@ -2708,30 +2708,30 @@ public class Transfers
             return;
         }
         transferProfile.loanCandidates.Clear();
-        List<int> list2 = Club.GetPlayers(clubid);
-        list2 = Util.SortListDescending(list2);
-        if (list2.Count > 18)
+        List<int> topPlayers = Club.GetPlayers(clubid);
+        topPlayers = Util.SortListDescending(topPlayers);
+        if (topPlayers.Count > 18)
         {
-            list2 = list2.Splice(0, 18);
+            topPlayers = topPlayers.Splice(0, 18);
             // At reputation 20 the top 7 are kept out of the loan candidates. Other clubs can lend
             // anyone in the 18.
-            int num = (Club.GetReputation(clubid) == 20) ? 7 : 0;
-            if (num < list2.Count)
+            int protectedCount = (Club.GetReputation(clubid) == 20) ? 7 : 0;
+            if (protectedCount < topPlayers.Count)
             {
-                list2 = list2.Splice(num, list2.Count - num);
+                topPlayers = topPlayers.Splice(protectedCount, topPlayers.Count - protectedCount);
             }
-            transferProfile.loanCandidates = list2.Slice(0, list2.Count).ToList();
-            int count = list2.Count;
+            transferProfile.loanCandidates = topPlayers.Slice(0, topPlayers.Count).ToList();
+            int count = topPlayers.Count;
             for (int i = 0; i < count; i++)
             {
                 // A player stays a loan candidate only if they are not on loan and are at least 5
                 // below potential. They must also not be in decline, must have moved within the
                 // last 182.5 days, and must be at least 2 years from retirement.
-                if (!PlayerData.GetOnLoan(list2[i]) && Player.GetPotential(list2[i]) - Player.GetRatingQuick(list2[i], Game.instance.CurrentDate) >= 5 && !Player.GetInDecline(list2[i], Game.instance.CurrentDate) && (Game.instance.CurrentDate - PlayerData.GetLastTransferDate(list2[i])).TotalDays <= 182.5 && Player.GetRetirementAge(list2[i]) - (int)Player.GetApproxAge(list2[i]) >= 2)
+                if (!PlayerData.GetOnLoan(topPlayers[i]) && Player.GetPotential(topPlayers[i]) - Player.GetRatingQuick(topPlayers[i], Game.instance.CurrentDate) >= 5 && !Player.GetInDecline(topPlayers[i], Game.instance.CurrentDate) && (Game.instance.CurrentDate - PlayerData.GetLastTransferDate(topPlayers[i])).TotalDays <= 182.5 && Player.GetRetirementAge(topPlayers[i]) - (int)Player.GetApproxAge(topPlayers[i]) >= 2)
                 {
                     continue;
                 }
-                transferProfile.loanCandidates.RemoveAt(transferProfile.loanCandidates.IndexOf(list2[i]));
+                transferProfile.loanCandidates.RemoveAt(transferProfile.loanCandidates.IndexOf(topPlayers[i]));
             }
         }
         transferProfile.topPlayersRatingAverage = 0;
@@ -2743,12 +2743,12 @@ public class Transfers
         transferProfile.topMidfielderRatingAverage = 0;
         transferProfile.numTopForwards = 0;
         transferProfile.topForwardRatingAverage = 0;
-        int count2 = list2.Count;
+        int count2 = topPlayers.Count;
         for (int j = 0; j < count2; j++)
         {
-            int num2 = list2[j];
-            int position = Player.GetPosition(num2, true);
-            short ratingQuick = Player.GetRatingQuick(num2, Game.instance.CurrentDate);
+            int playerId = topPlayers[j];
+            int position = Player.GetPosition(playerId, true);
+            short ratingQuick = Player.GetRatingQuick(playerId, Game.instance.CurrentDate);
             transferProfile.topPlayersRatingAverage += ratingQuick;
             if ((position & 1) != 0)
             {
@@ -2771,9 +2771,9 @@ public class Transfers
                 transferProfile.numTopForwards++;
             }
         }
-        if (list2.Count != 0)
+        if (topPlayers.Count != 0)
         {
-            transferProfile.topPlayersRatingAverage /= (short)list2.Count;
+            transferProfile.topPlayersRatingAverage /= (short)topPlayers.Count;
         }
         if (transferProfile.numTopKeepers != 0)
         {
@@ -2814,7 +2814,7 @@ public class Transfers
     /// </summary>
     public static List<int> AscPlayerRatings(List<int> players)
     {
-        Dictionary<int, int> dictionary = new Dictionary<int, int>();
+        Dictionary<int, int> scores = new Dictionary<int, int>();
         for (int i = 0; i < players.Count; i++)
         {
             if (Player.GetAge(players[i]) < 30)
@@ -2822,14 +2822,14 @@ public class Transfers
                 int ratingQuick = Player.GetRatingQuick(players[i], Game.instance.CurrentDate);
                 int potential = Player.GetPotential(players[i]);
                 int value = (ratingQuick + potential) / 2;
-                if (!dictionary.ContainsKey(players[i]))
+                if (!scores.ContainsKey(players[i]))
                 {
-                    dictionary.Add(players[i], value);
+                    scores.Add(players[i], value);
                 }
             }
         }
-        dictionary.OrderBy((KeyValuePair<int, int> i) => i.Value).ToDictionary((KeyValuePair<int, int> i) => i.Key, (KeyValuePair<int, int> i) => i.Value);
-        return dictionary.Keys.ToList();
+        scores.OrderBy((KeyValuePair<int, int> i) => i.Value).ToDictionary((KeyValuePair<int, int> i) => i.Key, (KeyValuePair<int, int> i) => i.Value);
+        return scores.Keys.ToList();
     }
 
     /// <summary>
@@ -2866,55 +2866,55 @@ public class Transfers
         {
             requiredBands = getRatingBandDiffereces(originalRatingBandings, ratingBandings);
         }
-        bool flag = false;
+        bool listedInPass = false;
         int listingChance = 3;
-        for (short num = 0; num < 6; num = (short)(num + 1))
+        for (short band = 0; band < 6; band = (short)(band + 1))
         {
-            RatingBanding ratingBanding = requiredBands[num];
-            int num2 = 10;
+            RatingBanding ratingBanding = requiredBands[band];
+            int extraListingChance = 10;
             // Each position in a band has a 1-in-10 chance of a further player being listed, even
             // when the counts match.
-            bool flag2 = Game.instance.Random.GetRand(num2) == 0;
-            bool flag3 = Game.instance.Random.GetRand(num2) == 0;
-            bool flag4 = Game.instance.Random.GetRand(num2) == 0;
-            bool flag5 = Game.instance.Random.GetRand(num2) == 0;
-            int num3 = ratingBanding.numKeepers;
-            int num4 = ratingBanding.numDefenders;
-            int num5 = ratingBanding.numMidfielders;
-            int num6 = ratingBanding.numForwards;
-            if (flag2)
+            bool extraKeeper = Game.instance.Random.GetRand(extraListingChance) == 0;
+            bool extraDefender = Game.instance.Random.GetRand(extraListingChance) == 0;
+            bool extraMidfielder = Game.instance.Random.GetRand(extraListingChance) == 0;
+            bool extraForward = Game.instance.Random.GetRand(extraListingChance) == 0;
+            int keepersNeeded = ratingBanding.numKeepers;
+            int defendersNeeded = ratingBanding.numDefenders;
+            int midfieldersNeeded = ratingBanding.numMidfielders;
+            int forwardsNeeded = ratingBanding.numForwards;
+            if (extraKeeper)
             {
-                num3--;
+                keepersNeeded--;
             }
-            if (flag3)
+            if (extraDefender)
             {
-                num4--;
+                defendersNeeded--;
             }
-            if (flag4)
+            if (extraMidfielder)
             {
-                num5--;
+                midfieldersNeeded--;
             }
-            if (flag5)
+            if (extraForward)
             {
-                num6--;
+                forwardsNeeded--;
             }
-            if (num3 >= 0 && num4 >= 0 && num5 >= 0 && num6 >= 0)
+            if (keepersNeeded >= 0 && defendersNeeded >= 0 && midfieldersNeeded >= 0 && forwardsNeeded >= 0)
             {
                 continue;
             }
-            flag = true;
+            listedInPass = true;
             // Keepers in surplus are listed outright. Defenders, midfielders and forwards are
             // listed with a 1-in-3 chance per pass, so a surplus may clear slowly. A pass that
             // lists nobody ends the loop.
-            while (num3 < 0 && flag)
+            while (keepersNeeded < 0 && listedInPass)
             {
-                flag = false;
+                listedInPass = false;
                 for (int j = 0; j < clubPlayerList.Count; j++)
                 {
-                    int num7 = clubPlayerList[j];
+                    int playerId = clubPlayerList[j];
                     // Players on loan, aged 37 or over, out of position, moved within 274 days, or
                     // in a different band are never listed.
-                    if (PlayerData.GetOnLoan(num7) || (int)Player.GetAge(num7) >= 37 || (PlayerData.GetPosition(num7) & 1) == 0 || playerIsTransferBanned(num7) || getPlayerRatingBanding(Player.GetRatingQuick(num7, Game.instance.CurrentDate)) != num)
+                    if (PlayerData.GetOnLoan(playerId) || (int)Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 1) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
                     {
                         continue;
                     }
@@ -2922,21 +2922,21 @@ public class Transfers
                     {
                         Game.instance.g_clubdata_transferlist.Add(clubid, new ListInt());
                     }
-                    Game.instance.g_clubdata_transferlist[clubid].Add(num7);
+                    Game.instance.g_clubdata_transferlist[clubid].Add(playerId);
                     clubPlayerList.Splice(j, 1);
-                    num3++;
-                    flag = true;
+                    keepersNeeded++;
+                    listedInPass = true;
                     break;
                 }
             }
-            flag = true;
-            while (num4 < 0 && flag)
+            listedInPass = true;
+            while (defendersNeeded < 0 && listedInPass)
             {
-                flag = false;
+                listedInPass = false;
                 for (int k = 0; k < clubPlayerList.Count; k++)
                 {
-                    int num8 = clubPlayerList[k];
-                    if (PlayerData.GetOnLoan(num8) || (int)Player.GetAge(num8) >= 37 || (PlayerData.GetPosition(num8) & 0x7E) == 0 || playerIsTransferBanned(num8) || getPlayerRatingBanding(Player.GetRatingQuick(num8, Game.instance.CurrentDate)) != num)
+                    int playerId = clubPlayerList[k];
+                    if (PlayerData.GetOnLoan(playerId) || (int)Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 0x7E) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
                     {
                         continue;
                     }
@@ -2946,22 +2946,22 @@ public class Transfers
                     }
                     if (Game.instance.Random.GetRand(listingChance) == 0)
                     {
-                        Game.instance.g_clubdata_transferlist[clubid].Add(num8);
+                        Game.instance.g_clubdata_transferlist[clubid].Add(playerId);
                         clubPlayerList.Splice(k, 1);
-                        num4++;
-                        flag = true;
+                        defendersNeeded++;
+                        listedInPass = true;
                         break;
                     }
                 }
             }
-            flag = true;
-            while (num5 < 0 && flag)
+            listedInPass = true;
+            while (midfieldersNeeded < 0 && listedInPass)
             {
-                flag = false;
+                listedInPass = false;
                 for (int l = 0; l < clubPlayerList.Count; l++)
                 {
-                    int num9 = clubPlayerList[l];
-                    if (PlayerData.GetOnLoan(num9) || (int)Player.GetAge(num9) >= 37 || (PlayerData.GetPosition(num9) & 0x1FF0) == 0 || playerIsTransferBanned(num9) || getPlayerRatingBanding(Player.GetRatingQuick(num9, Game.instance.CurrentDate)) != num)
+                    int playerId = clubPlayerList[l];
+                    if (PlayerData.GetOnLoan(playerId) || (int)Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 0x1FF0) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
                     {
                         continue;
                     }
@@ -2971,22 +2971,22 @@ public class Transfers
                     }
                     if (Game.instance.Random.GetRand(listingChance) == 0)
                     {
-                        Game.instance.g_clubdata_transferlist[clubid].Add(num9);
+                        Game.instance.g_clubdata_transferlist[clubid].Add(playerId);
                         clubPlayerList.Splice(l, 1);
-                        num5++;
-                        flag = true;
+                        midfieldersNeeded++;
+                        listedInPass = true;
                         break;
                     }
                 }
             }
-            flag = true;
-            while (num6 < 0 && flag)
+            listedInPass = true;
+            while (forwardsNeeded < 0 && listedInPass)
             {
-                flag = false;
+                listedInPass = false;
                 for (int m = 0; m < clubPlayerList.Count; m++)
                 {
-                    int num10 = clubPlayerList[m];
-                    if (PlayerData.GetOnLoan(num10) || (int)Player.GetAge(num10) >= 37 || (PlayerData.GetPosition(num10) & 0xE000) == 0 || playerIsTransferBanned(num10) || getPlayerRatingBanding(Player.GetRatingQuick(num10, Game.instance.CurrentDate)) != num)
+                    int playerId = clubPlayerList[m];
+                    if (PlayerData.GetOnLoan(playerId) || (int)Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 0xE000) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
                     {
                         continue;
                     }
@@ -2996,10 +2996,10 @@ public class Transfers
                     }
                     if (Game.instance.Random.GetRand(listingChance) == 0)
                     {
-                        Game.instance.g_clubdata_transferlist[clubid].Add(num10);
+                        Game.instance.g_clubdata_transferlist[clubid].Add(playerId);
                         clubPlayerList.Splice(m, 1);
-                        num6++;
-                        flag = true;
+                        forwardsNeeded++;
+                        listedInPass = true;
                         break;
                     }
                 }
@@ -3038,7 +3038,7 @@ public class Transfers
     /// </summary>
     private static Dictionary<short, RatingBanding> getRatingBandDiffereces(Dictionary<short, RatingBanding> originalBandingGroup, Dictionary<short, RatingBanding> currentBandingGroup)
     {
-        Dictionary<short, RatingBanding> dictionary = new Dictionary<short, RatingBanding>();
+        Dictionary<short, RatingBanding> differences = new Dictionary<short, RatingBanding>();
         if (originalBandingGroup.Count == 0)
         {
             originalBandingGroup = resetProfileBanding();
@@ -3047,17 +3047,17 @@ public class Transfers
         {
             currentBandingGroup = resetProfileBanding();
         }
-        for (short num = 0; num < 6; num = (short)(num + 1))
+        for (short band = 0; band < 6; band = (short)(band + 1))
         {
-            RatingBanding ratingBanding = originalBandingGroup[num];
-            RatingBanding ratingBanding2 = currentBandingGroup[num];
-            dictionary.Add(num, new RatingBanding());
-            dictionary[num].numKeepers = (short)(ratingBanding.numKeepers - ratingBanding2.numKeepers);
-            dictionary[num].numDefenders = (short)(ratingBanding.numDefenders - ratingBanding2.numDefenders);
-            dictionary[num].numMidfielders = (short)(ratingBanding.numMidfielders - ratingBanding2.numMidfielders);
-            dictionary[num].numForwards = (short)(ratingBanding.numForwards - ratingBanding2.numForwards);
+            RatingBanding ratingBanding = originalBandingGroup[band];
+            RatingBanding ratingBanding2 = currentBandingGroup[band];
+            differences.Add(band, new RatingBanding());
+            differences[band].numKeepers = (short)(ratingBanding.numKeepers - ratingBanding2.numKeepers);
+            differences[band].numDefenders = (short)(ratingBanding.numDefenders - ratingBanding2.numDefenders);
+            differences[band].numMidfielders = (short)(ratingBanding.numMidfielders - ratingBanding2.numMidfielders);
+            differences[band].numForwards = (short)(ratingBanding.numForwards - ratingBanding2.numForwards);
         }
-        return dictionary;
+        return differences;
     }
 
     /// <summary>
@@ -3114,18 +3114,18 @@ public class Transfers
         DateTime currentDate = Game.instance.CurrentDate;
         foreach (short key in Game.instance.g_CountryData.Keys)
         {
-            DateTime dateTime = getCurrentTransferWindowEndDate(key);
-            if (dateTime == DateTime.MinValue)
+            DateTime endDate = getCurrentTransferWindowEndDate(key);
+            if (endDate == DateTime.MinValue)
             {
-                DateTime dateTime2 = getNextTransferWindowDate(key);
-                if (currentDate >= dateTime2)
+                DateTime nextStartDate = getNextTransferWindowDate(key);
+                if (currentDate >= nextStartDate)
                 {
                     g_transferWindowEndDates[key] = calculateCurrentTransferWindowEndDate(key);
                     g_transferWindowNextStartDates[key] = calculateNextTransferWindowDate(key);
                     g_transferWindowCurrentStartDates[key] = currentDate;
                 }
             }
-            else if (currentDate >= dateTime)
+            else if (currentDate >= endDate)
             {
                 g_transferWindowEndDates[key] = calculateCurrentTransferWindowEndDate(key);
                 g_transferWindowNextStartDates[key] = calculateNextTransferWindowDate(key);
@@ -3141,11 +3141,11 @@ public class Transfers
 
         foreach (DateTime key in GetInstance().g_pendingTransfers.Keys)
         {
-            List<PendingTransfer> list = GetInstance().g_pendingTransfers[key].List;
-            for (int i = 0; i < list.Count; i++)
+            List<PendingTransfer> pending = GetInstance().g_pendingTransfers[key].List;
+            for (int i = 0; i < pending.Count; i++)
             {
-                PendingTransfer pendingTransfer = list[i];
-                int num = pendingTransfer.PlayersIn[0];
+                PendingTransfer pendingTransfer = pending[i];
+                int playerId = pendingTransfer.PlayersIn[0];
                 if (pendingTransfer.ClubIdNew != clubID)
                 {
                     continue;
@@ -3163,7 +3163,7 @@ public class Transfers
     {
         int clubID = Game.instance.ManagedClub[0].ClubID;
         DateTime currentDate = Game.instance.CurrentDate;
-        Dictionary<int, DateTime> dictionary = new Dictionary<int, DateTime>();
+        Dictionary<int, DateTime> processedPlayers = new Dictionary<int, DateTime>();
 
         foreach (DateTime key in GetInstance().g_pendingTransfers.Keys)
         {
@@ -3171,66 +3171,66 @@ public class Transfers
             {
                 continue;
             }
-            List<PendingTransfer> list = GetInstance().g_pendingTransfers[key].List;
+            List<PendingTransfer> pending = GetInstance().g_pendingTransfers[key].List;
             clubsToRefresh = new List<short>();
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < pending.Count; i++)
             {
-                PendingTransfer pendingTransfer = list[i];
+                PendingTransfer pendingTransfer = pending[i];
                 if (pendingTransfer.ClubIdNew == clubID)
                 {
                     ManagedClub currentUserClub = Game.instance.ManagedClub[0];
                     if (pendingTransfer.Amount != -1 && pendingTransfer.Amount != -2)
                     {
-                        int num = pendingTransfer.Amount;
-                        int num2 = 0;
+                        int totalCost = pendingTransfer.Amount;
+                        int signingFee = 0;
                         if (pendingTransfer.Contract != null)
                         {
-                            num2 = pendingTransfer.Contract.signingFee;
-                            num += num2;
+                            signingFee = pendingTransfer.Contract.signingFee;
+                            totalCost += signingFee;
                         }
                         // A purchase due today goes ahead only if the user's balance would stay
                         // above zero. Otherwise the user is told it fell through. Either way the
                         // pending entry is removed.
-                        if (currentUserClub.Balance - (double)num > 0.0)
+                        if (currentUserClub.Balance - (double)totalCost > 0.0)
                         {
                             for (int j = 0; j < pendingTransfer.PlayersIn.Count; j++)
                             {
-                                int num3 = pendingTransfer.PlayersIn[j];
+                                int playerId = pendingTransfer.PlayersIn[j];
                                 // The move runs only if the player is still at the selling club. A
                                 // player who moved elsewhere in the meantime is dropped.
-                                if (Player.GetClubID(num3, currentDate) == pendingTransfer.ClubIdOld)
+                                if (Player.GetClubID(playerId, currentDate) == pendingTransfer.ClubIdOld)
                                 {
                                     currentUserClub.BalanceSheet[currentUserClub.CurrentBalanceSheet].TransfersOut += pendingTransfer.Amount;
                                     if (pendingTransfer.Contract != null)
                                     {
-                                        currentUserClub.BalanceSheet[currentUserClub.CurrentBalanceSheet].TransfersOut += num2;
-                                        currentUserClub.Balance -= pendingTransfer.Amount + num2;
+                                        currentUserClub.BalanceSheet[currentUserClub.CurrentBalanceSheet].TransfersOut += signingFee;
+                                        currentUserClub.Balance -= pendingTransfer.Amount + signingFee;
                                     }
-                                    PlayerStatusInfo.Init(currentUserClub.PlayerStatus, num3);
-                                    Player.SetTransferDate(num3, currentDate);
-                                    Player.SetFirstTeam(num3, false);
-                                    Player.RemoveFromShortList(num3, false);
+                                    PlayerStatusInfo.Init(currentUserClub.PlayerStatus, playerId);
+                                    Player.SetTransferDate(playerId, currentDate);
+                                    Player.SetFirstTeam(playerId, false);
+                                    Player.RemoveFromShortList(playerId, false);
                                     if (pendingTransfer.Contract != null)
                                     {
-                                        Player.GetStatus(num3).wages = pendingTransfer.Contract.wagespw;
+                                        Player.GetStatus(playerId).wages = pendingTransfer.Contract.wagespw;
                                     }
-                                    removePlayerFromInProgressList(num3);
-                                    Messages.Add(228, (int)pendingTransfer.ClubIdNew, num3, (int)pendingTransfer.ClubIdOld);
-                                    transferPlayer(num3, pendingTransfer.ClubIdOld, pendingTransfer.ClubIdNew, pendingTransfer.Amount);
+                                    removePlayerFromInProgressList(playerId);
+                                    Messages.Add(228, (int)pendingTransfer.ClubIdNew, playerId, (int)pendingTransfer.ClubIdOld);
+                                    transferPlayer(playerId, pendingTransfer.ClubIdOld, pendingTransfer.ClubIdNew, pendingTransfer.Amount);
                                 }
-                                dictionary.Add(num3, key);
+                                processedPlayers.Add(playerId, key);
                             }
                         }
                         else
                         {
                             for (int k = 0; k < pendingTransfer.PlayersIn.Count; k++)
                             {
-                                int num4 = pendingTransfer.PlayersIn[k];
-                                if (Player.GetClubID(num4, currentDate) == pendingTransfer.ClubIdOld)
+                                int playerId = pendingTransfer.PlayersIn[k];
+                                if (Player.GetClubID(playerId, currentDate) == pendingTransfer.ClubIdOld)
                                 {
-                                    Messages.Add(229, (int)pendingTransfer.ClubIdNew, num4, (int)pendingTransfer.ClubIdOld);
+                                    Messages.Add(229, (int)pendingTransfer.ClubIdNew, playerId, (int)pendingTransfer.ClubIdOld);
                                 }
-                                dictionary.Add(num4, key);
+                                processedPlayers.Add(playerId, key);
                             }
                         }
                     }
@@ -3238,32 +3238,32 @@ public class Transfers
                     {
                         for (int l = 0; l < pendingTransfer.PlayersIn.Count; l++)
                         {
-                            int num5 = pendingTransfer.PlayersIn[l];
-                            PlayerStatusInfo.Init(currentUserClub.PlayerStatus, num5);
+                            int playerId = pendingTransfer.PlayersIn[l];
+                            PlayerStatusInfo.Init(currentUserClub.PlayerStatus, playerId);
                             // A loan return (-2) puts the player on the user's loan list and out
                             // of the reserves. An incoming loan (-1) marks the player as on loan
                             // after the move.
                             if (pendingTransfer.Amount == -2)
                             {
-                                Player.SetReserveTeam(num5, false);
-                                Player.RemoveFromShortList(num5, false);
-                                AddToLoanList(num5);
+                                Player.SetReserveTeam(playerId, false);
+                                Player.RemoveFromShortList(playerId, false);
+                                AddToLoanList(playerId);
                             }
                             else
                             {
-                                Player.SetFirstTeam(num5, false);
-                                Player.RemoveFromShortList(num5, false);
+                                Player.SetFirstTeam(playerId, false);
+                                Player.RemoveFromShortList(playerId, false);
                             }
-                            transferPlayer(num5, pendingTransfer.ClubIdOld, pendingTransfer.ClubIdNew, pendingTransfer.Amount);
+                            transferPlayer(playerId, pendingTransfer.ClubIdOld, pendingTransfer.ClubIdNew, pendingTransfer.Amount);
                             if (pendingTransfer.Amount == -1)
                             {
-                                Game.instance.g_PlayerData[num5].OnLoan = true;
+                                Game.instance.g_PlayerData[playerId].OnLoan = true;
                             }
                             else if (pendingTransfer.Amount == -2)
                             {
-                                Game.instance.g_PlayerData[num5].OnLoan = false;
+                                Game.instance.g_PlayerData[playerId].OnLoan = false;
                             }
-                            dictionary.Add(num5, key);
+                            processedPlayers.Add(playerId, key);
                         }
                     }
                 }
@@ -3271,10 +3271,10 @@ public class Transfers
                 {
                     for (int m = 0; m < pendingTransfer.PlayersIn.Count; m++)
                     {
-                        int num6 = pendingTransfer.PlayersIn[m];
+                        int playerId = pendingTransfer.PlayersIn[m];
                         // Moves between other clubs skip the per-move refresh. The touched clubs
                         // are refreshed once at the end.
-                        transferPlayer(num6, pendingTransfer.ClubIdOld, pendingTransfer.ClubIdNew, pendingTransfer.Amount, false);
+                        transferPlayer(playerId, pendingTransfer.ClubIdOld, pendingTransfer.ClubIdNew, pendingTransfer.Amount, false);
                         if (pendingTransfer.ClubIdOld != 0 && !clubsToRefresh.Contains(pendingTransfer.ClubIdOld))
                         {
                             clubsToRefresh.Add(pendingTransfer.ClubIdOld);
@@ -3285,15 +3285,15 @@ public class Transfers
                         }
                         if (pendingTransfer.Amount == -1)
                         {
-                            Game.instance.g_PlayerData[num6].OnLoan = false;
+                            Game.instance.g_PlayerData[playerId].OnLoan = false;
                         }
                         else if (pendingTransfer.Amount == -2)
                         {
-                            Game.instance.g_PlayerData[num6].OnLoan = false;
+                            Game.instance.g_PlayerData[playerId].OnLoan = false;
                         }
                         if (clubID == pendingTransfer.ClubIdOld)
                         {
-                            Player.RemoveInvalidPlayersFromLineup(num6, true);
+                            Player.RemoveInvalidPlayersFromLineup(playerId, true);
                             // Money is only credited for positive amounts. Loan, return and
                             // respawn codes are all negative.
                             if (pendingTransfer.Amount > 0)
@@ -3304,15 +3304,15 @@ public class Transfers
                                 managedClub.Balance += pendingTransfer.Amount;
                             }
                         }
-                        dictionary.Add(num6, key);
+                        processedPlayers.Add(playerId, key);
                     }
                 }
                 GetInstance().g_pendingTransfersProcessedUntil = key;
             }
         }
-        foreach (int key2 in dictionary.Keys)
+        foreach (int key2 in processedPlayers.Keys)
         {
-            removePendingTransfer(key2, dictionary[key2]);
+            removePendingTransfer(key2, processedPlayers[key2]);
         }
         for (int n = 0; n < clubsToRefresh.Count; n++)
         {
@@ -3348,7 +3348,7 @@ public class Transfers
     /// </summary>
     private static void removePendingTransfer(int playerId, DateTime date)
     {
-        List<DateTime> list = new List<DateTime>();
+        List<DateTime> emptyDates = new List<DateTime>();
         Dictionary<DateTime, PendingTransferList> g_pendingTransfers = GetInstance().g_pendingTransfers;
         foreach (DateTime key in g_pendingTransfers.Keys)
         {
@@ -3359,12 +3359,12 @@ public class Transfers
             int fromIndex = -1;
             if (key <= date)
             {
-                List<PendingTransfer> list2 = g_pendingTransfers[key].List;
-                for (var i = 0; i < list2.Count; i++)
+                List<PendingTransfer> pending = g_pendingTransfers[key].List;
+                for (var i = 0; i < pending.Count; i++)
                 {
-                    PendingTransfer pendingTransfer = list2[i];
-                    int num = pendingTransfer.PlayersIn.Count;
-                    for (int j = 0; j < num; j++)
+                    PendingTransfer pendingTransfer = pending[i];
+                    int playersInCount = pendingTransfer.PlayersIn.Count;
+                    for (int j = 0; j < playersInCount; j++)
                     {
                         if (pendingTransfer.PlayersIn[j] != playerId)
                         {
@@ -3372,7 +3372,7 @@ public class Transfers
                         }
                         PlayerData.SetPendingTransferExists(playerId, false);
 
-                        if (num == 1)
+                        if (playersInCount == 1)
                         {
                             fromIndex = i;
                             continue;
@@ -3384,17 +3384,17 @@ public class Transfers
                 }
                 if (fromIndex != -1)
                 {
-                    list2.Splice(fromIndex, 1);
+                    pending.Splice(fromIndex, 1);
                 }
-                if (list2.Count == 0)
+                if (pending.Count == 0)
                 {
-                    list.Add(key);
+                    emptyDates.Add(key);
                 }
             }
         }
-        for (int k = 0; k < list.Count; k++)
+        for (int k = 0; k < emptyDates.Count; k++)
         {
-            GetInstance().g_pendingTransfers.Remove(list[k]);
+            GetInstance().g_pendingTransfers.Remove(emptyDates[k]);
         }
     }
 
@@ -3406,30 +3406,30 @@ public class Transfers
     private static void processTransferBids(bool isLastDay = false, int lastDayPhase = 0)
     {
         int clubID = Game.instance.ManagedClub[0].ClubID;
-        List<TransferBid> list = GetInstance().transferBids;
-        int count = list.Count;
-        List<int> list2 = new List<int>();
-        List<TransferBid> list3 = new List<TransferBid>();
+        List<TransferBid> bids = GetInstance().transferBids;
+        int count = bids.Count;
+        List<int> settledPlayers = new List<int>();
+        List<TransferBid> bidsInOpenWindows = new List<TransferBid>();
         for (int i = 0; i < count; i++)
         {
-            TransferBid bid = list[i];
-            bool flag3 = !outsideTransferWindow((short)Club.GetAssociationID(bid.clubidfrom));
-            bool flag = !outsideTransferWindow((short)Club.GetAssociationID(bid.clubidto));
-            if (flag3 && flag)
+            TransferBid bid = bids[i];
+            bool buyerWindowOpen = !outsideTransferWindow((short)Club.GetAssociationID(bid.clubidfrom));
+            bool sellerWindowOpen = !outsideTransferWindow((short)Club.GetAssociationID(bid.clubidto));
+            if (buyerWindowOpen && sellerWindowOpen)
             {
-                list3.Add(bid);
+                bidsInOpenWindows.Add(bid);
             }
         }
         for (int j = 0; j < count; j++)
         {
-            TransferBid transferBid = list[j];
+            TransferBid transferBid = bids[j];
             switch (transferBid.processed)
             {
                 case 0:
                     {
                         int position = Player.GetPosition(transferBid.playerid);
                         float value = Player.GetValue(transferBid.playerid);
-                        float num10 = 0f;
+                        float requiredAmount = 0f;
                         if (transferBid.clubidto == clubID)
                         {
                             // An offer to the user expires after 14 days, or on the window's last
@@ -3446,8 +3446,8 @@ public class Transfers
                             // under (or position 1), and players near retirement.
                             if (transferBid.amount == -1)
                             {
-                                bool flag4 = isPlayerOnLoanList(transferBid.playerid);
-                                if ((!flag4 && ((Player.GetApproxAge(transferBid.playerid) <= 33) || position == 1) && Player.GetFirstTeam(transferBid.playerid)) || (Player.GetRetirementAge(transferBid.playerid) - Player.GetApproxAge(transferBid.playerid) < 2))
+                                bool onLoanList = isPlayerOnLoanList(transferBid.playerid);
+                                if ((!onLoanList && ((Player.GetApproxAge(transferBid.playerid) <= 33) || position == 1) && Player.GetFirstTeam(transferBid.playerid)) || (Player.GetRetirementAge(transferBid.playerid) - Player.GetApproxAge(transferBid.playerid) < 2))
                                 {
                                     transferBid.processed = 5;
                                     if ((Player.GetRetirementAge(transferBid.playerid) - Player.GetApproxAge(transferBid.playerid)) < 2)
@@ -3461,7 +3461,7 @@ public class Transfers
                                     transferBid.processed = 23;
                                     Messages.Add(232, transferBid.playerid, (int)transferBid.clubidto, 23);
                                 }
-                                else if (GetPlayerRatingForClub(transferBid.playerid, (int)transferBid.clubidfrom, flag4) < 40)
+                                else if (GetPlayerRatingForClub(transferBid.playerid, (int)transferBid.clubidfrom, onLoanList) < 40)
                                 {
                                     transferBid.processed = 8;
                                     Messages.Add(232, transferBid.playerid, (int)transferBid.clubidto, (int)transferBid.processed);
@@ -3488,8 +3488,8 @@ public class Transfers
                                 }
                                 else
                                 {
-                                    num10 = getRquiredTransferBidAmount(transferBid.playerid, transferBid.clubidfrom, value);
-                                    if (transferBid.amount >= num10)
+                                    requiredAmount = getRquiredTransferBidAmount(transferBid.playerid, transferBid.clubidfrom, value);
+                                    if (transferBid.amount >= requiredAmount)
                                     {
                                         if (playerDecidesTransfer(transferBid.playerid, transferBid.clubidfrom, true))
                                         {
@@ -3502,7 +3502,7 @@ public class Transfers
                                     }
                                     else
                                     {
-                                        rejectTransferBid(transferBid, 6, num10);
+                                        rejectTransferBid(transferBid, 6, requiredAmount);
                                     }
                                 }
                             }
@@ -3519,42 +3519,42 @@ public class Transfers
                                 // For unlisted players, the club sells only if it has more players
                                 // in that line than numberOfPlayersrequiredForPosition. It also
                                 // refuses outright when the target is the best player in the line.
-                                bool flag5 = false;
-                                bool flag6 = false;
-                                int num11 = 0;
+                                bool hasSurplus = false;
+                                bool isBestInLine = false;
+                                int lineMask = 0;
                                 if ((position & 1) != 0)
                                 {
-                                    num11 = 1;
+                                    lineMask = 1;
                                 }
                                 else if ((position & 0x7E) != 0)
                                 {
-                                    num11 = 126;
+                                    lineMask = 126;
                                 }
                                 else if ((position & 0x1FF0) != 0)
                                 {
-                                    num11 = 8176;
+                                    lineMask = 8176;
                                 }
                                 else
                                 {
-                                    num11 = 57344;
+                                    lineMask = 57344;
                                 }
-                                List<int> playersByPos = Helpers.GetPlayersByPos(Club.GetPlayers((int)transferBid.clubidto), num11, true);
+                                List<int> playersByPos = Helpers.GetPlayersByPos(Club.GetPlayers((int)transferBid.clubidto), lineMask, true);
                                 if (playersByPos.Count > numberOfPlayersrequiredForPosition((int)transferBid.clubidto, position))
                                 {
-                                    flag5 = true;
+                                    hasSurplus = true;
                                 }
                                 if (playersByPos.Count > 0 && playersByPos[0] == transferBid.playerid)
                                 {
-                                    flag6 = true;
+                                    isBestInLine = true;
                                 }
-                                if (!flag5)
+                                if (!hasSurplus)
                                 {
                                     rejectTransferBid(transferBid, 11);
                                 }
-                                else if (flag5 && !flag6)
+                                else if (hasSurplus && !isBestInLine)
                                 {
-                                    num10 = getRquiredTransferBidAmount(transferBid.playerid, transferBid.clubidfrom, value);
-                                    if (transferBid.amount >= num10)
+                                    requiredAmount = getRquiredTransferBidAmount(transferBid.playerid, transferBid.clubidfrom, value);
+                                    if (transferBid.amount >= requiredAmount)
                                     {
                                         if (playerDecidesTransfer(transferBid.playerid, transferBid.clubidfrom, false))
                                         {
@@ -3565,38 +3565,38 @@ public class Transfers
                                             // bids are open.
                                             transferBid.processed = 15;
                                             addPlayerToInProgressList(transferBid.playerid);
-                                            bool flag7 = false;
+                                            bool attractsRivalBid = false;
                                             int ratingQuick = Player.GetRatingQuick(transferBid.playerid, Game.instance.CurrentDate);
                                             if (ratingQuick > 80)
                                             {
-                                                flag7 = true;
+                                                attractsRivalBid = true;
                                             }
                                             else if (!PlayerData.GetIndecline(transferBid.playerid) && Player.GetPotential(transferBid.playerid) > 87)
                                             {
-                                                flag7 = true;
+                                                attractsRivalBid = true;
                                             }
-                                            if (flag7)
+                                            if (attractsRivalBid)
                                             {
                                                 int rand = Game.instance.Random.GetRand(1);
-                                                flag7 = rand == 0;
+                                                attractsRivalBid = rand == 0;
                                             }
-                                            if (!flag7)
+                                            if (!attractsRivalBid)
                                             {
-                                                flag7 = Game.instance.Random.GetRand(5) == 0;
+                                                attractsRivalBid = Game.instance.Random.GetRand(5) == 0;
                                             }
-                                            if (flag7 && getUnprocessedBidCountForPlayer(transferBid.playerid) < 3)
+                                            if (attractsRivalBid && getUnprocessedBidCountForPlayer(transferBid.playerid) < 3)
                                             {
-                                                List<short> list4 = getInterestedUnmanagedClubsForPlayer(transferBid.playerid, (int)transferBid.clubidto);
-                                                bool flag8 = false;
-                                                for (int k = 0; k < list4.Count && !flag8; k++)
+                                                List<short> interestedClubs = getInterestedUnmanagedClubsForPlayer(transferBid.playerid, (int)transferBid.clubidto);
+                                                bool rivalBidPlaced = false;
+                                                for (int k = 0; k < interestedClubs.Count && !rivalBidPlaced; k++)
                                                 {
-                                                    short num12 = list4[k];
-                                                    if (!clubsHaveHadRivalBids(clubID, (int)num12, 14) && GetPlayerRatingForClub(transferBid.playerid, (int)num12) > 45)
+                                                    short rivalClubId = interestedClubs[k];
+                                                    if (!clubsHaveHadRivalBids(clubID, (int)rivalClubId, 14) && GetPlayerRatingForClub(transferBid.playerid, (int)rivalClubId) > 45)
                                                     {
-                                                        float amount = calculateBidAmount(transferBid.playerid, num12,
+                                                        float amount = calculateBidAmount(transferBid.playerid, rivalClubId,
                                                             IsPlayerOnTransferList(transferBid.playerid, (int)transferBid.clubidto));
-                                                        placeTransferBid(num12, transferBid.playerid, amount);
-                                                        flag8 = true;
+                                                        placeTransferBid(rivalClubId, transferBid.playerid, amount);
+                                                        rivalBidPlaced = true;
                                                     }
                                                 }
                                             }
@@ -3608,12 +3608,12 @@ public class Transfers
                                     }
                                     else
                                     {
-                                        rejectTransferBid(transferBid, 6, num10);
+                                        rejectTransferBid(transferBid, 6, requiredAmount);
                                     }
                                 }
                                 else
                                 {
-                                    if (flag6)
+                                    if (isBestInLine)
                                     {
                                         rejectTransferBid(transferBid, 5);
                                     }
@@ -3651,7 +3651,7 @@ public class Transfers
                         {
                             transferBid
                         };
-                        List<TransferBid> list6 = list5;
+                        List<TransferBid> competingBids = list5;
                         for (int l = 0; l < count; l++)
                         {
                             if (j == l)
@@ -3672,25 +3672,25 @@ public class Transfers
                                         rejectTransferBid(instance.transferBids[m], 17);
                                     }
                                 }
-                                list6 = null;
+                                competingBids = null;
                                 break;
                             }
                             if (transferBid2.processed == 15 || transferBid2.processed == 0)
                             {
                                 if (!isLastDay && (transferBid2.processed == 0 || (Game.instance.CurrentDate - transferBid2.date).TotalDays < 1.0))
                                 {
-                                    list6 = null;
+                                    competingBids = null;
                                     break;
                                 }
-                                list6.Add(transferBid2);
+                                competingBids.Add(transferBid2);
                             }
                         }
-                        if (list6 != null && list6.Count > 0)
+                        if (competingBids != null && competingBids.Count > 0)
                         {
-                            int count2 = list6.Count;
-                            int index = 0;
-                            int num13 = 0;
-                            bool flag9 = false;
+                            int count2 = competingBids.Count;
+                            int winnerIndex = 0;
+                            int highestAmount = 0;
+                            bool bidsRefused = false;
                             // A listed player's loan bids are refused so the sale can go ahead. A
                             // player who is on loan, or has loan bids and is on the loan list, has
                             // the transfer bids refused instead.
@@ -3703,45 +3703,45 @@ public class Transfers
                             }
                             else if (IsOnLoanList(transferBid.playerid) && getUnprocessedLoanBidCountForPlayer(transferBid.playerid) > 0)
                             {
-                                for (int num14 = 0; num14 < count2; num14++)
+                                for (int bidIndex = 0; bidIndex < count2; bidIndex++)
                                 {
-                                    rejectTransferBid(list6[num14], 19);
+                                    rejectTransferBid(competingBids[bidIndex], 19);
                                 }
-                                flag9 = true;
+                                bidsRefused = true;
                             }
                             else if (getUnprocessedLoanBidCountForPlayer(transferBid.playerid) > 0 || PlayerData.GetOnLoan(transferBid.playerid))
                             {
-                                for (int num15 = 0; num15 < count2; num15++)
+                                for (int bidIndex = 0; bidIndex < count2; bidIndex++)
                                 {
-                                    rejectTransferBid(list6[num15], 19);
+                                    rejectTransferBid(competingBids[bidIndex], 19);
                                 }
-                                flag9 = true;
+                                bidsRefused = true;
                             }
-                            if (count2 > 1 && !flag9)
+                            if (count2 > 1 && !bidsRefused)
                             {
                                 // With several bids, the highest wins. A later bid equal to the
                                 // highest wins the tie.
-                                for (int num16 = 0; num16 < count2; num16++)
+                                for (int bidIndex = 0; bidIndex < count2; bidIndex++)
                                 {
-                                    if (list6[num16].amount >= num13)
+                                    if (competingBids[bidIndex].amount >= highestAmount)
                                     {
-                                        num13 = list6[num16].amount;
-                                        index = num16;
+                                        highestAmount = competingBids[bidIndex].amount;
+                                        winnerIndex = bidIndex;
                                     }
                                 }
-                                for (int num17 = 0; num17 < count2; num17++)
+                                for (int bidIndex = 0; bidIndex < count2; bidIndex++)
                                 {
-                                    if (num17 == index)
+                                    if (bidIndex == winnerIndex)
                                     {
-                                        acceptTransferBid(list6[num17]);
+                                        acceptTransferBid(competingBids[bidIndex]);
                                     }
                                     else
                                     {
-                                        rejectTransferBid(list6[num17], 17);
+                                        rejectTransferBid(competingBids[bidIndex], 17);
                                     }
                                 }
                             }
-                            else if (!flag9)
+                            else if (!bidsRefused)
                             {
                                 // A lone computer bid is still refused by the seller one time in
                                 // three.
@@ -3768,15 +3768,15 @@ public class Transfers
                         // 1.2 times its offer. The ratio uses integer division, so 1.2 effectively
                         // means 1.
                         transferBid.negotiationcount++;
-                        int rand3 = Game.instance.Random.GetRand(0, 3);
-                        if (rand3 == 0 || transferBid.negotiationcount > 1)
+                        int roll = Game.instance.Random.GetRand(0, 3);
+                        if (roll == 0 || transferBid.negotiationcount > 1)
                         {
                             rejectTransferBid(transferBid, 20);
                         }
                         else
                         {
-                            rand3 = Game.instance.Random.GetRand(0, 3);
-                            if (rand3 != 0 && transferBid.suggestedAmount / transferBid.amount <= 1.2)
+                            roll = Game.instance.Random.GetRand(0, 3);
+                            if (roll != 0 && transferBid.suggestedAmount / transferBid.amount <= 1.2)
                             {
                                 placeTransferBid(transferBid.clubidfrom, transferBid.playerid, transferBid.suggestedAmount);
                             }
@@ -3798,7 +3798,7 @@ public class Transfers
                     if (outsideTransferWindow((short)Club.GetAssociationID(transferBid.clubidfrom)))
                     {
                         transferBid.processed = 14;
-                        list2.Add(transferBid.playerid);
+                        settledPlayers.Add(transferBid.playerid);
                     }
                     else
                     {
@@ -3808,28 +3808,28 @@ public class Transfers
                             Messages.Add(242, transferBid.playerid, (int)transferBid.clubidto, (int)transferBid.clubidfrom, transferBid.amount);
                         }
                         transferPlayer(transferBid.playerid, transferBid.clubidto, transferBid.clubidfrom, transferBid.amount);
-                        list2.Add(transferBid.playerid);
+                        settledPlayers.Add(transferBid.playerid);
                     }
                     break;
             }
         }
-        if (list2.Count <= 0)
+        if (settledPlayers.Count <= 0)
         {
             return;
         }
-        foreach (var item in list2)
+        foreach (var playerId in settledPlayers)
         {
-            List<TransferBid> list7 = new List<TransferBid>();
-            for (int num18 = 0; num18 < list.Count; num18++)
+            List<TransferBid> staleBids = new List<TransferBid>();
+            for (int bidIndex = 0; bidIndex < bids.Count; bidIndex++)
             {
-                if (list[num18].playerid == item && list[num18].clubidto != Player.GetClubID(item))
+                if (bids[bidIndex].playerid == playerId && bids[bidIndex].clubidto != Player.GetClubID(playerId))
                 {
-                    list7.Add(list[num18]);
+                    staleBids.Add(bids[bidIndex]);
                 }
             }
-            foreach (var item2 in list7)
+            foreach (var staleBid in staleBids)
             {
-                list.Remove(item2);
+                bids.Remove(staleBid);
             }
         }
     }
@@ -3841,11 +3841,11 @@ public class Transfers
     private static void processLoanBids(bool isLastDay = false, int lastDayPhase = 0)
     {
         int clubID = Game.instance.ManagedClub[0].ClubID;
-        List<LoanBid> list = GetInstance().loanBids;
-        int count = list.Count;
-        for (int i = 0; i < list.Count; i++)
+        List<LoanBid> bids = GetInstance().loanBids;
+        int count = bids.Count;
+        for (int i = 0; i < bids.Count; i++)
         {
-            LoanBid loanBid = list[i];
+            LoanBid loanBid = bids[i];
             switch (loanBid.processed)
             {
                 case 0:
@@ -3863,8 +3863,8 @@ public class Transfers
                     }
                     else if (loanBid.clubidfrom == clubID)
                     {
-                        bool flag = isPlayerOnLoanList(loanBid.playerid);
-                        if ((!flag && (Player.GetApproxAge(loanBid.playerid) <= 33 || (position & 1) != 0) && Player.GetFirstTeam(loanBid.playerid)) || Player.GetRetirementAge(loanBid.playerid) - Player.GetApproxAge(loanBid.playerid) < 2)
+                        bool onLoanList = isPlayerOnLoanList(loanBid.playerid);
+                        if ((!onLoanList && (Player.GetApproxAge(loanBid.playerid) <= 33 || (position & 1) != 0) && Player.GetFirstTeam(loanBid.playerid)) || Player.GetRetirementAge(loanBid.playerid) - Player.GetApproxAge(loanBid.playerid) < 2)
                         {
                             loanBid.processed = 5;
                             if ((Player.GetRetirementAge(loanBid.playerid) - Player.GetApproxAge(loanBid.playerid)) < 2)
@@ -3878,7 +3878,7 @@ public class Transfers
                             loanBid.processed = 23;
                             Messages.Add(232, loanBid.playerid, (int)loanBid.clubidto, 23);
                         }
-                        else if (GetPlayerRatingForClub(loanBid.playerid, (int)loanBid.clubidfrom, flag) < 40)
+                        else if (GetPlayerRatingForClub(loanBid.playerid, (int)loanBid.clubidfrom, onLoanList) < 40)
                         {
                             loanBid.processed = 8;
                             Messages.Add(232, loanBid.playerid, (int)loanBid.clubidto, (int)loanBid.processed);
@@ -3942,43 +3942,43 @@ public class Transfers
     /// </summary>
     private static float getRquiredTransferBidAmount(int playerId, short clubFromId, float value)
     {
-        float num = value;
+        float amount = value;
         int associationID = Club.GetAssociationID(clubFromId);
         short clubID = Player.GetClubID(playerId, Game.instance.CurrentDate);
         if (clubID != 0 && Club.GetAssociationID(clubID) != associationID)
         {
-            float value2 = Player.GetValue(playerId, false);
-            num = Math.Max(value, value2);
+            float otherValue = Player.GetValue(playerId, false);
+            amount = Math.Max(value, otherValue);
         }
         int approxAge = Player.GetApproxAge(playerId);
         int ratingQuick = Player.GetRatingQuick(playerId, Game.instance.CurrentDate);
         int potential = Player.GetPotential(playerId);
         bool inDecline = Player.GetInDecline(playerId, Game.instance.CurrentDate);
-        bool flag = false;
+        bool isListed = false;
         if (IsPlayerOnTransferList(playerId))
         {
-            flag = true;
+            isListed = true;
         }
-        if (!flag && approxAge < 23)
+        if (!isListed && approxAge < 23)
         {
-            num *= 1.5f;
+            amount *= 1.5f;
         }
-        if (!flag && potential - ratingQuick > 5 && !inDecline)
+        if (!isListed && potential - ratingQuick > 5 && !inDecline)
         {
-            num *= 1.6f;
+            amount *= 1.6f;
         }
         if (clubID != 0)
         {
             if (Club.AreRivals(clubID, clubFromId))
             {
-                num *= 1f;
+                amount *= 1f;
             }
-            if (flag)
+            if (isListed)
             {
-                num *= 0.8f;
+                amount *= 0.8f;
             }
         }
-        return num;
+        return amount;
     }
 
     /// <summary>
@@ -4072,43 +4072,43 @@ public class Transfers
     /// </summary>
     private static int getUnprocessedBidCountForPlayer(int playerid)
     {
-        List<TransferBid> list = instance.transferBids;
-        int count = list.Count;
-        int num = 0;
+        List<TransferBid> bids = instance.transferBids;
+        int count = bids.Count;
+        int openBids = 0;
         for (int i = 0; i < count; i++)
         {
-            if (list[i].playerid == playerid && (list[i].processed == 0 || list[i].processed == 1 || list[i].processed == 15 || (list[i].processed == 6 && list[i].suggestedAmount != 0) || (list[i].processed == 13 && list[i].contract.demandedWages != 0)))
+            if (bids[i].playerid == playerid && (bids[i].processed == 0 || bids[i].processed == 1 || bids[i].processed == 15 || (bids[i].processed == 6 && bids[i].suggestedAmount != 0) || (bids[i].processed == 13 && bids[i].contract.demandedWages != 0)))
             {
-                num++;
+                openBids++;
             }
         }
-        return num;
+        return openBids;
     }
 
     private static int getUnprocessedLoanBidCountForPlayer(int playerId)
     {
-        List<LoanBid> list = instance.loanBids;
-        int count = list.Count;
-        int num = 0;
+        List<LoanBid> bids = instance.loanBids;
+        int count = bids.Count;
+        int openBids = 0;
         for (int i = 0; i < count; i++)
         {
-            if (list[i].processed == 0 || list[i].processed == 1)
+            if (bids[i].processed == 0 || bids[i].processed == 1)
             {
-                if (list[i].playerid == playerId)
+                if (bids[i].playerid == playerId)
                 {
-                    num++;
+                    openBids++;
                 }
             }
         }
-        return num;
+        return openBids;
     }
 
     private static List<int> GetClubsInterestedInBigPlayer(int playerID, List<int> clubList)
     {
         DateTime currentDate = Game.instance.CurrentDate;
-        List<int> list = new List<int>();
+        List<int> interestedClubs = new List<int>();
         int clubID = Player.GetClubID(playerID);
-        return list;
+        return interestedClubs;
     }
 
     /// <summary>
@@ -4130,9 +4130,9 @@ public class Transfers
         if (partnerClubs == null)
         {
             partnerClubs = new List<short>();
-            List<short> list = new List<short>();
-            int num = 0;
-            int num2 = 0;
+            List<short> homeClubs = new List<short>();
+            int partnerClubCount = 0;
+            int homeClubCount = 0;
             for (int i = 1; i <= g_ClubDataLastClubIndex; i++)
             {
                 int associationID2 = Club.GetAssociationID(i);
@@ -4140,19 +4140,19 @@ public class Transfers
                 {
                     if (associationID == associationID2)
                     {
-                        list.Add((short)i);
-                        num2++;
+                        homeClubs.Add((short)i);
+                        homeClubCount++;
                     }
                     else
                     {
                         partnerClubs.Add((short)i);
-                        num++;
+                        partnerClubCount++;
                     }
                 }
             }
-            list.Shuffle();
+            homeClubs.Shuffle();
             partnerClubs.Shuffle();
-            partnerClubs = list.Concat(partnerClubs).ToList();
+            partnerClubs = homeClubs.Concat(partnerClubs).ToList();
         }
         if (Club.Exists(playerClubId) && partnerClubs.IndexOf((short)playerClubId) != -1)
         {
@@ -4164,34 +4164,34 @@ public class Transfers
             partnerClubs.Splice(partnerClubs.IndexOf((short)clubID), 1);
         }
         int count = partnerClubs.Count;
-        List<short> list2 = new List<short>();
+        List<short> interestedClubs = new List<short>();
         int num3 = 0;
         for (int j = 0; j < count; j++)
         {
-            short num4 = partnerClubs[j];
-            List<short> list3 = new List<short>();
-            list3.Add(0);
-            if (getPlayersForClub(num4, list3, null, 1).Count > 0 && getUnprocessedBidIndex(playerId, partnerClubs[j]) == -1)
+            short clubId = partnerClubs[j];
+            List<short> sellers = new List<short>();
+            sellers.Add(0);
+            if (getPlayersForClub(clubId, sellers, null, 1).Count > 0 && getUnprocessedBidIndex(playerId, partnerClubs[j]) == -1)
             {
-                list2.Add(partnerClubs[j]);
+                interestedClubs.Add(partnerClubs[j]);
             }
         }
-        int num5 = list2.IndexOf((short)clubID);
-        if (num5 != -1)
+        int managedIndex = interestedClubs.IndexOf((short)clubID);
+        if (managedIndex != -1)
         {
-            list2.RemoveAt(num5);
+            interestedClubs.RemoveAt(managedIndex);
         }
-        return list2;
+        return interestedClubs;
     }
 
     private static Dictionary<int, bool> getAssocsOutsideTransferWindow()
     {
-        Dictionary<int, bool> dictionary = new Dictionary<int, bool>();
+        Dictionary<int, bool> outside = new Dictionary<int, bool>();
         for (int i = 0; i < g_internationalTransferAssociations.Count; i++)
         {
-            dictionary.Add(g_internationalTransferAssociations[i], outsideTransferWindow(g_internationalTransferAssociations[i]));
+            outside.Add(g_internationalTransferAssociations[i], outsideTransferWindow(g_internationalTransferAssociations[i]));
         }
-        return dictionary;
+        return outside;
     }
 
     private static bool willBuyFromAssociation(short associd, short partnerAssocId)
@@ -4243,7 +4243,7 @@ public class Transfers
     /// </summary>
     private static List<int> getPlayersForClub(short clubId, List<short> clubList, Dictionary<short, RatingBanding> requiredBands = null, int maxPlayers = 25)
     {
-        List<int> list = new List<int>();
+        List<int> players = new List<int>();
         if (!Club.Exists(clubId))
         {
             return null;
@@ -4258,169 +4258,169 @@ public class Transfers
             {
                 requiredBands = getRatingBandDiffereces(originalRatingBandings, ratingBandings);
             }
-            for (short num = 0; num < 6; num = (short)(num + 1))
+            for (short band = 0; band < 6; band = (short)(band + 1))
             {
-                potentialKeepers[num].Clear();
-                potentialDefenders[num].Clear();
-                potentialMidfielders[num].Clear();
-                potentialForwards[num].Clear();
+                potentialKeepers[band].Clear();
+                potentialDefenders[band].Clear();
+                potentialMidfielders[band].Clear();
+                potentialForwards[band].Clear();
             }
             int clubID = Game.instance.ManagedClub[0].ClubID;
             int count = clubList.Count;
-            for (short num2 = 0; num2 < count; num2 = (short)(num2 + 1))
+            for (short sellerIndex = 0; sellerIndex < count; sellerIndex = (short)(sellerIndex + 1))
             {
-                short num3 = clubList[num2];
-                if (num3 == clubId)
+                short sellerClubId = clubList[sellerIndex];
+                if (sellerClubId == clubId)
                 {
                     continue;
                 }
-                bool flag = num3 == clubID;
-                bool flag2 = false;
-                List<int> list2 = Game.instance.g_clubdata_transferlist[(int)num3].List;
-                if (Club.GetReputation(clubId) - Club.GetReputation((int)num3) > 5 && num3 != 0)
+                bool isManagedSeller = sellerClubId == clubID;
+                bool youngOnly = false;
+                List<int> sellerList = Game.instance.g_clubdata_transferlist[(int)sellerClubId].List;
+                if (Club.GetReputation(clubId) - Club.GetReputation((int)sellerClubId) > 5 && sellerClubId != 0)
                 {
-                    flag2 = true;
+                    youngOnly = true;
                 }
-                if (flag)
+                if (isManagedSeller)
                 {
-                    list2 = instance.transferList.Concat(list2).ToList();
+                    sellerList = instance.transferList.Concat(sellerList).ToList();
                 }
-                int count2 = list2.Count;
+                int count2 = sellerList.Count;
                 for (int i = 0; i < count2; i++)
                 {
-                    int num4 = list2[i];
+                    int playerId = sellerList[i];
                     // Free agents ignore the in-progress list. Players from real clubs already in
                     // a deal are skipped.
-                    if (num3 != 0 && isPlayerOnInProgressList(num4))
+                    if (sellerClubId != 0 && isPlayerOnInProgressList(playerId))
                     {
                         continue;
                     }
                     // A club with a lower reputation than the seller cannot take players rated
                     // over 92 from it.
-                    if (Club.GetReputation(clubId) < Club.GetReputation((int)num3) && Player.GetRatingQuick(num4, Game.instance.CurrentDate) > 92)
+                    if (Club.GetReputation(clubId) < Club.GetReputation((int)sellerClubId) && Player.GetRatingQuick(playerId, Game.instance.CurrentDate) > 92)
                     {
                         continue;
                     }
-                    if ((currentDate - PlayerData.GetLastTransferDate(num4)).TotalDays < 274.0)
+                    if ((currentDate - PlayerData.GetLastTransferDate(playerId)).TotalDays < 274.0)
                     {
                         continue;
                     }
-                    if (flag)
+                    if (isManagedSeller)
                     {
                         // Managed-club players rest 21–35 days after a bid before another one.
-                        DateTime lastBidDate = getLastBidDate(num4);
+                        DateTime lastBidDate = getLastBidDate(playerId);
                         if (lastBidDate >= currentDate.AddDays(-Game.instance.Random.GetRand(21, 35)))
                         {
                             continue;
                         }
                     }
-                    if (flag2 && Player.GetApproxAge(num4) > 23)
+                    if (youngOnly && Player.GetApproxAge(playerId) > 23)
                     {
                         continue;
                     }
-                    if (flag2 && Player.GetApproxAge(num4) <= 23)
+                    if (youngOnly && Player.GetApproxAge(playerId) <= 23)
                     {
                         int topFifteenTeamRating = Club.GetTopFifteenTeamRating(clubId);
-                        int num5 = GetAvgOfPotenialAndRating(num4);
-                        if (Enumerable.Range(topFifteenTeamRating - 2, topFifteenTeamRating + 2).Contains(num5) == false)
+                        int averageRating = GetAvgOfPotenialAndRating(playerId);
+                        if (Enumerable.Range(topFifteenTeamRating - 2, topFifteenTeamRating + 2).Contains(averageRating) == false)
                         {
                             continue;
                         }
                     }
-                    if (GetTransferBid(clubId, num4) != null)
+                    if (GetTransferBid(clubId, playerId) != null)
                     {
                         continue;
                     }
-                    short num6 = GetAvgOfPotenialAndRating(num4);
-                    short playerRatingBanding = getPlayerRatingBanding(num6);
+                    short bandRating = GetAvgOfPotenialAndRating(playerId);
+                    short playerRatingBanding = getPlayerRatingBanding(bandRating);
                     if (requiredBands[playerRatingBanding].numKeepers <= 0 && requiredBands[playerRatingBanding].numDefenders <= 0 && requiredBands[playerRatingBanding].numMidfielders <= 0 && requiredBands[playerRatingBanding].numForwards <= 0)
                     {
                         continue;
                     }
-                    int position = PlayerData.GetPosition(num4);
-                    if (potentialKeepers[playerRatingBanding].Contains(num4) && potentialDefenders[playerRatingBanding].Contains(num4) && potentialMidfielders[playerRatingBanding].Contains(num4) && potentialForwards[playerRatingBanding].Contains(num4))
+                    int position = PlayerData.GetPosition(playerId);
+                    if (potentialKeepers[playerRatingBanding].Contains(playerId) && potentialDefenders[playerRatingBanding].Contains(playerId) && potentialMidfielders[playerRatingBanding].Contains(playerId) && potentialForwards[playerRatingBanding].Contains(playerId))
                     {
                         continue;
                     }
                     if ((position & 1) != 0 && requiredBands[playerRatingBanding].numKeepers > 0)
                     {
-                        potentialKeepers[playerRatingBanding].Add(num4);
+                        potentialKeepers[playerRatingBanding].Add(playerId);
                     }
                     else if ((position & 0x7E) != 0 && requiredBands[playerRatingBanding].numDefenders > 0)
                     {
-                        potentialDefenders[playerRatingBanding].Add(num4);
+                        potentialDefenders[playerRatingBanding].Add(playerId);
                     }
                     else if ((position & 0x1FF0) != 0 && requiredBands[playerRatingBanding].numMidfielders > 0)
                     {
-                        potentialMidfielders[playerRatingBanding].Add(num4);
+                        potentialMidfielders[playerRatingBanding].Add(playerId);
                     }
                     else if ((position & 0xE000) != 0 && requiredBands[playerRatingBanding].numForwards > 0)
                     {
-                        potentialForwards[playerRatingBanding].Add(num4);
+                        potentialForwards[playerRatingBanding].Add(playerId);
                     }
                 }
             }
-            for (short num7 = 0; num7 < 6; num7 = (short)(num7 + 1))
+            for (short band = 0; band < 6; band = (short)(band + 1))
             {
-                if (requiredBands[num7].numKeepers <= 0 && potentialKeepers[num7].Count <= 0 && requiredBands[num7].numDefenders <= 0 && potentialDefenders[num7].Count <= 0 && requiredBands[num7].numMidfielders <= 0 && potentialMidfielders[num7].Count <= 0 && requiredBands[num7].numForwards <= 0 && potentialForwards[num7].Count <= 0)
+                if (requiredBands[band].numKeepers <= 0 && potentialKeepers[band].Count <= 0 && requiredBands[band].numDefenders <= 0 && potentialDefenders[band].Count <= 0 && requiredBands[band].numMidfielders <= 0 && potentialMidfielders[band].Count <= 0 && requiredBands[band].numForwards <= 0 && potentialForwards[band].Count <= 0)
                 {
                     continue;
                 }
-                if (requiredBands[num7].numKeepers > 0)
+                if (requiredBands[band].numKeepers > 0)
                 {
-                    if (potentialKeepers[num7].Count > requiredBands[num7].numKeepers)
+                    if (potentialKeepers[band].Count > requiredBands[band].numKeepers)
                     {
-                        list.AddRange(potentialKeepers[num7].Slice(0, requiredBands[num7].numKeepers));
+                        players.AddRange(potentialKeepers[band].Slice(0, requiredBands[band].numKeepers));
                     }
                     else
                     {
-                        list.AddRange(potentialKeepers[num7]);
+                        players.AddRange(potentialKeepers[band]);
                     }
                 }
-                if (requiredBands[num7].numDefenders > 0)
+                if (requiredBands[band].numDefenders > 0)
                 {
-                    if (potentialDefenders[num7].Count > requiredBands[num7].numDefenders)
+                    if (potentialDefenders[band].Count > requiredBands[band].numDefenders)
                     {
-                        list.AddRange(potentialDefenders[num7].Slice(0, requiredBands[num7].numDefenders));
+                        players.AddRange(potentialDefenders[band].Slice(0, requiredBands[band].numDefenders));
                     }
                     else
                     {
-                        list.AddRange(potentialDefenders[num7]);
+                        players.AddRange(potentialDefenders[band]);
                     }
                 }
-                if (requiredBands[num7].numMidfielders > 0)
+                if (requiredBands[band].numMidfielders > 0)
                 {
-                    if (potentialMidfielders[num7].Count > requiredBands[num7].numMidfielders)
+                    if (potentialMidfielders[band].Count > requiredBands[band].numMidfielders)
                     {
-                        list.AddRange(potentialMidfielders[num7].Slice(0, requiredBands[num7].numMidfielders));
+                        players.AddRange(potentialMidfielders[band].Slice(0, requiredBands[band].numMidfielders));
                     }
                     else
                     {
-                        list.AddRange(potentialMidfielders[num7]);
+                        players.AddRange(potentialMidfielders[band]);
                     }
                 }
-                if (requiredBands[num7].numForwards <= 0)
+                if (requiredBands[band].numForwards <= 0)
                 {
                     continue;
                 }
-                if (potentialForwards[num7].Count > requiredBands[num7].numForwards)
+                if (potentialForwards[band].Count > requiredBands[band].numForwards)
                 {
-                    list.AddRange(potentialForwards[num7].Slice(0, requiredBands[num7].numForwards));
+                    players.AddRange(potentialForwards[band].Slice(0, requiredBands[band].numForwards));
                 }
                 else
                 {
-                    list.AddRange(potentialForwards[num7]);
+                    players.AddRange(potentialForwards[band]);
                 }
             }
         }
         // Only the first maxPlayers are returned. Passing 1 means each buyer targets a single
         // player.
-        if (list.Count > maxPlayers)
+        if (players.Count > maxPlayers)
         {
-            AscPlayerRatings(list);
-            list = list.Splice(0, maxPlayers);
+            AscPlayerRatings(players);
+            players = players.Splice(0, maxPlayers);
         }
-        return list;
+        return players;
     }
 
     private static bool isPlayerOnInProgressList(int playerId)
@@ -4448,10 +4448,10 @@ public class Transfers
     {
         if (instance != null)
         {
-            List<TransferBid> list = instance.transferBids;
-            for (int i = 0; i < list.Count; i++)
+            List<TransferBid> bids = instance.transferBids;
+            for (int i = 0; i < bids.Count; i++)
             {
-                if ((list[i].processed == 0 || list[i].processed == 1 || list[i].processed == 15 || (list[i].processed == 6 && list[i].suggestedAmount != 0) || (list[i].processed == 13 && list[i].contract.demandedWages != 0)) && list[i].playerid == playerId && (clubIdFrom == -1 || list[i].clubidfrom == clubIdFrom || list[i].clubidto == clubIdFrom))
+                if ((bids[i].processed == 0 || bids[i].processed == 1 || bids[i].processed == 15 || (bids[i].processed == 6 && bids[i].suggestedAmount != 0) || (bids[i].processed == 13 && bids[i].contract.demandedWages != 0)) && bids[i].playerid == playerId && (clubIdFrom == -1 || bids[i].clubidfrom == clubIdFrom || bids[i].clubidto == clubIdFrom))
                 {
                     return i;
                 }
@@ -4467,8 +4467,8 @@ public class Transfers
     public static bool clubsHaveHadRivalBids(int club1Id, int club2Id, int maxDays = 14)
     {
         bool result = false;
-        List<int> list = new List<int>();
-        List<int> list2 = new List<int>();
+        List<int> club1Players = new List<int>();
+        List<int> club2Players = new List<int>();
         for (int i = 0; i < instance.transferBids.Count; i++)
         {
             TransferBid transferBid = instance.transferBids[i];
@@ -4476,25 +4476,25 @@ public class Transfers
             {
                 if (transferBid.clubidfrom == club1Id)
                 {
-                    list.Add(transferBid.playerid);
+                    club1Players.Add(transferBid.playerid);
                 }
                 if (transferBid.clubidfrom == club2Id)
                 {
-                    list2.Add(transferBid.playerid);
+                    club2Players.Add(transferBid.playerid);
                 }
             }
         }
-        List<int> source = list.Intersect(list2).ToList();
+        List<int> source = club1Players.Intersect(club2Players).ToList();
         result = source.Count() > 0;
         return result;
     }
 
     public static int getUnprocessedLoanBidIndex(int playerId, int clubIdFrom = -1)
     {
-        List<LoanBid> list = GetInstance().loanBids;
-        for (int i = 0; i < list.Count; i++)
+        List<LoanBid> bids = GetInstance().loanBids;
+        for (int i = 0; i < bids.Count; i++)
         {
-            if ((list[i].processed == 0 || list[i].processed == 1) && list[i].playerid == playerId && (clubIdFrom == -1 || list[i].clubidfrom == clubIdFrom || list[i].clubidto == clubIdFrom))
+            if ((bids[i].processed == 0 || bids[i].processed == 1) && bids[i].playerid == playerId && (clubIdFrom == -1 || bids[i].clubidfrom == clubIdFrom || bids[i].clubidto == clubIdFrom))
             {
                 return i;
             }
@@ -4509,11 +4509,11 @@ public class Transfers
     /// </summary>
     private static float calculateBidAmount(int playerId, short clubIdFrom, bool isTransferListed = false)
     {
-        float num = Player.GetValue(playerId, false);
-        float num2 = num;
+        float playerValue = Player.GetValue(playerId, false);
+        float amount = playerValue;
         if (isTransferListed)
         {
-            num2 *= (float)Game.instance.Random.GetRand(0.75, 1.0);
+            amount *= (float)Game.instance.Random.GetRand(0.75, 1.0);
         }
         else
         {
@@ -4523,61 +4523,61 @@ public class Transfers
             {
                 if (ratingQuick > 87)
                 {
-                    num2 *= (float)(1.5 * Game.instance.Random.GetRand(1.01, 1.1));
+                    amount *= (float)(1.5 * Game.instance.Random.GetRand(1.01, 1.1));
                 }
                 else if (ratingQuick > 80)
                 {
-                    num2 *= (float)(1.25 * Game.instance.Random.GetRand(1.01, 1.1));
+                    amount *= (float)(1.25 * Game.instance.Random.GetRand(1.01, 1.1));
                 }
             }
             else if (ratingQuick > 85)
             {
-                num2 *= (float)(1.5 * Game.instance.Random.GetRand(1.01, 1.1));
+                amount *= (float)(1.5 * Game.instance.Random.GetRand(1.01, 1.1));
             }
             else if (Game.instance.Random.GetRand(1) == 0)
             {
-                num2 += (float)Game.instance.Random.GetRand(0.0, num2 * 0.1);
+                amount += (float)Game.instance.Random.GetRand(0.0, amount * 0.1);
             }
             else
             {
-                num2 -= (float)Game.instance.Random.GetRand(0.0, num2 * 0.1);
+                amount -= (float)Game.instance.Random.GetRand(0.0, amount * 0.1);
             }
             if (Player.GetApproxAge(playerId) < 25 && potential - ratingQuick > 5)
             {
                 if (ratingQuick > 78)
                 {
-                    if (num < 1000000f)
+                    if (playerValue < 1000000f)
                     {
                         // Young prospects rated over 78 and valued under 1,000,000 get about ×4.5,
                         // so cheap valuations do not understate them.
-                        num2 *= (float)(4.5 * Game.instance.Random.GetRand(1.01, 1.1));
+                        amount *= (float)(4.5 * Game.instance.Random.GetRand(1.01, 1.1));
                     }
                     else
                     {
-                        num2 *= (float)(1.5 * Game.instance.Random.GetRand(1.01, 1.1));
+                        amount *= (float)(1.5 * Game.instance.Random.GetRand(1.01, 1.1));
                     }
                 }
                 else
                 {
-                    num2 *= (float)(1.1 * Game.instance.Random.GetRand(1.01, 1.1));
+                    amount *= (float)(1.1 * Game.instance.Random.GetRand(1.01, 1.1));
                 }
             }
-            if (num2 < num * 1.7 && (ratingQuick > 86 || potential > 86))
+            if (amount < playerValue * 1.7 && (ratingQuick > 86 || potential > 86))
             {
                 short clubID = Player.GetClubID(playerId, Game.instance.CurrentDate);
                 if (clubID != 0 && Club.AreRivals(clubID, clubIdFrom))
                 {
-                    num2 *= (float)Game.instance.Random.GetRand(1.5, 2.0);
+                    amount *= (float)Game.instance.Random.GetRand(1.5, 2.0);
                 }
             }
-            if (ratingQuick < 96 && num2 > 85000000f)
+            if (ratingQuick < 96 && amount > 85000000f)
             {
-                num2 = 85000000f;
-                num2 *= (float)Game.instance.Random.GetRand(0.9, 1.1);
+                amount = 85000000f;
+                amount *= (float)Game.instance.Random.GetRand(0.9, 1.1);
             }
         }
-        num2 = (float)Math.Round(num2);
-        return num2;
+        amount = (float)Math.Round(amount);
+        return amount;
     }
 
     /// <summary>
@@ -4600,12 +4600,12 @@ public class Transfers
             TransferProfile transferProfile = Game.instance.getTransferProfile(currentUserClubID);
             if ((Player.GetPosition(playerId) & 1) != 0)
             {
-                int num = 0;
+                int keeperCount = 0;
                 foreach (RatingBanding value in transferProfile.ratingBandings.Values)
                 {
-                    num += value.numKeepers;
+                    keeperCount += value.numKeepers;
                 }
-                if (num <= 1)
+                if (keeperCount <= 1)
                 {
                     if (instance.transferBids.Count >= unprocessedBidIndex)
                     {
@@ -4620,14 +4620,14 @@ public class Transfers
         {
             return false;
         }
-        bool flag = false;
-        bool flag2 = false;
+        bool isRenewal = false;
+        bool isRetired = false;
         if (unprocessedBidIndex != -1 && instance.transferBids[unprocessedBidIndex].processed == 6)
         {
             instance.transferBids[unprocessedBidIndex].previousOffer = instance.transferBids[unprocessedBidIndex].amount;
             instance.transferBids[unprocessedBidIndex].amount = (int)amount;
             instance.transferBids[unprocessedBidIndex].processed = 0;
-            flag = true;
+            isRenewal = true;
         }
         else
         {
@@ -4635,7 +4635,7 @@ public class Transfers
             // A retired player's bid is still stored but sends no messages and returns false.
             if (PlayerData.GetRetired(playerId))
             {
-                flag2 = true;
+                isRetired = true;
             }
             TransferBid item = new TransferBid
             {
@@ -4648,11 +4648,11 @@ public class Transfers
             };
             instance.transferBids.Add(item);
         }
-        if (!flag2)
+        if (!isRetired)
         {
             if (clubIdFrom == currentUserClubID)
             {
-                Messages.Add(204, (int)instance.transferBids[unprocessedBidIndex].clubidto, playerId, amount, flag);
+                Messages.Add(204, (int)instance.transferBids[unprocessedBidIndex].clubidto, playerId, amount, isRenewal);
                 Player.AddToShortList(playerId, false);
                 List<Message> messages = Game.instance.ManagedClub[0].messages;
                 for (int i = 0; i < messages.Count; i++)
@@ -4668,7 +4668,7 @@ public class Transfers
                 g_managedBidsThisTurn++;
                 addPlayerToInProgressList(playerId);
                 setLastBidDate(playerId, Game.instance.CurrentDate);
-                Messages.Add(203, (int)clubIdFrom, playerId, amount, flag, Translation.GetText("string-respond-to-transfer-bid"));
+                Messages.Add(203, (int)clubIdFrom, playerId, amount, isRenewal, Translation.GetText("string-respond-to-transfer-bid"));
             }
             else if (Player.IsOnShortList(playerId) && !isPlayerOnInProgressList(playerId))
             {
@@ -4696,7 +4696,7 @@ public class Transfers
             return false;
         }
         int unprocessedBidIndex = getUnprocessedBidIndex(playerId, clubIdFrom);
-        bool flag = false;
+        bool isRetired = false;
         if (unprocessedBidIndex != -1)
         {
             return false;
@@ -4704,7 +4704,7 @@ public class Transfers
         unprocessedBidIndex = instance.loanBids.Count;
         if (PlayerData.GetRetired(playerId))
         {
-            flag = true;
+            isRetired = true;
         }
         LoanBid item = new LoanBid
         {
@@ -4717,7 +4717,7 @@ public class Transfers
             contract = null
         };
         instance.loanBids.Add(item);
-        if (!flag)
+        if (!isRetired)
         {
             int currentUserClubID = Game.instance.ManagedClub[0].ClubID;
             if (clubIdFrom == currentUserClubID)
@@ -4754,12 +4754,12 @@ public class Transfers
         {
             if (key >= theDate)
             {
-                List<PendingTransfer> list = g_pendingTransfers[key].List;
-                for (int i = 0; i < list.Count; i++)
+                List<PendingTransfer> pending = g_pendingTransfers[key].List;
+                for (int i = 0; i < pending.Count; i++)
                 {
-                    if (list[i].PlayersIn[0] == playerId)
+                    if (pending[i].PlayersIn[0] == playerId)
                     {
-                        return list[i];
+                        return pending[i];
                     }
                 }
             }
@@ -4785,26 +4785,26 @@ public class Transfers
         {
             Game.instance.g_playerdata_clubsinterested.Add(playerId, new ListInt());
         }
-        bool flag = false;
+        bool alreadyListed = false;
         for (int i = 0; i < 5; i++)
         {
             if (Game.instance.g_playerdata_clubsinterested[playerId].Contains(clubId) && Game.instance.g_playerdata_clubsinterested[playerId][i] == clubId)
             {
-                flag = true;
+                alreadyListed = true;
                 break;
             }
         }
-        if (flag)
+        if (alreadyListed)
         {
             return;
         }
-        bool flag2 = false;
+        bool added = false;
         if (Game.instance.g_playerdata_clubsinterested[playerId].Count() - 1 <= 5)
         {
             Game.instance.g_playerdata_clubsinterested[playerId].Add(clubId);
-            flag2 = true;
+            added = true;
         }
-        if (!flag2)
+        if (!added)
         {
             Game.instance.g_playerdata_clubsinterested[playerId][Game.instance.Random.GetRand(0, 4)] = clubId;
         }
@@ -4834,81 +4834,81 @@ public class Transfers
                 continue;
             }
 
-            int num = -1;
+            int refusal = -1;
             ContractInfo contract = transferBid.contract;
-            double num2 = contract.demandedWages;
-            if (num == -1 && num2 != 0.0)
+            double wageDemand = contract.demandedWages;
+            if (refusal == -1 && wageDemand != 0.0)
             {
-                if ((double)contract.wagespw < num2)
+                if ((double)contract.wagespw < wageDemand)
                 {
                     // Offering less than last time offends the player. They are blacklisted and
                     // refuse (7).
                     if (contract.wagespw < transferBid.contract.previeousOffer)
                     {
                         g_transferBlackList.Add(transferBid.playerid);
-                        num = 7;
-                        num2 = 0.0;
+                        refusal = 7;
+                        wageDemand = 0.0;
                     }
-                    else if ((double)((contract.wagespw - contract.previeousOffer) * 2.25f) >= num2 - (double)contract.previeousOffer && Game.instance.Random.GetRand(4) == 0)
+                    else if ((double)((contract.wagespw - contract.previeousOffer) * 2.25f) >= wageDemand - (double)contract.previeousOffer && Game.instance.Random.GetRand(4) == 0)
                     {
-                        num = 2;
-                        num2 *= Game.instance.Random.GetRand(0.85, 0.95);
-                        if (num2 <= (double)contract.wagespw)
+                        refusal = 2;
+                        wageDemand *= Game.instance.Random.GetRand(0.85, 0.95);
+                        if (wageDemand <= (double)contract.wagespw)
                         {
-                            num2 = contract.wagespw * Game.instance.Random.GetRand(1.02, 1.04);
+                            wageDemand = contract.wagespw * Game.instance.Random.GetRand(1.02, 1.04);
                         }
                     }
                 }
             }
             else
             {
-                num2 = getPlayerWageDemands(transferBid.playerid, transferBid.clubidfrom, transferBid.date);
-                if ((double)contract.wagespw < num2)
+                wageDemand = getPlayerWageDemands(transferBid.playerid, transferBid.clubidfrom, transferBid.date);
+                if ((double)contract.wagespw < wageDemand)
                 {
-                    num = 2;
+                    refusal = 2;
                     // An offer more than 30% below the demand ends the talk. Below half of a
                     // demand over 1,000 also blacklists the player. A closer offer gets a counter
                     // at 105–110% of the demand, rounded to 10, 100 or 1,000 by size.
-                    if ((double)contract.wagespw < num2 - (num2 * 0.3))
+                    if ((double)contract.wagespw < wageDemand - (wageDemand * 0.3))
                     {
-                        if (num2 > 1000.0 && (double)contract.wagespw < num2 / 2.0)
+                        if (wageDemand > 1000.0 && (double)contract.wagespw < wageDemand / 2.0)
                         {
                             g_transferBlackList.Add(transferBid.playerid);
-                            num = 7;
+                            refusal = 7;
                         }
-                        num2 = 0.0;
+                        wageDemand = 0.0;
                     }
                     else
                     {
-                        double num3 = Game.instance.Random.GetRand(1.05, 1.1);
-                        num2 *= num3;
-                        if (num2 < 1000.0)
+                        double markup = Game.instance.Random.GetRand(1.05, 1.1);
+                        wageDemand *= markup;
+                        if (wageDemand < 1000.0)
                         {
-                            num2 = Helpers.toNearest(num2, 10.0);
+                            wageDemand = Helpers.toNearest(wageDemand, 10.0);
                         }
-                        else if (num2 < 10000.0)
+                        else if (wageDemand < 10000.0)
                         {
-                            num2 = Helpers.toNearest(num2, 100.0);
+                            wageDemand = Helpers.toNearest(wageDemand, 100.0);
                         }
                         else
                         {
-                            num2 = Helpers.toNearest(num2, 1000.0);
+                            wageDemand = Helpers.toNearest(wageDemand, 1000.0);
                         }
-                        if (num2 == 0.0)
+                        if (wageDemand == 0.0)
                         {
-                            num2 = 10.0;
+                            wageDemand = 10.0;
                         }
-                        contract.demandedWages = (int)num2;
+                        contract.demandedWages = (int)wageDemand;
                     }
                 }
             }
             // After more than one round, any refusal has a 1-in-3 chance of becoming final (6).
-            if (num != -1 && (contract.negotiationCount > 1 & Game.instance.Random.GetRand(0, 3) == 0))
+            if (refusal != -1 && (contract.negotiationCount > 1 & Game.instance.Random.GetRand(0, 3) == 0))
             {
-                num = 6;
-                num2 = 0.0;
+                refusal = 6;
+                wageDemand = 0.0;
             }
-            if (num == -1)
+            if (refusal == -1)
             {
                 if (managedClubBalanceSufficient(transferBid))
                 {
@@ -4922,7 +4922,7 @@ public class Transfers
             }
             else
             {
-                rejectContractOffer(transferBid, num, num2);
+                rejectContractOffer(transferBid, refusal, wageDemand);
             }
         }
     }
@@ -4938,13 +4938,13 @@ public class Transfers
             theDate = Game.instance.CurrentDate;
         }
         int clubID = Player.GetClubID(playerId, theDate);
-        int num = 0;
+        int currentClubWages = 0;
         if (clubID != 0)
         {
-            num = Player.CalcWages(playerId, clubID, theDate);
+            currentClubWages = Player.CalcWages(playerId, clubID, theDate);
         }
-        int num2 = Player.CalcWages(playerId, clubIdFrom, theDate);
-        int num3 = Math.Max(num, num2);
+        int biddingClubWages = Player.CalcWages(playerId, clubIdFrom, theDate);
+        int num3 = Math.Max(currentClubWages, biddingClubWages);
         return num3;
     }
 
@@ -4965,8 +4965,8 @@ public class Transfers
         {
             return;
         }
-        List<int> list = instance.transferList;
-        int count = list.Count;
+        List<int> listedPlayers = instance.transferList;
+        int count = listedPlayers.Count;
         int clubID = Game.instance.ManagedClub[0].ClubID;
         if (clubID == 0 || count <= 0)
         {
@@ -4974,13 +4974,13 @@ public class Transfers
         }
         int associationID = Club.GetAssociationID(clubID);
         int g_ClubDataLastClubIndex = Game.instance.g_ClubDataLastClubIndex;
-        List<short> list2 = new List<short>();
+        List<short> buyerClubs = new List<short>();
         for (int i = 1; i < g_ClubDataLastClubIndex; i++)
         {
             int associationID2 = Club.GetAssociationID(i);
             if (i != clubID && Club.Exists(i) && !outsideTransferWindow((short)associationID2) && willBuyFromAssociation((short)associationID, (short)associationID2))
             {
-                list2.Add((short)i);
+                buyerClubs.Add((short)i);
             }
         }
         TransferProfile transferProfile = Game.instance.getTransferProfile(clubID);
@@ -4991,18 +4991,18 @@ public class Transfers
             }
             else
             {
-                int num = list[j];
-                int ratingQuick = Player.GetRatingQuick(num, Game.instance.CurrentDate);
+                int playerId = listedPlayers[j];
+                int ratingQuick = Player.GetRatingQuick(playerId, Game.instance.CurrentDate);
                 int playerRatingBanding = getPlayerRatingBanding(ratingQuick);
                 int num2 = 0;
-                int num3 = 0;
+                int minimumAverageRating = 0;
                 switch (playerRatingBanding)
                 {
                     case 0:
                     case 1:
                         {
                             num2 = Game.instance.Random.GetRand(0, 2);
-                            num3 = 0;
+                            minimumAverageRating = 0;
                             break;
                         }
 
@@ -5010,45 +5010,45 @@ public class Transfers
                     case 3:
                         {
                             num2 = Game.instance.Random.GetRand(0, 3);
-                            num3 = 78;
+                            minimumAverageRating = 78;
                             break;
                         }
 
                     case 4:
                         {
                             num2 = Game.instance.Random.GetRand(1, 4);
-                            num3 = 89;
+                            minimumAverageRating = 89;
                             break;
                         }
 
                     case 5:
                         {
                             num2 = Game.instance.Random.GetRand(2, 5);
-                            num3 = 90;
+                            minimumAverageRating = 90;
                             break;
                         }
                 }
-                if (getUnprocessedBidCountForPlayer(num) != 0)
+                if (getUnprocessedBidCountForPlayer(playerId) != 0)
                 {
                     continue;
                 }
-                List<short> list3 = getInterestedUnmanagedClubsForPlayer(num, clubID);
-                if (list3.Count == 0)
+                List<short> interestedClubs = getInterestedUnmanagedClubsForPlayer(playerId, clubID);
+                if (interestedClubs.Count == 0)
                 {
-                    List<short> list4 = new List<short>();
-                    for (int k = 0; k < list2.Count; k++)
+                    List<short> qualifiedClubs = new List<short>();
+                    for (int k = 0; k < buyerClubs.Count; k++)
                     {
-                        int num4 = Club.GetAverageRating(list2[k]);
-                        if (num4 >= num3)
+                        int averageRating = Club.GetAverageRating(buyerClubs[k]);
+                        if (averageRating >= minimumAverageRating)
                         {
-                            list4.Add(list2[k]);
+                            qualifiedClubs.Add(buyerClubs[k]);
                         }
                     }
-                    if (list4.Count <= 0)
+                    if (qualifiedClubs.Count <= 0)
                     {
                         continue;
                     }
-                    list4.Sort(delegate (short a, short b)
+                    qualifiedClubs.Sort(delegate (short a, short b)
                     {
                         if (Club.GetNumPlayers(a) < Club.GetNumPlayers(b))
                         {
@@ -5056,24 +5056,24 @@ public class Transfers
                         }
                         return 1;
                     });
-                    for (int l = 0; l < list4.Count; l++)
+                    for (int l = 0; l < qualifiedClubs.Count; l++)
                     {
-                        if (getUnprocessedBidIndex(num, list4[l]) == -1 && !clubHasFailedBidForPlayer(num, list4[l]))
+                        if (getUnprocessedBidIndex(playerId, qualifiedClubs[l]) == -1 && !clubHasFailedBidForPlayer(playerId, qualifiedClubs[l]))
                         {
-                            float amount = calculateBidAmount(num, list4[l], isTransferListed: true);
-                            placeTransferBid(list4[l], num, amount);
+                            float amount = calculateBidAmount(playerId, qualifiedClubs[l], isTransferListed: true);
+                            placeTransferBid(qualifiedClubs[l], playerId, amount);
                             break;
                         }
                     }
                     continue;
                 }
-                list3.Shuffle();
-                for (int m = 0; m < list3.Count; m++)
+                interestedClubs.Shuffle();
+                for (int m = 0; m < interestedClubs.Count; m++)
                 {
-                    if (getUnprocessedBidIndex(num, list3[m]) == -1 && !clubHasFailedBidForPlayer(num, list3[m]))
+                    if (getUnprocessedBidIndex(playerId, interestedClubs[m]) == -1 && !clubHasFailedBidForPlayer(playerId, interestedClubs[m]))
                     {
-                        float amount2 = calculateBidAmount(num, list3[m], isTransferListed: true);
-                        placeTransferBid(list3[m], num, amount2);
+                        float amount2 = calculateBidAmount(playerId, interestedClubs[m], isTransferListed: true);
+                        placeTransferBid(interestedClubs[m], playerId, amount2);
                         break;
                     }
                 }
@@ -5100,14 +5100,14 @@ public class Transfers
         {
             return false;
         }
-        List<TransferBid> list = instance.transferBids;
-        int count = list.Count;
-        DateTime dateTime = Game.instance.CurrentDate.AddSeconds(-604800.0);
-        int num = 0;
+        List<TransferBid> bids = instance.transferBids;
+        int count = bids.Count;
+        DateTime oneWeekAgo = Game.instance.CurrentDate.AddSeconds(-604800.0);
+        int recentBids = 0;
         for (int i = 0; i < count; i++)
         {
-            TransferBid transferBid = list[i];
-            if (transferBid.clubidto == clubID && transferBid.date > dateTime && ++num >= 3)
+            TransferBid transferBid = bids[i];
+            if (transferBid.clubidto == clubID && transferBid.date > oneWeekAgo && ++recentBids >= 3)
             {
                 return false;
             }
@@ -5121,11 +5121,11 @@ public class Transfers
     /// </summary>
     private static bool clubHasFailedBidForPlayer(int playerId, int clubId)
     {
-        List<TransferBid> list = instance.transferBids;
-        int count = list.Count;
+        List<TransferBid> bids = instance.transferBids;
+        int count = bids.Count;
         for (int i = 0; i < count; i++)
         {
-            if (list[i].playerid == playerId && list[i].clubidfrom == clubId && list[i].processed != 0 && list[i].processed != 1 && list[i].processed != 2)
+            if (bids[i].playerid == playerId && bids[i].clubidfrom == clubId && bids[i].processed != 0 && bids[i].processed != 1 && bids[i].processed != 2)
             {
                 return true;
             }
@@ -5142,13 +5142,13 @@ public class Transfers
         {
             return false;
         }
-        int num = 0;
-        int num2 = Game.instance.g_transferhistory.Count;
-        int num3 = num2;
-        while (num3-- > 0)
+        int recentSales = 0;
+        int historyCount = Game.instance.g_transferhistory.Count;
+        int index = historyCount;
+        while (index-- > 0)
         {
-            Transfer transfer = Game.instance.g_transferhistory[num3];
-            if (transfer.ClubIDOld == clubId && transfer.Date > sixWeeksAgo && ++num >= 1)
+            Transfer transfer = Game.instance.g_transferhistory[index];
+            if (transfer.ClubIDOld == clubId && transfer.Date > sixWeeksAgo && ++recentSales >= 1)
             {
                 return false;
             }
@@ -5158,13 +5158,13 @@ public class Transfers
 
     private static bool clubWillBuyPlayers(int clubId, DateTime threeWeeksAgo)
     {
-        int num = 0;
-        List<Transfer> list = Game.instance.g_transferhistory;
-        int count = list.Count;
+        int recentPurchases = 0;
+        List<Transfer> history = Game.instance.g_transferhistory;
+        int count = history.Count;
         for (int i = 0; i < count; i++)
         {
-            Transfer transfer = list[i];
-            if (transfer.ClubIDNew == clubId && transfer.Date > threeWeeksAgo && ++num >= 1)
+            Transfer transfer = history[i];
+            if (transfer.ClubIDNew == clubId && transfer.Date > threeWeeksAgo && ++recentPurchases >= 1)
             {
                 return false;
             }
@@ -5182,9 +5182,9 @@ public class Transfers
         DateTime currentTransferWindowEndDate = getCurrentTransferWindowEndDate(assocId);
         if (currentTransferWindowStartDate != DateTime.MinValue && currentTransferWindowEndDate != DateTime.MinValue)
         {
-            double num = (currentTransferWindowEndDate - currentTransferWindowStartDate).TotalDays;
-            double num2 = (Game.instance.CurrentDate - currentTransferWindowStartDate).TotalDays;
-            double num3 = num2 / num * 100.0;
+            double windowDays = (currentTransferWindowEndDate - currentTransferWindowStartDate).TotalDays;
+            double daysElapsed = (Game.instance.CurrentDate - currentTransferWindowStartDate).TotalDays;
+            double num3 = daysElapsed / windowDays * 100.0;
             return num3;
         }
         return 100.0;
@@ -5216,17 +5216,17 @@ public class Transfers
 
     private static int getUnprocessedBidCountFromClub(int clubId)
     {
-        List<TransferBid> list = instance.transferBids;
-        int count = list.Count;
-        int num = 0;
+        List<TransferBid> bids = instance.transferBids;
+        int count = bids.Count;
+        int openBids = 0;
         for (int i = 0; i < count; i++)
         {
-            if (list[i].clubidfrom == clubId && (list[i].processed == 0 || list[i].processed == 1))
+            if (bids[i].clubidfrom == clubId && (bids[i].processed == 0 || bids[i].processed == 1))
             {
-                num++;
+                openBids++;
             }
         }
-        return num;
+        return openBids;
     }
 
     private static void respawnPlayerToManagedClub(int playerId)
@@ -5284,11 +5284,11 @@ public class Transfers
         }
         else
         {
-            int num = Game.instance.g_clubdata_transferlist[0].Count();
-            bool flag = Club.HasGoalKeeper((int)clubid, null);
-            for (int j = 0; j < num; j++)
+            int poolCount = Game.instance.g_clubdata_transferlist[0].Count();
+            bool hasKeeper = Club.HasGoalKeeper((int)clubid, null);
+            for (int j = 0; j < poolCount; j++)
             {
-                if ((Player.GetPosition(Game.instance.g_clubdata_transferlist[0][0]) & 1) != 0 && flag)
+                if ((Player.GetPosition(Game.instance.g_clubdata_transferlist[0][0]) & 1) != 0 && hasKeeper)
                 {
                     continue;
                 }
@@ -5318,18 +5318,18 @@ public class Transfers
 
     private static int getManagedClubUnprocessedBids()
     {
-        int num = 0;
+        int openBids = 0;
         int clubID = Game.instance.ManagedClub[0].ClubID;
-        List<TransferBid> list = instance.transferBids;
-        int count = list.Count;
+        List<TransferBid> bids = instance.transferBids;
+        int count = bids.Count;
         for (int i = 0; i < count; i++)
         {
-            if ((list[i].processed == 0 || list[i].processed == 6) && list[i].clubidto == clubID)
+            if ((bids[i].processed == 0 || bids[i].processed == 6) && bids[i].clubidto == clubID)
             {
-                num++;
+                openBids++;
             }
         }
-        return num;
+        return openBids;
     }
 
     private static bool pendingTransferExists(int playerId)
@@ -5379,39 +5379,39 @@ public class Transfers
 
     public static List<int> getPlayerClubIds(int playerId)
     {
-        List<int> list = new List<int>();
-        int num = 0;
+        List<int> clubIds = new List<int>();
+        int currentClubId = 0;
         if (Game.instance.g_playerclub_int.ContainsKey(playerId))
         {
-            num = Game.instance.g_playerclub_int[playerId];
+            currentClubId = Game.instance.g_playerclub_int[playerId];
         }
-        if (num != 0)
+        if (currentClubId != 0)
         {
-            list.Add(num);
+            clubIds.Add(currentClubId);
         }
         for (int i = 0; i < Game.instance.g_transferhistory.Count; i++)
         {
             Transfer transfer = Game.instance.g_transferhistory[i];
-            if (transfer.PlayersIn.Contains(playerId) && transfer.ClubIDNew != 0 && !list.Contains((int)transfer.ClubIDNew))
+            if (transfer.PlayersIn.Contains(playerId) && transfer.ClubIDNew != 0 && !clubIds.Contains((int)transfer.ClubIDNew))
             {
-                list.Add((int)transfer.ClubIDNew);
+                clubIds.Add((int)transfer.ClubIDNew);
             }
         }
-        return list;
+        return clubIds;
     }
 
     public static List<Transfer> getPlayerTransfers(int playerId)
     {
-        List<Transfer> list = new List<Transfer>();
+        List<Transfer> transfers = new List<Transfer>();
         for (int i = 0; i < Game.instance.g_transferhistory.Count; i++)
         {
             Transfer transfer = Game.instance.g_transferhistory[i];
-            if (transfer.PlayersIn.Contains(playerId) && transfer.ClubIDNew != 0 && !list.Contains(transfer))
+            if (transfer.PlayersIn.Contains(playerId) && transfer.ClubIDNew != 0 && !transfers.Contains(transfer))
             {
-                list.Add(transfer);
+                transfers.Add(transfer);
             }
         }
-        return list;
+        return transfers;
     }
 
     /// <summary>
@@ -5421,22 +5421,22 @@ public class Transfers
     /// </summary>
     public static double getWageBudget(double currentWage, int avgWage)
     {
-        double num;
+        double budget;
         if (currentWage * 0.1 > 5000.0)
         {
-            num = Math.Max(currentWage, Helpers.toNearest(currentWage + 5000.0, 1000.0));
+            budget = Math.Max(currentWage, Helpers.toNearest(currentWage + 5000.0, 1000.0));
         }
         else
         {
             double num2 = Math.Max(Helpers.toNearest(currentWage * 1.1, 10.0), Helpers.toNearest(currentWage * 1.1, 1000.0));
-            num = num2;
+            budget = num2;
         }
-        if (num < (double)avgWage)
+        if (budget < (double)avgWage)
         {
-            num = Math.Max(Helpers.toNearest((double)avgWage * 1.1, 10.0), Helpers.toNearest(avgWage, 1000.0));
+            budget = Math.Max(Helpers.toNearest((double)avgWage * 1.1, 10.0), Helpers.toNearest(avgWage, 1000.0));
         }
 
-        return num;
+        return budget;
     }
 
     /// <summary>
@@ -5467,20 +5467,20 @@ public class Transfers
         {
             transferBid = instance.transferBids[unprocessedBidIndex];
         }
-        int num = 0;
-        int num2 = 0;
-        short num3 = 0;
+        int lastDemand = 0;
+        int lastOffer = 0;
+        short negotiationRound = 0;
         if (transferBid.contract != null)
         {
-            num = transferBid.contract.demandedWages;
-            num2 = transferBid.contract.wagespw;
-            num3 = (short)(transferBid.contract.negotiationCount + 1);
+            lastDemand = transferBid.contract.demandedWages;
+            lastOffer = transferBid.contract.wagespw;
+            negotiationRound = (short)(transferBid.contract.negotiationCount + 1);
         }
         transferBid.contract = new ContractInfo
         {
-            demandedWages = num,
-            previeousOffer = num2,
-            negotiationCount = num3,
+            demandedWages = lastDemand,
+            previeousOffer = lastOffer,
+            negotiationCount = negotiationRound,
             wagespw = wagespw,
             signingFee = signingfee
         };
@@ -5503,11 +5503,11 @@ public class Transfers
 
     public static int getImminentTransferBidIndex(int playerID)
     {
-        List<TransferBid> list = GetInstance().transferBids;
-        int count = list.Count;
+        List<TransferBid> bids = GetInstance().transferBids;
+        int count = bids.Count;
         for (int i = 0; i < count; i++)
         {
-            if (list[i].playerid == playerID && (list[i].processed == 3 || list[i].processed == 4))
+            if (bids[i].playerid == playerID && (bids[i].processed == 3 || bids[i].processed == 4))
             {
                 return i;
             }
@@ -5614,30 +5614,30 @@ public class Transfers
     /// </summary>
     public static List<Transfer> getClubTransfersCompleted(int clubID, bool currentSeason = false)
     {
-        List<Transfer> list = Game.instance.g_transferhistory;
-        List<Transfer> list2 = new List<Transfer>();
-        int count = list.Count;
-        DateTime minValue = DateTime.MinValue;
+        List<Transfer> history = Game.instance.g_transferhistory;
+        List<Transfer> completed = new List<Transfer>();
+        int count = history.Count;
+        DateTime earliestDate = DateTime.MinValue;
         if (currentSeason)
         {
             int associationID = Club.GetAssociationID(clubID);
             string currentSeasonID = Association.GetCurrentSeasonID(associationID);
             DateTime seasonStartDate = Association.GetSeasonStartDate(associationID, currentSeasonID);
-            DateTime dateTime = Extensions.Floor(seasonStartDate, new TimeSpan(30, 0, 0, 0));
-            minValue = new DateTime(dateTime.Year, dateTime.Month, 1);
+            DateTime seasonStartMonth = Extensions.Floor(seasonStartDate, new TimeSpan(30, 0, 0, 0));
+            earliestDate = new DateTime(seasonStartMonth.Year, seasonStartMonth.Month, 1);
         }
         for (int i = 0; i < count; i++)
         {
-            Transfer transfer = list[i];
+            Transfer transfer = history[i];
             if (transfer.ClubIDOld == clubID || transfer.ClubIDNew == clubID)
             {
-                if (transfer.Amount != -4 && !PlayerData.GetRetired(transfer.PlayersIn[0]) && transfer.Date >= minValue)
+                if (transfer.Amount != -4 && !PlayerData.GetRetired(transfer.PlayersIn[0]) && transfer.Date >= earliestDate)
                 {
-                    list2.Add(transfer);
+                    completed.Add(transfer);
                 }
             }
         }
-        return list2;
+        return completed;
     }
 
     /// <summary>
@@ -5649,50 +5649,50 @@ public class Transfers
     {
         int currentUserClubID = Game.GetCurrentUserClubID();
         int position = Player.GetPosition(playerID, true);
-        bool flag = false;
+        bool refuse = false;
         List<int> players = Club.GetPlayers(currentUserClubID);
         if (players.Count < 22)
         {
-            flag = true;
+            refuse = true;
         }
         else if ((position & 1) != 0)
         {
             if (Helpers.GetPlayersByPos(players, 1, true).Count < 3)
             {
-                flag = true;
+                refuse = true;
             }
         }
         else if ((position & 0x7E) != 0)
         {
             if (Helpers.GetPlayersByPos(players, 126, true).Count < 6)
             {
-                flag = true;
+                refuse = true;
             }
         }
         else if ((position & 0x1FF0) != 0)
         {
             if (Helpers.GetPlayersByPos(players, 8176, true).Count < 8)
             {
-                flag = true;
+                refuse = true;
             }
         }
         else if ((position & 0xE000) != 0 && Helpers.GetPlayersByPos(players, 57344, true).Count < 5)
         {
-            flag = true;
+            refuse = true;
         }
-        if (!flag && Player.GetRatingQuick(playerID, Game.instance.CurrentDate) > 80)
+        if (!refuse && Player.GetRatingQuick(playerID, Game.instance.CurrentDate) > 80)
         {
-            flag = true;
+            refuse = true;
         }
-        if (!flag && (pendingTransferExists(playerID) || getUnprocessedBidCountForPlayer(playerID) > 0))
+        if (!refuse && (pendingTransferExists(playerID) || getUnprocessedBidCountForPlayer(playerID) > 0))
         {
-            flag = true;
+            refuse = true;
         }
-        if (!flag && !CanClubLetPlayerGo(playerID))
+        if (!refuse && !CanClubLetPlayerGo(playerID))
         {
-            flag = true;
+            refuse = true;
         }
-        if (flag)
+        if (refuse)
         {
             return false;
         }
@@ -5729,212 +5729,212 @@ public class Transfers
     /// </summary>
     public static Dictionary<int, List<string>> getAssistantManagerReport(int playerID)
     {
-        Dictionary<int, List<string>> dictionary = new Dictionary<int, List<string>>();
+        Dictionary<int, List<string>> report = new Dictionary<int, List<string>>();
         int currentUserClubID = Game.GetCurrentUserClubID();
         bool isOwnPlayer = Player.GetClubID(playerID) == currentUserClubID;
-        int num2 = 0;
-        List<int> list = Club.GetPlayers(currentUserClubID);
-        list = Util.SortListDescending(list);
-        int count = list.Count;
-        int num3 = 0;
-        Dictionary<int, int> dictionary2 = new Dictionary<int, int>();
+        int squadAverageRating = 0;
+        List<int> squad = Club.GetPlayers(currentUserClubID);
+        squad = Util.SortListDescending(squad);
+        int count = squad.Count;
+        int rating = 0;
+        Dictionary<int, int> squadRatings = new Dictionary<int, int>();
         if (count > 0)
         {
             for (int i = 0; i < count; i++)
             {
-                num3 = Player.GetRatingQuick(list[i], Game.instance.CurrentDate);
-                num2 += num3;
-                dictionary2.Add(list[i], num3);
+                rating = Player.GetRatingQuick(squad[i], Game.instance.CurrentDate);
+                squadAverageRating += rating;
+                squadRatings.Add(squad[i], rating);
             }
-            num2 /= count;
+            squadAverageRating /= count;
         }
-        num3 = Player.GetRatingQuick(playerID, Game.instance.CurrentDate);
+        rating = Player.GetRatingQuick(playerID, Game.instance.CurrentDate);
         int approxAge = Player.GetApproxAge(playerID);
         int position = Player.GetPosition(playerID, true);
-        List<string> list2 = new List<string>();
+        List<string> abilityNotes = new List<string>();
         string empty = string.Empty;
-        if (num2 > num3 + 5 && approxAge > 25)
+        if (squadAverageRating > rating + 5 && approxAge > 25)
         {
-            list2.Add(Translation.GetText("asst-way-below-average"));
+            abilityNotes.Add(Translation.GetText("asst-way-below-average"));
         }
-        else if (num2 > num3 && approxAge > 25)
+        else if (squadAverageRating > rating && approxAge > 25)
         {
-            list2.Add(Translation.GetText("asst-below-average"));
+            abilityNotes.Add(Translation.GetText("asst-below-average"));
         }
-        if (num3 > 90)
-        {
-            if (approxAge < 24)
-            {
-                list2.Add(Translation.GetText("asst-best-young"));
-            }
-            else
-            {
-                list2.Add(Translation.GetText("asst-best"));
-            }
-        }
-        else if (num3 > 87)
+        if (rating > 90)
         {
             if (approxAge < 24)
             {
-                list2.Add(Translation.GetText("asst-vg-young"));
+                abilityNotes.Add(Translation.GetText("asst-best-young"));
             }
             else
             {
-                list2.Add(Translation.GetText("asst-vg"));
+                abilityNotes.Add(Translation.GetText("asst-best"));
             }
         }
-        if (list2.Count == 0)
+        else if (rating > 87)
+        {
+            if (approxAge < 24)
+            {
+                abilityNotes.Add(Translation.GetText("asst-vg-young"));
+            }
+            else
+            {
+                abilityNotes.Add(Translation.GetText("asst-vg"));
+            }
+        }
+        if (abilityNotes.Count == 0)
         {
             if (approxAge >= 30)
             {
-                list2.Add(Translation.GetText("asst-past-best"));
+                abilityNotes.Add(Translation.GetText("asst-past-best"));
             }
             else
             {
-                list2.Add(Translation.GetText("asst-no-op-player"));
+                abilityNotes.Add(Translation.GetText("asst-no-op-player"));
             }
         }
-        List<string> list3 = new List<string>();
+        List<string> ageNotes = new List<string>();
         if (approxAge > 33)
         {
             if (position == 1)
             {
                 if (approxAge > 35)
                 {
-                    list3.Add(Translation.GetText("player-report-old-past-peak"));
+                    ageNotes.Add(Translation.GetText("player-report-old-past-peak"));
                 }
                 else
                 {
-                    list3.Add(Translation.GetText("player-report-at-peak"));
+                    ageNotes.Add(Translation.GetText("player-report-at-peak"));
                 }
             }
             else
             {
-                list3.Add(Translation.GetText("player-report-old-retire-soon"));
+                ageNotes.Add(Translation.GetText("player-report-old-retire-soon"));
             }
         }
         else if (approxAge > 30)
         {
             if (position != 1)
             {
-                list3.Add(Translation.GetText("player-report-old-past-peak"));
+                ageNotes.Add(Translation.GetText("player-report-old-past-peak"));
             }
             else
             {
-                list3.Add(Translation.GetText("player-report-at-peak"));
+                ageNotes.Add(Translation.GetText("player-report-at-peak"));
             }
         }
         else if (approxAge > 25)
         {
             if (position != 1)
             {
-                list3.Add(Translation.GetText("player-report-at-peak"));
+                ageNotes.Add(Translation.GetText("player-report-at-peak"));
             }
             else if (approxAge > 27)
             {
-                list3.Add(Translation.GetText("player-report-at-close-peak"));
+                ageNotes.Add(Translation.GetText("player-report-at-close-peak"));
             }
-            else if (num3 > 90)
+            else if (rating > 90)
             {
-                list3.Add(Translation.GetText("player-report-vhigh-rated-young-gk"));
+                ageNotes.Add(Translation.GetText("player-report-vhigh-rated-young-gk"));
             }
-            else if (num3 > 87)
+            else if (rating > 87)
             {
-                list3.Add(Translation.GetText("player-report-high-rated-young-gk"));
+                ageNotes.Add(Translation.GetText("player-report-high-rated-young-gk"));
             }
-            else if (num3 > 82)
+            else if (rating > 82)
             {
-                list3.Add(Translation.GetText("player-report-average-young-gk"));
+                ageNotes.Add(Translation.GetText("player-report-average-young-gk"));
             }
             else
             {
-                list3.Add(Translation.GetText("player-report-poor-young-gk"));
+                ageNotes.Add(Translation.GetText("player-report-poor-young-gk"));
             }
         }
         else if (approxAge > 22)
         {
-            if (num3 > 90)
+            if (rating > 90)
             {
-                list3.Add(Translation.GetText("player-report-vhigh-rated-young"));
+                ageNotes.Add(Translation.GetText("player-report-vhigh-rated-young"));
             }
-            else if (num3 > 87)
+            else if (rating > 87)
             {
-                list3.Add(Translation.GetText("player-report-high-rated-young"));
+                ageNotes.Add(Translation.GetText("player-report-high-rated-young"));
             }
-            else if (num3 > 82)
+            else if (rating > 82)
             {
-                list3.Add(Translation.GetText("player-report-average-young"));
+                ageNotes.Add(Translation.GetText("player-report-average-young"));
             }
             else
             {
-                list3.Add(Translation.GetText("player-report-poor-young"));
+                ageNotes.Add(Translation.GetText("player-report-poor-young"));
             }
         }
         else if (approxAge > 21)
         {
-            if (num3 > 90)
+            if (rating > 90)
             {
-                list3.Add(Translation.GetText("player-report-vhigh-rated-vyoung"));
+                ageNotes.Add(Translation.GetText("player-report-vhigh-rated-vyoung"));
             }
-            else if (num3 > 87)
+            else if (rating > 87)
             {
-                list3.Add(Translation.GetText("player-report-high-rated-vyoung"));
+                ageNotes.Add(Translation.GetText("player-report-high-rated-vyoung"));
             }
-            else if (num3 > 82)
+            else if (rating > 82)
             {
-                list3.Add(Translation.GetText("player-report-good-rated-vyoung"));
+                ageNotes.Add(Translation.GetText("player-report-good-rated-vyoung"));
             }
             else
             {
-                list3.Add(Translation.GetText("player-report-poor-vyoung"));
+                ageNotes.Add(Translation.GetText("player-report-poor-vyoung"));
             }
         }
-        else if (num3 > 90)
+        else if (rating > 90)
         {
-            list3.Add(Translation.GetText("player-report-vhigh-rated-vyoung"));
+            ageNotes.Add(Translation.GetText("player-report-vhigh-rated-vyoung"));
         }
-        else if (num3 > 87)
+        else if (rating > 87)
         {
-            list3.Add(Translation.GetText("player-report-high-rated-vvyoung"));
+            ageNotes.Add(Translation.GetText("player-report-high-rated-vvyoung"));
         }
-        else if (num3 > 80)
+        else if (rating > 80)
         {
-            list3.Add(Translation.GetText("player-report-good-rated-vvyoung"));
+            ageNotes.Add(Translation.GetText("player-report-good-rated-vvyoung"));
         }
         else
         {
-            list3.Add(Translation.GetText("player-report-unknown-vvyoung"));
+            ageNotes.Add(Translation.GetText("player-report-unknown-vvyoung"));
         }
         if (isOwnPlayer)
         {
-            if (num3 >= num2 + 2)
+            if (rating >= squadAverageRating + 2)
             {
-                list3.Add(Translation.GetText("player-report-should-command-start"));
+                ageNotes.Add(Translation.GetText("player-report-should-command-start"));
             }
-            else if (num3 >= num2 - 2)
+            else if (rating >= squadAverageRating - 2)
             {
-                list3.Add(Translation.GetText("player-report-should-contend-start"));
+                ageNotes.Add(Translation.GetText("player-report-should-contend-start"));
             }
             else
             {
-                list3.Add(Translation.GetText("player-report-not-contend-team"));
+                ageNotes.Add(Translation.GetText("player-report-not-contend-team"));
             }
         }
-        else if (num3 >= num2 + 2)
+        else if (rating >= squadAverageRating + 2)
         {
-            list3.Add(Translation.GetText("player-report-will-command-start"));
+            ageNotes.Add(Translation.GetText("player-report-will-command-start"));
         }
-        else if (num3 >= num2 - 2)
+        else if (rating >= squadAverageRating - 2)
         {
-            list3.Add(Translation.GetText("player-report-will-contend-start"));
+            ageNotes.Add(Translation.GetText("player-report-will-contend-start"));
         }
         else
         {
-            list3.Add(Translation.GetText("player-report-not-contend-team"));
+            ageNotes.Add(Translation.GetText("player-report-not-contend-team"));
         }
-        dictionary.Add(0, list2);
-        dictionary.Add(1, list3);
-        return dictionary;
+        report.Add(0, abilityNotes);
+        report.Add(1, ageNotes);
+        return report;
     }
 
     public static int getPlayersLoanIndex(int playerID, DateTime theDate)
@@ -5943,10 +5943,10 @@ public class Transfers
         {
             theDate = Game.instance.CurrentDate;
         }
-        List<Transfer> list = Game.instance.g_transferhistory;
-        for (int i = 0; i < list.Count; i++)
+        List<Transfer> history = Game.instance.g_transferhistory;
+        for (int i = 0; i < history.Count; i++)
         {
-            if (list[i].PlayersIn[0] == playerID && list[i].LoanEndDate > theDate)
+            if (history[i].PlayersIn[0] == playerID && history[i].LoanEndDate > theDate)
             {
                 return i;
             }
@@ -5962,15 +5962,15 @@ public class Transfers
     public static bool RecallPlayerFromLoan(int playerID)
     {
         DateTime currentDate = Game.instance.CurrentDate;
-        List<Transfer> list = Game.instance.g_transferhistory;
+        List<Transfer> history = Game.instance.g_transferhistory;
         int currentUserClubID = Game.GetCurrentUserClubID();
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < history.Count; i++)
         {
-            if (list[i].PlayersIn[0] != playerID || list[i].ClubIDOld != currentUserClubID || !(list[i].LoanEndDate > currentDate))
+            if (history[i].PlayersIn[0] != playerID || history[i].ClubIDOld != currentUserClubID || !(history[i].LoanEndDate > currentDate))
             {
                 continue;
             }
-            Transfer transfer = list[i];
+            Transfer transfer = history[i];
             if (transfer.Date <= Game.instance.StartDate)
             {
                 return false;
@@ -6041,12 +6041,12 @@ public class Transfers
     public static int GetLoanPlayerParentClubID(int playerid)
     {
         int result = -1;
-        List<Transfer> list = Game.instance.g_transferhistory;
-        for (int num = list.Count - 1; num >= 0; num--)
+        List<Transfer> history = Game.instance.g_transferhistory;
+        for (int i = history.Count - 1; i >= 0; i--)
         {
-            if ((int)list[num].Amount == -1 && list[num].PlayersIn.Contains(playerid))
+            if ((int)history[i].Amount == -1 && history[i].PlayersIn.Contains(playerid))
             {
-                result = list[num].ClubIDOld;
+                result = history[i].ClubIDOld;
                 break;
             }
         }
@@ -6064,12 +6064,12 @@ public class Transfers
         {
             return;
         }
-        YouthAcademy instance = YouthAcademy.GetInstance();
-        List<RequiredYouthPlayer> list = Game.instance.g_RequiredYouthPlayer;
-        List<int> list2 = new List<int>();
-        List<int> list3 = new List<int>();
-        instance.SetPotentialRatingBands();
-        Dictionary<int, int> dictionary = new Dictionary<int, int>
+        YouthAcademy youthAcademy = YouthAcademy.GetInstance();
+        List<RequiredYouthPlayer> requests = Game.instance.g_RequiredYouthPlayer;
+        List<int> partnerMatches = new List<int>();
+        List<int> foreignMatches = new List<int>();
+        youthAcademy.SetPotentialRatingBands();
+        Dictionary<int, int> openByPosition = new Dictionary<int, int>
             {
                 {
                     0,
@@ -6088,112 +6088,112 @@ public class Transfers
                     0
                 }
             };
-        int num = list.Min((RequiredYouthPlayer p) => instance.GetPotentialBandingMinPotential(p.potential));
-        int num2 = list.Max((RequiredYouthPlayer p) => instance.GetPotentialBandingMaxPotential(p.potential));
+        int minPotential = requests.Min((RequiredYouthPlayer p) => youthAcademy.GetPotentialBandingMinPotential(p.potential));
+        int maxPotential = requests.Max((RequiredYouthPlayer p) => youthAcademy.GetPotentialBandingMaxPotential(p.potential));
         // Potential 98 and above is only allowed when facility 43 is built. Otherwise the ceiling
         // is held at 97.
-        if (num2 >= 98)
+        if (maxPotential >= 98)
         {
-            num2 = ((Facilities.GetFacilityLevel(43) > 0) ? num2 : 97);
+            maxPotential = ((Facilities.GetFacilityLevel(43) > 0) ? maxPotential : 97);
         }
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < requests.Count; i++)
         {
-            if ((Game.instance.CurrentDate - list[i].time).TotalDays > 90.0)
+            if ((Game.instance.CurrentDate - requests[i].time).TotalDays > 90.0)
             {
-                list[i].isDesperate = true;
+                requests[i].isDesperate = true;
             }
-            list2.Add(0);
-            list3.Add(0);
-            Dictionary<int, int> dictionary2 = dictionary;
-            if (!dictionary2.ContainsKey(list[i].position))
+            partnerMatches.Add(0);
+            foreignMatches.Add(0);
+            Dictionary<int, int> dictionary2 = openByPosition;
+            if (!dictionary2.ContainsKey(requests[i].position))
             {
-                dictionary2[list[i].position] = 0;
+                dictionary2[requests[i].position] = 0;
             }
-            dictionary2[list[i].position]++;
+            dictionary2[requests[i].position]++;
         }
-        short num3 = (short)Game.instance.ManagedClub[Game.instance.g_currUser].AssociationID;
-        List<short> list4 = new List<short>(getPartnerAssociations(num3) ?? new List<short>());
-        list4.Add(num3);
-        List<int> list5 = new List<int>();
+        short homeAssocId = (short)Game.instance.ManagedClub[Game.instance.g_currUser].AssociationID;
+        List<short> partnerAssocs = new List<short>(getPartnerAssociations(homeAssocId) ?? new List<short>());
+        partnerAssocs.Add(homeAssocId);
+        List<int> candidates = new List<int>();
         foreach (int key in Game.instance.g_PlayerData.Keys)
         {
             if (PlayerData.PlayerExists(key) && PlayerData.GetRespawned(key))
             {
                 int potential = Player.GetPotential(key);
                 int basicPosition = Helpers.GetPlayerBasicPosition(Player.GetPosition(key, true));
-                if (potential >= num && potential < num2 && dictionary[basicPosition] > 0)
+                if (potential >= minPotential && potential < maxPotential && openByPosition[basicPosition] > 0)
                 {
-                    list5.Add(key);
+                    candidates.Add(key);
                 }
             }
         }
-        list5.Shuffle();
-        foreach (int item in list5)
+        candidates.Shuffle();
+        foreach (int candidateId in candidates)
         {
-            if (list.Count <= 0)
+            if (requests.Count <= 0)
             {
                 break;
             }
-            if (!PlayerData.GetRespawned(item))
+            if (!PlayerData.GetRespawned(candidateId))
             {
                 continue;
             }
-            int potential2 = Player.GetPotential(item);
-            int basicPosition2 = Helpers.GetPlayerBasicPosition(Player.GetPosition(item, true));
-            if (potential2 < num || potential2 >= num2 || dictionary[basicPosition2] <= 0)
+            int potential2 = Player.GetPotential(candidateId);
+            int basicPosition2 = Helpers.GetPlayerBasicPosition(Player.GetPosition(candidateId, true));
+            if (potential2 < minPotential || potential2 >= maxPotential || openByPosition[basicPosition2] <= 0)
             {
                 continue;
             }
-            for (int j = 0; j < list.Count; j++)
+            for (int j = 0; j < requests.Count; j++)
             {
-                if (basicPosition2 != list[j].position || !instance.DoesPlayerPotentialMeetRequirement(potential2, list[j].potential))
+                if (basicPosition2 != requests[j].position || !youthAcademy.DoesPlayerPotentialMeetRequirement(potential2, requests[j].potential))
                 {
                     continue;
                 }
-                int countryDataID = PlayerData.GetCountryDataID(item);
-                if (countryDataID == num3)
+                int countryDataID = PlayerData.GetCountryDataID(candidateId);
+                if (countryDataID == homeAssocId)
                 {
-                    list.RemoveAt(j);
-                    list2.RemoveAt(j);
-                    list3.RemoveAt(j);
-                    if (list.Count > 0)
+                    requests.RemoveAt(j);
+                    partnerMatches.RemoveAt(j);
+                    foreignMatches.RemoveAt(j);
+                    if (requests.Count > 0)
                     {
-                        num = list.Min((RequiredYouthPlayer p) => instance.GetPotentialBandingMinPotential(p.potential));
-                        num2 = list.Max((RequiredYouthPlayer p) => instance.GetPotentialBandingMaxPotential(p.potential));
+                        minPotential = requests.Min((RequiredYouthPlayer p) => youthAcademy.GetPotentialBandingMinPotential(p.potential));
+                        maxPotential = requests.Max((RequiredYouthPlayer p) => youthAcademy.GetPotentialBandingMaxPotential(p.potential));
                     }
-                    Dictionary<int, int> dictionary3 = dictionary;
+                    Dictionary<int, int> dictionary3 = openByPosition;
                     if (!dictionary3.ContainsKey(basicPosition2))
                     {
                         dictionary3[basicPosition2] = 0;
                     }
                     dictionary3[basicPosition2]--;
-                    respawnPlayerToManagedClub(item);
-                    YouthAcademy.AddPlayerToYouthPlayersList(item);
+                    respawnPlayerToManagedClub(candidateId);
+                    YouthAcademy.AddPlayerToYouthPlayersList(candidateId);
                     break;
                 }
-                if (list[j].isDesperate)
+                if (requests[j].isDesperate)
                 {
-                    if (list4.IndexOf(PlayerData.GetCountryDataID(item)) != -1)
+                    if (partnerAssocs.IndexOf(PlayerData.GetCountryDataID(candidateId)) != -1)
                     {
-                        list2[j] = item;
+                        partnerMatches[j] = candidateId;
                     }
                     else
                     {
-                        list3[j] = item;
+                        foreignMatches[j] = candidateId;
                     }
                     break;
                 }
             }
         }
-        for (int num4 = list.Count - 1; num4 >= 0; num4--)
+        for (int requestIndex = requests.Count - 1; requestIndex >= 0; requestIndex--)
         {
-            int num5 = ((list2[num4] > 0) ? list2[num4] : ((list3[num4] > 0) ? list3[num4] : 0));
-            if (num5 > 0)
+            int chosenId = ((partnerMatches[requestIndex] > 0) ? partnerMatches[requestIndex] : ((foreignMatches[requestIndex] > 0) ? foreignMatches[requestIndex] : 0));
+            if (chosenId > 0)
             {
-                Game.instance.g_PlayerData[num5].CountryDataID = num3;
-                list.RemoveAt(num4);
-                respawnPlayerToManagedClub(num5);
-                YouthAcademy.AddPlayerToYouthPlayersList(num5);
+                Game.instance.g_PlayerData[chosenId].CountryDataID = homeAssocId;
+                requests.RemoveAt(requestIndex);
+                respawnPlayerToManagedClub(chosenId);
+                YouthAcademy.AddPlayerToYouthPlayersList(chosenId);
             }
         }
     }
@@ -6202,19 +6202,19 @@ public class Transfers
     {
         int seed = Game.instance.Random.GetSeed();
         Game.instance.Random.SetSeed(clubId + position);
-        YouthAcademy instance = YouthAcademy.GetInstance();
-        instance.SetPotentialRatingBands();
-        short maxPotential = (short)instance.GetPotentialBandingMinPotential(4);
-        int num = giveRespawnToClub(clubId, position, maxPotential);
-        if (num > 0)
+        YouthAcademy youthAcademy = YouthAcademy.GetInstance();
+        youthAcademy.SetPotentialRatingBands();
+        short maxPotential = (short)youthAcademy.GetPotentialBandingMinPotential(4);
+        int respawnedId = giveRespawnToClub(clubId, position, maxPotential);
+        if (respawnedId > 0)
         {
             ManagedClub currentUserClub = Game.GetCurrentUserClub(Game.instance.g_currUser);
-            PlayerStatusInfo.Init(currentUserClub.PlayerStatus, num);
-            Messages.Add(244, num);
-            Player.SetFirstTeam(num, false);
+            PlayerStatusInfo.Init(currentUserClub.PlayerStatus, respawnedId);
+            Messages.Add(244, respawnedId);
+            Player.SetFirstTeam(respawnedId, false);
         }
         Game.instance.Random.SetSeed(seed);
-        return num;
+        return respawnedId;
     }
 
     /// <summary>
@@ -6226,11 +6226,11 @@ public class Transfers
     {
         int seed = Game.instance.Random.GetSeed();
         Game.instance.Random.SetSeed(clubId + position);
-        int num = 0;
-        int num2 = 0;
+        int respawnedId = 0;
+        int firstFittingId = 0;
         int countryDataID = Club.GetCountryDataID(clubId);
-        int num3 = Math.Max(1, Game.instance.g_PlayerData_NextPlayerID - Game.instance.Random.GetRand(3000, 4000));
-        for (int i = num3; i < Game.instance.g_PlayerData_NextPlayerID; i++)
+        int searchStartId = Math.Max(1, Game.instance.g_PlayerData_NextPlayerID - Game.instance.Random.GetRand(3000, 4000));
+        for (int i = searchStartId; i < Game.instance.g_PlayerData_NextPlayerID; i++)
         {
             if ((position != 0 && (PlayerData.GetPosition(i) & position) <= 0) || PlayerData.HasRespawnedAnotherPlayer(i))
             {
@@ -6238,25 +6238,25 @@ public class Transfers
             }
             if (Player.GetPotential(i) < maxPotential)
             {
-                num = Generator.RespawnPlayer(i, Game.instance.CurrentDate, 18, countryDataID);
+                respawnedId = Generator.RespawnPlayer(i, Game.instance.CurrentDate, 18, countryDataID);
                 break;
             }
-            if (num2 == 0)
+            if (firstFittingId == 0)
             {
-                num2 = i;
+                firstFittingId = i;
             }
         }
-        if (num == 0 && num2 > 0)
+        if (respawnedId == 0 && firstFittingId > 0)
         {
-            num = Generator.RespawnPlayer(num2, Game.instance.CurrentDate, 18, countryDataID);
-            Game.instance.g_PlayerData[num].Potential = maxPotential;
-            Game.instance.g_PlayerData[num].Rating = Math.Max((short)60, Math.Min((short)75, (short)(maxPotential - 10)));
+            respawnedId = Generator.RespawnPlayer(firstFittingId, Game.instance.CurrentDate, 18, countryDataID);
+            Game.instance.g_PlayerData[respawnedId].Potential = maxPotential;
+            Game.instance.g_PlayerData[respawnedId].Rating = Math.Max((short)60, Math.Min((short)75, (short)(maxPotential - 10)));
         }
-        if (num > 0)
+        if (respawnedId > 0)
         {
-            transferPlayer(num, 0, clubId, -3);
+            transferPlayer(respawnedId, 0, clubId, -3);
         }
-        return num;
+        return respawnedId;
     }
 
     public static bool CanClubLetPlayerGo(int playerID)
@@ -6278,16 +6278,16 @@ public class Transfers
         int countryDataID = Club.GetCountryDataID(clubID);
         List<int> players = Club.GetPlayers(clubID);
         Game.NextFixtureInfo nextFixture = Game.instance.GetNextFixture(clubID);
-        int num = players.Count;
+        int homeGrownCount = players.Count;
         for (int i = 0; i < players.Count; i++)
         {
-            int num2 = players[i];
-            if (Player.GetPosition(num2) == 1 || PlayerData.GetCountryDataID(num2) != countryDataID || Player.IsInjured(num2, Game.instance.CurrentDate) || (nextFixture != null && Player.IsSuspended(num2, Player.GetAssociationID(num2), nextFixture.fixture.competitiontype, nextFixture.fixture.competitionid)))
+            int playerId = players[i];
+            if (Player.GetPosition(playerId) == 1 || PlayerData.GetCountryDataID(playerId) != countryDataID || Player.IsInjured(playerId, Game.instance.CurrentDate) || (nextFixture != null && Player.IsSuspended(playerId, Player.GetAssociationID(playerId), nextFixture.fixture.competitiontype, nextFixture.fixture.competitionid)))
             {
-                num--;
+                homeGrownCount--;
             }
         }
-        Debug.Log("home grown player count = " + num);
-        return num > 20;
+        Debug.Log("home grown player count = " + homeGrownCount);
+        return homeGrownCount > 20;
     }
 }
