@@ -854,7 +854,7 @@ public class Transfers
                                 }
                                 else
                                 {
-                                    Debug.LogError("Transfers::ProcessAll() - playeroldclubid " + Club.GetName((int)sellerClubId, true) + " was not in partnerClubs");
+                                    Debug.LogError("Transfers::ProcessAll() - playeroldclubid " + Club.GetName(sellerClubId, true) + " was not in partnerClubs");
                                 }
                             }
                         }
@@ -2032,7 +2032,7 @@ public class Transfers
             if (transferList != null && transferList.IndexOf(playerid) != -1)
             {
                 int ratingQuick = Player.GetRatingQuick(playerid, Game.instance.CurrentDate);
-                if (forUIPurposes && (ratingQuick >= 87 || (ratingQuick >= 81 && (int)Player.GetApproxAge(playerid) <= 23)))
+                if (forUIPurposes && (ratingQuick >= 87 || (ratingQuick >= 81 && Player.GetApproxAge(playerid) <= 23)))
                 {
                     return false;
                 }
@@ -2422,7 +2422,7 @@ public class Transfers
             short profileRating = rating;
             int position = PlayerData.GetPosition(playerId);
             short countryDataID = PlayerData.GetCountryDataID(playerId);
-            short age = (short)Player.GetApproxAge(playerId);
+            short age = Player.GetApproxAge(playerId);
             short profileAge = age;
             // Young players are profiled at their projected rating and age two years on, matching
             // transferPlayer.
@@ -2727,7 +2727,7 @@ public class Transfers
                 // A player stays a loan candidate only if they are not on loan and are at least 5
                 // below potential. They must also not be in decline, must have moved within the
                 // last 182.5 days, and must be at least 2 years from retirement.
-                if (!PlayerData.GetOnLoan(topPlayers[i]) && Player.GetPotential(topPlayers[i]) - Player.GetRatingQuick(topPlayers[i], Game.instance.CurrentDate) >= 5 && !Player.GetInDecline(topPlayers[i], Game.instance.CurrentDate) && (Game.instance.CurrentDate - PlayerData.GetLastTransferDate(topPlayers[i])).TotalDays <= 182.5 && Player.GetRetirementAge(topPlayers[i]) - (int)Player.GetApproxAge(topPlayers[i]) >= 2)
+                if (!PlayerData.GetOnLoan(topPlayers[i]) && Player.GetPotential(topPlayers[i]) - Player.GetRatingQuick(topPlayers[i], Game.instance.CurrentDate) >= 5 && !Player.GetInDecline(topPlayers[i], Game.instance.CurrentDate) && (Game.instance.CurrentDate - PlayerData.GetLastTransferDate(topPlayers[i])).TotalDays <= 182.5 && Player.GetRetirementAge(topPlayers[i]) - Player.GetApproxAge(topPlayers[i]) >= 2)
                 {
                     continue;
                 }
@@ -2914,7 +2914,7 @@ public class Transfers
                     int playerId = clubPlayerList[j];
                     // Players on loan, aged 37 or over, out of position, moved within 274 days, or
                     // in a different band are never listed.
-                    if (PlayerData.GetOnLoan(playerId) || (int)Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 1) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
+                    if (PlayerData.GetOnLoan(playerId) || Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 1) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
                     {
                         continue;
                     }
@@ -2936,7 +2936,7 @@ public class Transfers
                 for (int k = 0; k < clubPlayerList.Count; k++)
                 {
                     int playerId = clubPlayerList[k];
-                    if (PlayerData.GetOnLoan(playerId) || (int)Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 0x7E) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
+                    if (PlayerData.GetOnLoan(playerId) || Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 0x7E) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
                     {
                         continue;
                     }
@@ -2961,7 +2961,7 @@ public class Transfers
                 for (int l = 0; l < clubPlayerList.Count; l++)
                 {
                     int playerId = clubPlayerList[l];
-                    if (PlayerData.GetOnLoan(playerId) || (int)Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 0x1FF0) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
+                    if (PlayerData.GetOnLoan(playerId) || Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 0x1FF0) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
                     {
                         continue;
                     }
@@ -2986,7 +2986,7 @@ public class Transfers
                 for (int m = 0; m < clubPlayerList.Count; m++)
                 {
                     int playerId = clubPlayerList[m];
-                    if (PlayerData.GetOnLoan(playerId) || (int)Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 0xE000) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
+                    if (PlayerData.GetOnLoan(playerId) || Player.GetAge(playerId) >= 37 || (PlayerData.GetPosition(playerId) & 0xE000) == 0 || playerIsTransferBanned(playerId) || getPlayerRatingBanding(Player.GetRatingQuick(playerId, Game.instance.CurrentDate)) != band)
                     {
                         continue;
                     }
@@ -3007,7 +3007,7 @@ public class Transfers
         }
         for (int n = 0; n < clubPlayerList.Count; n++)
         {
-            if (Player.GetRatingQuick(clubPlayerList[n], Game.instance.CurrentDate) >= 92 && (PlayerData.GetPosition(clubPlayerList[n]) & 1) == 0 && (int)Player.GetAge(clubPlayerList[n]) >= 37 && Game.instance.Random.GetRand(3) == 0 && Game.instance.g_clubdata_transferlist[clubid].IndexOf(clubPlayerList[n]) == -1)
+            if (Player.GetRatingQuick(clubPlayerList[n], Game.instance.CurrentDate) >= 92 && (PlayerData.GetPosition(clubPlayerList[n]) & 1) == 0 && Player.GetAge(clubPlayerList[n]) >= 37 && Game.instance.Random.GetRand(3) == 0 && Game.instance.g_clubdata_transferlist[clubid].IndexOf(clubPlayerList[n]) == -1)
             {
                 Game.instance.g_clubdata_transferlist[clubid].Add(clubPlayerList[n]);
             }
@@ -4276,8 +4276,8 @@ public class Transfers
                 }
                 bool isManagedSeller = sellerClubId == clubID;
                 bool youngOnly = false;
-                List<int> sellerList = Game.instance.g_clubdata_transferlist[(int)sellerClubId].List;
-                if (Club.GetReputation(clubId) - Club.GetReputation((int)sellerClubId) > 5 && sellerClubId != 0)
+                List<int> sellerList = Game.instance.g_clubdata_transferlist[sellerClubId].List;
+                if (Club.GetReputation(clubId) - Club.GetReputation(sellerClubId) > 5 && sellerClubId != 0)
                 {
                     youngOnly = true;
                 }
@@ -4297,7 +4297,7 @@ public class Transfers
                     }
                     // A club with a lower reputation than the seller cannot take players rated
                     // over 92 from it.
-                    if (Club.GetReputation(clubId) < Club.GetReputation((int)sellerClubId) && Player.GetRatingQuick(playerId, Game.instance.CurrentDate) > 92)
+                    if (Club.GetReputation(clubId) < Club.GetReputation(sellerClubId) && Player.GetRatingQuick(playerId, Game.instance.CurrentDate) > 92)
                     {
                         continue;
                     }
@@ -5285,7 +5285,7 @@ public class Transfers
         else
         {
             int poolCount = Game.instance.g_clubdata_transferlist[0].Count();
-            bool hasKeeper = Club.HasGoalKeeper((int)clubid, null);
+            bool hasKeeper = Club.HasGoalKeeper(clubid, null);
             for (int j = 0; j < poolCount; j++)
             {
                 if ((Player.GetPosition(Game.instance.g_clubdata_transferlist[0][0]) & 1) != 0 && hasKeeper)
@@ -5299,7 +5299,7 @@ public class Transfers
                 break;
             }
         }
-        if (Club.HasGoalKeeper((int)clubid, null))
+        if (Club.HasGoalKeeper(clubid, null))
         {
             return;
         }
