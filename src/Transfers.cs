@@ -678,7 +678,6 @@ public class Transfers
                 double currentTransferWindowPosition = getCurrentTransferWindowPosition(assoc);
                 int buyersToday = (int)Math.Ceiling(eligibleBuyers * (currentTransferWindowPosition / 100.0));
                 buyersToday = Math.Min(eligibleBuyers, buyersToday);
-                eligibleBuyers = buyersToday;
                 // Headline signings happen only between 30% and 90% of a window, in a fixed set of
                 // associations. There must be fewer than 20 headline clubs, and at least 172,800 s
                 // (2 days) since the last one. Each association pass allows at most 3.
@@ -3577,8 +3576,7 @@ public class Transfers
                                             }
                                             if (attractsRivalBid)
                                             {
-                                                int rand = Game.instance.Random.GetRand(1);
-                                                attractsRivalBid = rand == 0;
+                                                attractsRivalBid = Game.instance.Random.GetRand(1) == 0;
                                             }
                                             if (!attractsRivalBid)
                                             {
@@ -3647,11 +3645,10 @@ public class Transfers
                 // day old, delays the decision unless it is the last day.
                 case 15:
                     {
-                        List<TransferBid> list5 = new List<TransferBid>
+                        List<TransferBid> competingBids = new List<TransferBid>
                         {
                             transferBid
                         };
-                        List<TransferBid> competingBids = list5;
                         for (int l = 0; l < count; l++)
                         {
                             if (j == l)
@@ -3747,8 +3744,7 @@ public class Transfers
                                 // three.
                                 if (transferBid.clubidfrom != clubID)
                                 {
-                                    int rand2 = Game.instance.Random.GetRand(3);
-                                    if (rand2 == 0)
+                                    if (Game.instance.Random.GetRand(3) == 0)
                                     {
                                         rejectTransferBid(transferBid, 5);
                                         continue;
@@ -4165,7 +4161,6 @@ public class Transfers
         }
         int count = partnerClubs.Count;
         List<short> interestedClubs = new List<short>();
-        int num3 = 0;
         for (int j = 0; j < count; j++)
         {
             short clubId = partnerClubs[j];
@@ -4232,8 +4227,7 @@ public class Transfers
     {
         short ratingQuick = Player.GetRatingQuick(playerID, Game.instance.CurrentDate);
         short potential = Player.GetPotential(playerID);
-        short result = (short)((ratingQuick + potential) / 2);
-        return result;
+        return (short)((ratingQuick + potential) / 2);
     }
 
     /// <summary>
@@ -4944,8 +4938,7 @@ public class Transfers
             currentClubWages = Player.CalcWages(playerId, clubID, theDate);
         }
         int biddingClubWages = Player.CalcWages(playerId, clubIdFrom, theDate);
-        int num3 = Math.Max(currentClubWages, biddingClubWages);
-        return num3;
+        return Math.Max(currentClubWages, biddingClubWages);
     }
 
     public static bool managedClubBalanceSufficient(TransferBid bid)
@@ -5184,8 +5177,7 @@ public class Transfers
         {
             double windowDays = (currentTransferWindowEndDate - currentTransferWindowStartDate).TotalDays;
             double daysElapsed = (Game.instance.CurrentDate - currentTransferWindowStartDate).TotalDays;
-            double num3 = daysElapsed / windowDays * 100.0;
-            return num3;
+            return daysElapsed / windowDays * 100.0;
         }
         return 100.0;
     }
@@ -5428,8 +5420,7 @@ public class Transfers
         }
         else
         {
-            double num2 = Math.Max(Helpers.toNearest(currentWage * 1.1, 10.0), Helpers.toNearest(currentWage * 1.1, 1000.0));
-            budget = num2;
+            budget = Math.Max(Helpers.toNearest(currentWage * 1.1, 10.0), Helpers.toNearest(currentWage * 1.1, 1000.0));
         }
         if (budget < (double)avgWage)
         {
@@ -5752,7 +5743,6 @@ public class Transfers
         int approxAge = Player.GetApproxAge(playerID);
         int position = Player.GetPosition(playerID, true);
         List<string> abilityNotes = new List<string>();
-        string empty = string.Empty;
         if (squadAverageRating > rating + 5 && approxAge > 25)
         {
             abilityNotes.Add(Translation.GetText("asst-way-below-average"));
@@ -6104,12 +6094,11 @@ public class Transfers
             }
             partnerMatches.Add(0);
             foreignMatches.Add(0);
-            Dictionary<int, int> dictionary2 = openByPosition;
-            if (!dictionary2.ContainsKey(requests[i].position))
+            if (!openByPosition.ContainsKey(requests[i].position))
             {
-                dictionary2[requests[i].position] = 0;
+                openByPosition[requests[i].position] = 0;
             }
-            dictionary2[requests[i].position]++;
+            openByPosition[requests[i].position]++;
         }
         short homeAssocId = (short)Game.instance.ManagedClub[Game.instance.g_currUser].AssociationID;
         List<short> partnerAssocs = new List<short>(getPartnerAssociations(homeAssocId) ?? new List<short>());
@@ -6161,12 +6150,11 @@ public class Transfers
                         minPotential = requests.Min((RequiredYouthPlayer p) => youthAcademy.GetPotentialBandingMinPotential(p.potential));
                         maxPotential = requests.Max((RequiredYouthPlayer p) => youthAcademy.GetPotentialBandingMaxPotential(p.potential));
                     }
-                    Dictionary<int, int> dictionary3 = openByPosition;
-                    if (!dictionary3.ContainsKey(basicPosition2))
+                    if (!openByPosition.ContainsKey(basicPosition2))
                     {
-                        dictionary3[basicPosition2] = 0;
+                        openByPosition[basicPosition2] = 0;
                     }
-                    dictionary3[basicPosition2]--;
+                    openByPosition[basicPosition2]--;
                     respawnPlayerToManagedClub(candidateId);
                     YouthAcademy.AddPlayerToYouthPlayersList(candidateId);
                     break;
