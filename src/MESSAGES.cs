@@ -98,16 +98,16 @@ public class Messages
 
     public static string GetParamsAsString(object[] Mparams)
     {
-        string[] array = new string[Mparams.Length];
+        string[] texts = new string[Mparams.Length];
     
         for (int i=0; i<Mparams.Length; i++) 
         {
             // Null entries stay null and string.Join writes them as empty, e.g. {"a", null, 3}
             // gives "a,,3".
             if(Mparams[i]!=null)
-                array[i] = Mparams[i].ToString();
+                texts[i] = Mparams[i].ToString();
         }
-        return string.Join(",", array);
+        return string.Join(",", texts);
     }
 
     // Kinds of each message type's params, in order; Add builds Text from the translation
