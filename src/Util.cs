@@ -57,79 +57,79 @@ public static class Util
 	/// </summary>
 	public static List<int> SortListDescending(List<int> listOfIDs)
 	{
-		List<int> list = new List<int>();
-		List<int> list2 = new List<int>();
-		List<int> list3 = new List<int>();
-		List<string> list4 = new List<string>();
-		List<string> list5 = new List<string>();
-		List<int> list6 = new List<int>();
+		List<int> sortedIds = new List<int>();
+		List<int> ratings = new List<int>();
+		List<int> missingIds = new List<int>();
+		List<string> surnames = new List<string>();
+		List<string> sortedSurnames = new List<string>();
+		List<int> surnameRanks = new List<int>();
 		int i = 0;
-		for (int num = listOfIDs.Count; i < num; i++)
+		for (int count = listOfIDs.Count; i < count; i++)
 		{
 			if (PlayerData.PlayerExists(listOfIDs[i]))
 			{
-				list2.Add((int)Player.GetRatingQuick(listOfIDs[i], Game.instance.CurrentDate));
-				list.Add(listOfIDs[i]);
-				list4.Add(PlayerData.GetSurname(listOfIDs[i]));
-				list5.Add(list4[list4.Count - 1]);
+				ratings.Add((int)Player.GetRatingQuick(listOfIDs[i], Game.instance.CurrentDate));
+				sortedIds.Add(listOfIDs[i]);
+				surnames.Add(PlayerData.GetSurname(listOfIDs[i]));
+				sortedSurnames.Add(surnames[surnames.Count - 1]);
 			}
 			else
 			{
-				list3.Add(listOfIDs[i]);
+				missingIds.Add(listOfIDs[i]);
 			}
 		}
 		// Each surname's index in this sorted copy becomes its tie-break rank. For duplicate
 		// surnames, IndexOf gives the first index, so those players share a rank.
-		list5.Sort();
-		for (int j = 0; j < list4.Count; j++)
+		sortedSurnames.Sort();
+		for (int j = 0; j < surnames.Count; j++)
 		{
-			list6.Add(list5.IndexOf(list4[j]));
+			surnameRanks.Add(sortedSurnames.IndexOf(surnames[j]));
 		}
-		int num2 = 0;
-		int num3 = 0;
-		int num4 = 0;
-		bool flag;
+		int idSwap = 0;
+		int ratingSwap = 0;
+		int rankSwap = 0;
+		bool swapped;
 		do
 		{
-			flag = false;
+			swapped = false;
 			// The rating, ID and rank lists must be swapped together at the same positions,
 			// otherwise IDs get separated from their ratings.
-			for (int k = 0; k < list2.Count - 1; k++)
+			for (int k = 0; k < ratings.Count - 1; k++)
 			{
-				if (list2[k] < list2[k + 1])
+				if (ratings[k] < ratings[k + 1])
 				{
-					num3 = list2[k + 1];
-					list2[k + 1] = list2[k];
-					list2[k] = num3;
-					num2 = list[k + 1];
-					list[k + 1] = list[k];
-					list[k] = num2;
-					num4 = list6[k + 1];
-					list6[k + 1] = list6[k];
-					list6[k] = num4;
-					flag = true;
+					ratingSwap = ratings[k + 1];
+					ratings[k + 1] = ratings[k];
+					ratings[k] = ratingSwap;
+					idSwap = sortedIds[k + 1];
+					sortedIds[k + 1] = sortedIds[k];
+					sortedIds[k] = idSwap;
+					rankSwap = surnameRanks[k + 1];
+					surnameRanks[k + 1] = surnameRanks[k];
+					surnameRanks[k] = rankSwap;
+					swapped = true;
 				}
-				if (list2[k] == list2[k + 1] && list6[k] > list6[k + 1])
+				if (ratings[k] == ratings[k + 1] && surnameRanks[k] > surnameRanks[k + 1])
 				{
-					num3 = list2[k + 1];
-					list2[k + 1] = list2[k];
-					list2[k] = num3;
-					num2 = list[k + 1];
-					list[k + 1] = list[k];
-					list[k] = num2;
-					num4 = list6[k + 1];
-					list6[k + 1] = list6[k];
-					list6[k] = num4;
-					flag = true;
+					ratingSwap = ratings[k + 1];
+					ratings[k + 1] = ratings[k];
+					ratings[k] = ratingSwap;
+					idSwap = sortedIds[k + 1];
+					sortedIds[k + 1] = sortedIds[k];
+					sortedIds[k] = idSwap;
+					rankSwap = surnameRanks[k + 1];
+					surnameRanks[k + 1] = surnameRanks[k];
+					surnameRanks[k] = rankSwap;
+					swapped = true;
 				}
 			}
 		}
-		while (flag);
-		for (int l = 0; l < list3.Count; l++)
+		while (swapped);
+		for (int l = 0; l < missingIds.Count; l++)
 		{
-			list.Add(list3[l]);
+			sortedIds.Add(missingIds[l]);
 		}
-		return list;
+		return sortedIds;
 	}
 
 	/// <summary>
@@ -138,74 +138,74 @@ public static class Util
 	/// </summary>
 	public static List<int> SortListAscending(List<int> listOfIDs)
 	{
-		List<int> list = new List<int>();
-		List<int> list2 = new List<int>();
-		List<int> list3 = new List<int>();
-		List<string> list4 = new List<string>();
-		List<string> list5 = new List<string>();
-		List<int> list6 = new List<int>();
+		List<int> sortedIds = new List<int>();
+		List<int> ratings = new List<int>();
+		List<int> missingIds = new List<int>();
+		List<string> surnames = new List<string>();
+		List<string> sortedSurnames = new List<string>();
+		List<int> surnameRanks = new List<int>();
 		int i = 0;
-		for (int num = listOfIDs.Count; i < num; i++)
+		for (int count = listOfIDs.Count; i < count; i++)
 		{
 			if (PlayerData.PlayerExists(listOfIDs[i]))
 			{
-				list2.Add((int)Player.GetRatingQuick(listOfIDs[i], Game.instance.CurrentDate));
-				list.Add(listOfIDs[i]);
-				list4.Add(PlayerData.GetSurname(listOfIDs[i]));
-				list5.Add(list4[list4.Count - 1]);
+				ratings.Add((int)Player.GetRatingQuick(listOfIDs[i], Game.instance.CurrentDate));
+				sortedIds.Add(listOfIDs[i]);
+				surnames.Add(PlayerData.GetSurname(listOfIDs[i]));
+				sortedSurnames.Add(surnames[surnames.Count - 1]);
 			}
 			else
 			{
-				list3.Add(listOfIDs[i]);
+				missingIds.Add(listOfIDs[i]);
 			}
 		}
-		list5.Sort();
-		for (int j = 0; j < list4.Count; j++)
+		sortedSurnames.Sort();
+		for (int j = 0; j < surnames.Count; j++)
 		{
-			list6.Add(list5.IndexOf(list4[j]));
+			surnameRanks.Add(sortedSurnames.IndexOf(surnames[j]));
 		}
-		int num2 = 0;
-		int num3 = 0;
-		int num4 = 0;
-		bool flag;
+		int idSwap = 0;
+		int ratingSwap = 0;
+		int rankSwap = 0;
+		bool swapped;
 		do
 		{
-			flag = false;
-			for (int k = 0; k < list2.Count - 1; k++)
+			swapped = false;
+			for (int k = 0; k < ratings.Count - 1; k++)
 			{
-				if (list2[k] > list2[k + 1])
+				if (ratings[k] > ratings[k + 1])
 				{
-					num3 = list2[k + 1];
-					list2[k + 1] = list2[k];
-					list2[k] = num3;
-					num2 = list[k + 1];
-					list[k + 1] = list[k];
-					list[k] = num2;
-					num4 = list6[k + 1];
-					list6[k + 1] = list6[k];
-					list6[k] = num4;
-					flag = true;
+					ratingSwap = ratings[k + 1];
+					ratings[k + 1] = ratings[k];
+					ratings[k] = ratingSwap;
+					idSwap = sortedIds[k + 1];
+					sortedIds[k + 1] = sortedIds[k];
+					sortedIds[k] = idSwap;
+					rankSwap = surnameRanks[k + 1];
+					surnameRanks[k + 1] = surnameRanks[k];
+					surnameRanks[k] = rankSwap;
+					swapped = true;
 				}
-				if (list2[k] == list2[k + 1] && list6[k] > list6[k + 1])
+				if (ratings[k] == ratings[k + 1] && surnameRanks[k] > surnameRanks[k + 1])
 				{
-					num3 = list2[k + 1];
-					list2[k + 1] = list2[k];
-					list2[k] = num3;
-					num2 = list[k + 1];
-					list[k + 1] = list[k];
-					list[k] = num2;
-					num4 = list6[k + 1];
-					list6[k + 1] = list6[k];
-					list6[k] = num4;
-					flag = true;
+					ratingSwap = ratings[k + 1];
+					ratings[k + 1] = ratings[k];
+					ratings[k] = ratingSwap;
+					idSwap = sortedIds[k + 1];
+					sortedIds[k + 1] = sortedIds[k];
+					sortedIds[k] = idSwap;
+					rankSwap = surnameRanks[k + 1];
+					surnameRanks[k + 1] = surnameRanks[k];
+					surnameRanks[k] = rankSwap;
+					swapped = true;
 				}
 			}
 		}
-		while (flag);
-		for (int l = 0; l < list3.Count; l++)
+		while (swapped);
+		for (int l = 0; l < missingIds.Count; l++)
 		{
-			list.Add(list3[l]);
+			sortedIds.Add(missingIds[l]);
 		}
-		return list;
+		return sortedIds;
 	}
 }
