@@ -43,74 +43,74 @@ public class EngineQuick
 	/// </summary>
 	public static ContinentalSecondLegDetails IsContinentalSecondLeg(Fixture fixture)
 	{
-		bool flag = false;
-		Fixture fixture2 = null;
-		bool flag2 = false;
-		bool flag3 = false;
+		bool isSecondLeg = false;
+		Fixture firstLeg = null;
+		bool penaltiesRequired = false;
+		bool awayGoalWin = false;
 		ContinentalComp continentalComp = Game.instance.g_continentalCompetitions[fixture.competitionid];
 		if (continentalComp != null && (continentalComp.Status == ContinentalCompStatus.CupStage || continentalComp.Status == ContinentalCompStatus.AwaitingCupDraw))
 		{
 			// Finals are single matches, so a level score there goes straight to penalties (see
 			// the else branch).
-			bool flag4 = continentalComp.cup != null && continentalComp.cup.InCup.Count == 2;
-			if (!flag4)
+			bool isFinal = continentalComp.cup != null && continentalComp.cup.InCup.Count == 2;
+			if (!isFinal)
 			{
-				List<Turn> turn = continentalComp.cup.Turn;
-				int num = 0;
-				bool flag5 = false;
+				List<Turn> turns = continentalComp.cup.Turn;
+				int turnIndex = 0;
+				bool found = false;
 				// Turns are searched from the latest backwards, so the most recent pairing with
 				// the same home and away clubs wins.
-				for (int num2 = turn.Count - 1; num2 >= 0; num2--)
+				for (int t = turns.Count - 1; t >= 0; t--)
 				{
-					Turn turn2 = turn[num2];
-					int numFixtures = turn2.NumFixtures;
+					Turn searchedTurn = turns[t];
+					int numFixtures = searchedTurn.NumFixtures;
 					for (int i = 0; i < numFixtures; i++)
 					{
-						Fixture fixture3 = turn2.Fixture[i];
-						if (fixture3.clubid[0] == fixture.clubid[0] && fixture3.clubid[1] == fixture.clubid[1])
+						Fixture candidate = searchedTurn.Fixture[i];
+						if (candidate.clubid[0] == fixture.clubid[0] && candidate.clubid[1] == fixture.clubid[1])
 						{
-							num = num2;
-							flag5 = true;
+							turnIndex = t;
+							found = true;
 							break;
 						}
 					}
-					if (flag5)
+					if (found)
 					{
 						break;
 					}
 				}
-				if (num % 2 == 1)
+				if (turnIndex % 2 == 1)
 				{
-					Turn turn3 = turn[num - 1];
-					flag = true;
-					for (int j = 0; j < turn3.Fixture.Count; j++)
+					Turn firstLegTurn = turns[turnIndex - 1];
+					isSecondLeg = true;
+					for (int j = 0; j < firstLegTurn.Fixture.Count; j++)
 					{
-						Fixture fixture4 = turn3.Fixture[j];
-						if (fixture4.clubid[0] == fixture.clubid[1])
+						Fixture firstLegCandidate = firstLegTurn.Fixture[j];
+						if (firstLegCandidate.clubid[0] == fixture.clubid[1])
 						{
-							fixture2 = fixture4;
+							firstLeg = firstLegCandidate;
 							break;
 						}
 					}
-					if (fixture2 != null)
+					if (firstLeg != null)
 					{
-						int[] score = fixture2.score;
+						int[] firstLegScore = firstLeg.score;
 						// Aggregate for this fixture's home side: its goals now plus its goals as
 						// the away side in the first leg. Example: 2-1 now after 1-2 away gives
 						// 4-2.
-						int num3 = fixture.score[0] + score[1];
-						int num4 = fixture.score[1] + score[0];
+						int homeAggregate = fixture.score[0] + firstLegScore[1];
+						int awayAggregate = fixture.score[1] + firstLegScore[0];
 						// With level aggregates, equal away goals for both clubs mean penalties.
 						// Otherwise away goals decide the tie.
-						if (num3 == num4)
+						if (homeAggregate == awayAggregate)
 						{
-							if (score[1] == fixture.score[1])
+							if (firstLegScore[1] == fixture.score[1])
 							{
-								flag2 = true;
+								penaltiesRequired = true;
 							}
 							else
 							{
-								flag3 = true;
+								awayGoalWin = true;
 							}
 						}
 					}
@@ -118,20 +118,20 @@ public class EngineQuick
 			}
 			else
 			{
-				int num5 = fixture.score[0];
-				int num6 = fixture.score[1];
-				if (num5 == num6)
+				int homeGoals = fixture.score[0];
+				int awayGoals = fixture.score[1];
+				if (homeGoals == awayGoals)
 				{
-					flag2 = true;
+					penaltiesRequired = true;
 				}
 			}
 		}
 		return new ContinentalSecondLegDetails
 		{
-			isSecondLeg = flag,
-			firstLegFix = fixture2,
-			penaltiesRequired = flag2,
-			awayGoalWin = flag3
+			isSecondLeg = isSecondLeg,
+			firstLegFix = firstLeg,
+			penaltiesRequired = penaltiesRequired,
+			awayGoalWin = awayGoalWin
 		};
 	}
 
@@ -180,107 +180,103 @@ public class EngineQuick
 	/// </summary>
 	public static int GetGoalScorer(Team tm)
 	{
-		int[] array = new int[18];
-		int num = 0;
-		int num2 = tm.lineup.Length;
-		for (int i = 0; i < num2; i++)
+		int[] candidateSlots = new int[18];
+		int candidateCount = 0;
+		int lineupLength = tm.lineup.Length;
+		for (int i = 0; i < lineupLength; i++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[i]) & 0xE000) != 0 && num < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[i]) & 0xE000) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num++] = i;
+				candidateSlots[candidateCount++] = i;
 			}
 		}
-		for (int j = 0; j < num2; j++)
+		for (int j = 0; j < lineupLength; j++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[j]) & 0x1FF0) != 0 && num < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[j]) & 0x1FF0) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num++] = j;
+				candidateSlots[candidateCount++] = j;
 			}
 		}
-		for (int k = 0; k < num2; k++)
+		for (int k = 0; k < lineupLength; k++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[k]) & 0xE) != 0 && num < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[k]) & 0xE) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num++] = k;
+				candidateSlots[candidateCount++] = k;
 			}
 		}
-		for (int l = 0; l < num2; l++)
+		for (int l = 0; l < lineupLength; l++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[l]) & 1) != 0 && num < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[l]) & 1) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num++] = l;
+				candidateSlots[candidateCount++] = l;
 			}
 		}
-		int num4 = 0;
-		int num5 = 0;
+		int pick = 0;
 		try
 		{
 			// Example with n = 18: the inner value is 1..18, and the outer result is below it, so
 			// 0 comes up far more often than 17.
-			num5 = Game.instance.Random.GetRand() % (Game.instance.Random.GetRand() % num2 + 1);
-			num4 = array[num5];
-			return num4;
+			pick = Game.instance.Random.GetRand() % (Game.instance.Random.GetRand() % lineupLength + 1);
+			return candidateSlots[pick];
 		}
 		catch (System.Exception)
 		{
-			return num4;
+			return 0;
 		}
 	}
 
 	/// <summary>
 	/// Same candidate list but in reverse group order, so the 0xE000 group is the least likely.
-	/// result counts the mask-1 players listed first.
+	/// keeperCount counts the mask-1 players listed first.
 	/// </summary>
 	public static int GetGoalAssist(Team tm, int scorer)
 	{
-		int result = 0;
-		int[] array = new int[18];
-		int num = 0;
-		int num2 = tm.lineup.Length;
-		for (int i = 0; i < num2; i++)
+		int keeperCount = 0;
+		int[] candidateSlots = new int[18];
+		int candidateCount = 0;
+		int lineupLength = tm.lineup.Length;
+		for (int i = 0; i < lineupLength; i++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[i]) & 1) != 0 && num < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[i]) & 1) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num++] = i;
-				result++;
+				candidateSlots[candidateCount++] = i;
+				keeperCount++;
 			}
 		}
-		for (int j = 0; j < num2; j++)
+		for (int j = 0; j < lineupLength; j++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[j]) & 0xE) != 0 && num < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[j]) & 0xE) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num++] = j;
+				candidateSlots[candidateCount++] = j;
 			}
 		}
-		for (int k = 0; k < num2; k++)
+		for (int k = 0; k < lineupLength; k++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[k]) & 0x1FF0) != 0 && num < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[k]) & 0x1FF0) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num++] = k;
+				candidateSlots[candidateCount++] = k;
 			}
 		}
-		for (int l = 0; l < num2; l++)
+		for (int l = 0; l < lineupLength; l++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[l]) & 0xE000) != 0 && num < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[l]) & 0xE000) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num++] = l;
+				candidateSlots[candidateCount++] = l;
 			}
 		}
-		int num3 = num2 - result;
-		int num4 = 0;
-		int num5 = 0;
+		int maxPick = lineupLength - keeperCount;
+		int pick = 0;
 		try
 		{
 			// The draw starts at 1, which moves it past the first listed mask-1 player. On failure
 			// the first candidate is used.
-			num5 = Game.instance.Random.GetRand(1, num3);
-			num4 = array[num5];
-			return num4;
+			pick = Game.instance.Random.GetRand(1, maxPick);
+			return candidateSlots[pick];
 		}
 		catch (System.Exception)
 		{
-			Debug.LogError("EngineQuick::GetGoalAssist failed (index: " + num5 + ")");
-			return array[0];
+			Debug.LogError("EngineQuick::GetGoalAssist failed (index: " + pick + ")");
+			return candidateSlots[0];
 		}
 	}
 
@@ -290,40 +286,39 @@ public class EngineQuick
 	/// </summary>
 	public static int GetOwnGoalScorer(Team tm)
 	{
-		int[] array = new int[18];
-		int num2 = 0;
-		int num3 = tm.lineup.Length;
-		for (int i = 0; i < num3; i++)
+		int[] candidateSlots = new int[18];
+		int candidateCount = 0;
+		int lineupLength = tm.lineup.Length;
+		for (int i = 0; i < lineupLength; i++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[i]) & 1) != 0 && num2 < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[i]) & 1) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num2++] = i;
+				candidateSlots[candidateCount++] = i;
 			}
 		}
-		for (int j = 0; j < num3; j++)
+		for (int j = 0; j < lineupLength; j++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[j]) & 0xE) != 0 && num2 < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[j]) & 0xE) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num2++] = j;
+				candidateSlots[candidateCount++] = j;
 			}
 		}
-		for (int k = 0; k < num3; k++)
+		for (int k = 0; k < lineupLength; k++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[k]) & 0x1FF0) != 0 && num2 < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[k]) & 0x1FF0) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num2++] = k;
+				candidateSlots[candidateCount++] = k;
 			}
 		}
-		for (int l = 0; l < num3; l++)
+		for (int l = 0; l < lineupLength; l++)
 		{
-			if ((PlayerData.GetPosition(tm.lineup[l]) & 0xE000) != 0 && num2 < array.Length)
+			if ((PlayerData.GetPosition(tm.lineup[l]) & 0xE000) != 0 && candidateCount < candidateSlots.Length)
 			{
-				array[num2++] = l;
+				candidateSlots[candidateCount++] = l;
 			}
 		}
-		int num4 = Game.instance.Random.GetRand() % (Game.instance.Random.GetRand() % num3 + 1);
-		int result = array[num4];
-		return result;
+		int pick = Game.instance.Random.GetRand() % (Game.instance.Random.GetRand() % lineupLength + 1);
+		return candidateSlots[pick];
 	}
 
 	/// <summary>
@@ -334,36 +329,36 @@ public class EngineQuick
 	public static int FindMoM()
 	{
 		List<EngineQuick_TmStats> g_eq_tmstats = Game.instance.g_eq_tmstats;
-		int num = 18;
-		int num2 = 0;
-		int num3 = 0;
-		int num4 = 0;
-		int num5 = 0;
+		int lineupSize = 18;
+		int bestSlot = 0;
+		int bestTeam = 0;
+		int bestPerformance = 0;
+		int bestGoals = 0;
 		for (int i = 0; i < 2; i++)
 		{
-			for (int j = 0; j < num; j++)
+			for (int j = 0; j < lineupSize; j++)
 			{
-				int num6 = g_eq_tmstats[i].timestart[j];
-				int num7 = g_eq_tmstats[i].timefinnish[j];
-				int num8 = num7 - num6;
-				if (g_eq_tmstats[i].performance[j] > num4 && num8 >= 45)
+				int timeStarted = g_eq_tmstats[i].timestart[j];
+				int timeFinished = g_eq_tmstats[i].timefinnish[j];
+				int minutesPlayed = timeFinished - timeStarted;
+				if (g_eq_tmstats[i].performance[j] > bestPerformance && minutesPlayed >= 45)
 				{
-					num2 = j;
-					num3 = i;
-					num4 = g_eq_tmstats[i].performance[j];
-					num5 = g_eq_tmstats[i].goal[j];
+					bestSlot = j;
+					bestTeam = i;
+					bestPerformance = g_eq_tmstats[i].performance[j];
+					bestGoals = g_eq_tmstats[i].goal[j];
 				}
-				else if (g_eq_tmstats[i].performance[j] == num4 && num8 >= 45 && g_eq_tmstats[i].goal[j] > num5)
+				else if (g_eq_tmstats[i].performance[j] == bestPerformance && minutesPlayed >= 45 && g_eq_tmstats[i].goal[j] > bestGoals)
 				{
-					num2 = j;
-					num3 = i;
-					num4 = g_eq_tmstats[i].performance[j];
-					num5 = g_eq_tmstats[i].goal[j];
+					bestSlot = j;
+					bestTeam = i;
+					bestPerformance = g_eq_tmstats[i].performance[j];
+					bestGoals = g_eq_tmstats[i].goal[j];
 				}
 			}
 		}
-		g_eq_tmstats[num3].ismon[num2] = 1;
-		return Game.instance.g_tm[num3].lineup[num2];
+		g_eq_tmstats[bestTeam].ismon[bestSlot] = 1;
+		return Game.instance.g_tm[bestTeam].lineup[bestSlot];
 	}
 
 	/// <summary>
@@ -374,14 +369,14 @@ public class EngineQuick
 	{
 		Game.instance.g_fixtureTime = fixturetime;
 		List<EngineQuick_TmStats> g_eq_tmstats = Game.instance.g_eq_tmstats;
-		// array holds the event-type bit mask per minute (1 red, 2 yellow, 4 injury, 8 goal, 16
-		// own goal, 32 substitution). array2 holds the goal type and array3 the assist type for
-		// the goal in that minute.
-		int[] array = new int[91];
-		int[] array2 = new int[91];
-		int[] array3 = new int[91];
+		// minuteEvents holds the event-type bit mask per minute (1 red, 2 yellow, 4 injury, 8
+		// goal, 16 own goal, 32 substitution). goalTypeByMinute holds the goal type and
+		// assistTypeByMinute the assist type for the goal in that minute.
+		int[] minuteEvents = new int[91];
+		int[] goalTypeByMinute = new int[91];
+		int[] assistTypeByMinute = new int[91];
 		Team[] g_tm = Game.instance.g_tm;
-		int num = 18;
+		int lineupSize = 18;
 		// Nonzero possession means the fixture already has a result, so it is not simulated again.
 		if (fixture.possession[0] > 0 || fixture.possession[1] > 0)
 		{
@@ -389,7 +384,7 @@ public class EngineQuick
 		}
 		for (int i = 0; i < 2; i++)
 		{
-			for (int j = 0; j < num; j++)
+			for (int j = 0; j < lineupSize; j++)
 			{
 				g_eq_tmstats[i].performance[j] = 0;
 				g_eq_tmstats[i].goal[j] = 0;
@@ -415,14 +410,14 @@ public class EngineQuick
 		}
 		for (int k = 0; k < 91; k++)
 		{
-			array[k] = 0;
+			minuteEvents[k] = 0;
 		}
-		int[] array4 = new int[2];
+		int[] teamStrength = new int[2];
 		// Team strength is the sum of matchday ratings over the eleven starters.
 		if (g_tm[0].lineup != null && g_tm[1].lineup != null)
 		{
-			array4[0] = 0;
-			array4[1] = 0;
+			teamStrength[0] = 0;
+			teamStrength[1] = 0;
 			for (int l = 0; l < 2; l++)
 			{
 				fixture.formation[l] = new Formation();
@@ -430,10 +425,10 @@ public class EngineQuick
 				fixture.formation[l].clubid = g_tm[l].clubid;
 				fixture.formation[l].time = 0;
 				List<int> players = ClubPlayer.GetPlayers(g_tm[l].clubid);
-				int[] array5 = null;
+				int[] matchdayRatings = null;
 				try
 				{
-					array5 = Game.instance.g_ClubPlayer[g_tm[l].clubid].matchdayratings;
+					matchdayRatings = Game.instance.g_ClubPlayer[g_tm[l].clubid].matchdayratings;
 				}
 				catch (System.Exception ex)
 				{
@@ -446,21 +441,21 @@ public class EngineQuick
 					{
 						if (g_tm[l].lineup[m] == players[n])
 						{
-							array4[l] += array5[n];
+							teamStrength[l] += matchdayRatings[n];
 						}
 					}
 				}
 			}
 			fixture.score[0] = 0;
 			fixture.score[1] = 0;
-			if (array4[0] > array4[1])
+			if (teamStrength[0] > teamStrength[1])
 			{
 				// The stronger side scores 0 to 5 (99*7/130 = 5) and the weaker side 0 to 2
 				// (99*3/130 = 2).
 				fixture.score[0] = Game.instance.Random.GetRand() % 100 * 7 / 130;
 				fixture.score[1] = Game.instance.Random.GetRand() % 100 * 3 / 130;
 			}
-			else if (array4[1] > array4[0])
+			else if (teamStrength[1] > teamStrength[0])
 			{
 				fixture.score[1] = Game.instance.Random.GetRand() % 100 * 7 / 130;
 				fixture.score[0] = Game.instance.Random.GetRand() % 100 * 3 / 130;
@@ -471,58 +466,58 @@ public class EngineQuick
 				fixture.score[0] = Game.instance.Random.GetRand() % 100 * 5 / 130;
 				fixture.score[1] = fixture.score[0];
 			}
-			bool flag = false;
+			bool penaltiesRequired = false;
 			if (fixture.score[0] == fixture.score[1])
 			{
 				// Level cup ties (type 3) and level continental finals go to penalties. For other
 				// continental ties the two-leg aggregate is checked.
 				if (fixture.competitiontype == 3)
 				{
-					flag = true;
+					penaltiesRequired = true;
 				}
 				else if (fixture.competitiontype == 4)
 				{
-					flag = IsContinentalFinal(fixture);
+					penaltiesRequired = IsContinentalFinal(fixture);
 				}
 			}
-			if (fixture.competitiontype == 4 && !flag)
+			if (fixture.competitiontype == 4 && !penaltiesRequired)
 			{
 				ContinentalSecondLegDetails continentalSecondLegDetails = IsContinentalSecondLeg(fixture);
-				flag = continentalSecondLegDetails.penaltiesRequired;
+				penaltiesRequired = continentalSecondLegDetails.penaltiesRequired;
 			}
-			if (flag)
+			if (penaltiesRequired)
 			{
-				// The shoot-out score is stored apart from the score, so the win/draw flag below
+				// The shoot-out score is stored apart from the score, so the win/draw result below
 				// still treats the tie as a draw.
 				int[] penScore = Helpers.GetPenScore(Game.instance.Random.GetRand() % 100, Game.instance.Random.GetRand() % 2 == 0);
 				fixture.pen[0] = penScore[0];
 				fixture.pen[1] = penScore[1];
 			}
-			int num2;
+			int result;
 			if (fixture.score[0] > fixture.score[1])
 			{
-				num2 = 0;
+				result = 0;
 			}
 			else if (fixture.score[0] < fixture.score[1])
 			{
-				num2 = 1;
+				result = 1;
 			}
 			else
 			{
-				num2 = 2;
+				result = 2;
 			}
-			int num3;
+			int oneSided;
 			// A margin of 3, or 4 on the coin flip, marks a one-sided match. This adds to ratings
 			// and lifts the possession and shot ranges.
 			if (fixture.score[0] >= fixture.score[1] + 3 + Game.instance.Random.GetRand() % 2 || fixture.score[1] >= fixture.score[0] + 3 + Game.instance.Random.GetRand() % 2)
 			{
-				num3 = 1;
+				oneSided = 1;
 			}
 			else
 			{
-				num3 = 0;
+				oneSided = 0;
 			}
-			int num4 = 0;
+			int moreCards = 0;
 			int redsafe;
 			int fixsafe;
 			int penmiss;
@@ -538,9 +533,9 @@ public class EngineQuick
 			int injix = 0;
 			int goalix = 0;
 			int assix = 0;
-			for (int num5 = 0; num5 < 2; num5++)
+			for (int side = 0; side < 2; side++)
 			{
-				if (num4 == 1 && Game.instance.Random.GetRand() % 4 == 0)
+				if (moreCards == 1 && Game.instance.Random.GetRand() % 4 == 0)
 				{
 					// Lower redsafe and fixsafe values mean more cards: each of six tries books a
 					// player with chance 1/value.
@@ -554,178 +549,178 @@ public class EngineQuick
 				}
 				// Tackling style is centred on 3, and each step changes the odds. Example: style 5
 				// gives redsafe 120 and fixsafe 2; style 1 gives 200 and 10.
-				if (g_tm[num5].tacklingstyle > 3)
+				if (g_tm[side].tacklingstyle > 3)
 				{
-					int num6 = g_tm[num5].tacklingstyle - 3;
-					redsafe -= 20 * num6;
-					fixsafe -= 2 * num6;
+					int styleStep = g_tm[side].tacklingstyle - 3;
+					redsafe -= 20 * styleStep;
+					fixsafe -= 2 * styleStep;
 				}
-				if (g_tm[num5].tacklingstyle < 3)
+				if (g_tm[side].tacklingstyle < 3)
 				{
-					int num7 = 3 - g_tm[num5].tacklingstyle;
-					redsafe += 20 * num7;
-					fixsafe += 2 * num7;
+					int styleStep = 3 - g_tm[side].tacklingstyle;
+					redsafe += 20 * styleStep;
+					fixsafe += 2 * styleStep;
 				}
 				penmiss = 25;
 				assist_out = 10;
 				corntaker = 10;
 				// The opponent's tackling style shifts the odds of penalties, free kicks and
 				// assisted set pieces in this team's goals.
-				if (g_tm[1 - num5].tacklingstyle > 3)
+				if (g_tm[1 - side].tacklingstyle > 3)
 				{
-					int num8 = g_tm[1 - num5].tacklingstyle - 3;
-					penmiss -= num8;
-					assist_out -= num8;
-					corntaker -= num8;
+					int opponentStyleStep = g_tm[1 - side].tacklingstyle - 3;
+					penmiss -= opponentStyleStep;
+					assist_out -= opponentStyleStep;
+					corntaker -= opponentStyleStep;
 				}
-				if (g_tm[1 - num5].tacklingstyle < 3)
+				if (g_tm[1 - side].tacklingstyle < 3)
 				{
-					int num9 = 3 - g_tm[1 - num5].tacklingstyle;
-					penmiss += num9;
-					assist_out += num9;
-					corntaker += num9;
+					int opponentStyleStep = 3 - g_tm[1 - side].tacklingstyle;
+					penmiss += opponentStyleStep;
+					assist_out += opponentStyleStep;
+					corntaker += opponentStyleStep;
 				}
 				// Up to three substitutions per team, each with chance 1/6, made between minutes
 				// 30 and 80.
-				for (int num10 = 0; num10 < 3; num10++)
+				for (int subTry = 0; subTry < 3; subTry++)
 				{
 					if (Game.instance.Random.GetRand() % 6 == 0)
 					{
 						time = Game.instance.Random.GetRand() % 51 + 30;
-						while (IsTimeUsed(array[time], 32))
+						while (IsTimeUsed(minuteEvents[time], 32))
 						{
 							time = Game.instance.Random.GetRand() % 51 + 30;
 						}
 						matchplyoff = Game.instance.Random.GetRand() % 10 + 1;
 						// Only outfield starters (slots 1 to 10) who are still due to finish at 90
 						// can be replaced.
-						while (g_eq_tmstats[num5].timefinnish[matchplyoff] < 90)
+						while (g_eq_tmstats[side].timefinnish[matchplyoff] < 90)
 						{
 							matchplyoff = Game.instance.Random.GetRand() % 10 + 1;
 						}
-						int num11 = 0;
-						if ((PlayerData.GetPosition(g_tm[num5].lineup[matchplyoff]) & 0xE) != 0)
+						int lineMask = 0;
+						if ((PlayerData.GetPosition(g_tm[side].lineup[matchplyoff]) & 0xE) != 0)
 						{
-							num11 = 14;
+							lineMask = 14;
 						}
-						else if ((PlayerData.GetPosition(g_tm[num5].lineup[matchplyoff]) & 0x1FF0) != 0)
+						else if ((PlayerData.GetPosition(g_tm[side].lineup[matchplyoff]) & 0x1FF0) != 0)
 						{
-							num11 = 8176;
+							lineMask = 8176;
 						}
-						else if ((PlayerData.GetPosition(g_tm[num5].lineup[matchplyoff]) & 0xE000) != 0)
+						else if ((PlayerData.GetPosition(g_tm[side].lineup[matchplyoff]) & 0xE000) != 0)
 						{
-							num11 = 57344;
+							lineMask = 57344;
 						}
-						int num12 = 0;
+						int benchFound = 0;
 						// The bench is searched for an unused player in the same position group.
 						// Mask-1 players and empty or unknown slots are skipped.
-						for (int num13 = 11; num13 < 18; num13++)
+						for (int benchSlot = 11; benchSlot < 18; benchSlot++)
 						{
-							matchplyon = num13;
-							if (!PlayerData.PlayerExists(g_tm[num5].lineup[matchplyon]) || g_tm[num5].lineup[matchplyon] == 0)
+							matchplyon = benchSlot;
+							if (!PlayerData.PlayerExists(g_tm[side].lineup[matchplyon]) || g_tm[side].lineup[matchplyon] == 0)
 							{
-								Debug.LogError("*** player data undefined - ic1: " + num5 + " plyon: " + matchplyon + " lineup count:" + g_tm[num5].lineup.Length + " lineup-pid: " + g_tm[num5].lineup[matchplyon] + " ***");
+								Debug.LogError("*** player data undefined - ic1: " + side + " plyon: " + matchplyon + " lineup count:" + g_tm[side].lineup.Length + " lineup-pid: " + g_tm[side].lineup[matchplyon] + " ***");
 								continue;
 							}
-							if ((PlayerData.GetPosition(g_tm[num5].lineup[matchplyon]) & 1) != 0)
+							if ((PlayerData.GetPosition(g_tm[side].lineup[matchplyon]) & 1) != 0)
 							{
 								continue;
 							}
-							if ((PlayerData.GetPosition(g_tm[num5].lineup[matchplyon]) & num11) != 0 && g_eq_tmstats[num5].timestart[matchplyon] == -1)
+							if ((PlayerData.GetPosition(g_tm[side].lineup[matchplyon]) & lineMask) != 0 && g_eq_tmstats[side].timestart[matchplyon] == -1)
 							{
-								num12 = 1;
+								benchFound = 1;
 								break;
 							}
 						}
-						if (num12 == 0)
+						if (benchFound == 0)
 						{
 							// Fallback is a random unused bench slot from 11 to 13. The loop stops
 							// making substitutions when no unused non-1 player remains in slots 0
 							// to 13.
 							matchplyon = Game.instance.Random.GetRand() % 3 + 11;
-							bool flag2 = false;
-							for (int num14 = 0; num14 < 14; num14++)
+							bool unusedBenchLeft = false;
+							for (int slot = 0; slot < 14; slot++)
 							{
-								if (g_eq_tmstats[num5].timestart[num14] == -1 && PlayerData.GetPosition(g_tm[num5].lineup[num14]) != 1)
+								if (g_eq_tmstats[side].timestart[slot] == -1 && PlayerData.GetPosition(g_tm[side].lineup[slot]) != 1)
 								{
-									flag2 = true;
+									unusedBenchLeft = true;
 								}
 							}
-							if (!flag2)
+							if (!unusedBenchLeft)
 							{
 								break;
 							}
-							while (g_eq_tmstats[num5].timestart[matchplyon] != -1 || (PlayerData.GetPosition(g_tm[num5].lineup[matchplyon]) & 1) != 0)
+							while (g_eq_tmstats[side].timestart[matchplyon] != -1 || (PlayerData.GetPosition(g_tm[side].lineup[matchplyon]) & 1) != 0)
 							{
 								matchplyon = Game.instance.Random.GetRand() % 3 + 11;
 							}
 						}
 						fixture.sub.Add(new Sub());
 						subix = fixture.sub.Count - 1;
-						fixture.sub[subix].playeroffid = g_tm[num5].lineup[matchplyoff];
-						fixture.sub[subix].playeronid = g_tm[num5].lineup[matchplyon];
+						fixture.sub[subix].playeroffid = g_tm[side].lineup[matchplyoff];
+						fixture.sub[subix].playeronid = g_tm[side].lineup[matchplyon];
 						fixture.sub[subix].time = time;
 						subix++;
-						g_eq_tmstats[num5].timefinnish[matchplyoff] = time;
-						g_eq_tmstats[num5].timestart[matchplyon] = time;
-						g_eq_tmstats[num5].timefinnish[matchplyon] = 90;
-						array[time] |= 32;
+						g_eq_tmstats[side].timefinnish[matchplyoff] = time;
+						g_eq_tmstats[side].timestart[matchplyon] = time;
+						g_eq_tmstats[side].timefinnish[matchplyon] = 90;
+						minuteEvents[time] |= 32;
 					}
 				}
-				for (int num15 = 0; num15 < 6; num15++)
+				for (int redTry = 0; redTry < 6; redTry++)
 				{
 					if (Game.instance.Random.GetRand() % redsafe == 0)
 					{
 						time = Game.instance.Random.GetRand() % 90 + 1;
-						while (IsTimeUsed(array[time], 1))
+						while (IsTimeUsed(minuteEvents[time], 1))
 						{
 							time = Game.instance.Random.GetRand() % 90 + 1;
 						}
 						// Slot 0 is never drawn for reds, yellows or injuries. The draw repeats
 						// until it lands on a player on the pitch at that minute.
-						matchplyon = Game.instance.Random.GetRand() % (num - 1) + 1;
-						while (!IsPlyOnPitch(num5, matchplyon, time))
+						matchplyon = Game.instance.Random.GetRand() % (lineupSize - 1) + 1;
+						while (!IsPlyOnPitch(side, matchplyon, time))
 						{
-							matchplyon = Game.instance.Random.GetRand() % (num - 1) + 1;
+							matchplyon = Game.instance.Random.GetRand() % (lineupSize - 1) + 1;
 						}
 						fixture.red.Add(new GameEvent());
 						evix = fixture.red.Count - 1;
-						fixture.red[evix].playerid = g_tm[num5].lineup[matchplyon];
+						fixture.red[evix].playerid = g_tm[side].lineup[matchplyon];
 						fixture.red[evix].time = time;
 						evix++;
-						g_eq_tmstats[num5].red[matchplyon] = 1;
-						g_eq_tmstats[num5].timefinnish[matchplyon] = time;
-						array[time] |= 1;
+						g_eq_tmstats[side].red[matchplyon] = 1;
+						g_eq_tmstats[side].timefinnish[matchplyon] = time;
+						minuteEvents[time] |= 1;
 					}
 				}
-				for (int num16 = 0; num16 < 6; num16++)
+				for (int yellowTry = 0; yellowTry < 6; yellowTry++)
 				{
 					if (Game.instance.Random.GetRand() % fixsafe == 0)
 					{
 						time = Game.instance.Random.GetRand() % 90 + 1;
-						while (IsTimeUsed(array[time], 2))
+						while (IsTimeUsed(minuteEvents[time], 2))
 						{
 							time = Game.instance.Random.GetRand() % 90 + 1;
 						}
-						matchplyon = Game.instance.Random.GetRand() % (num - 1) + 1;
-						while (!IsPlyOnPitch(num5, matchplyon, time))
+						matchplyon = Game.instance.Random.GetRand() % (lineupSize - 1) + 1;
+						while (!IsPlyOnPitch(side, matchplyon, time))
 						{
-							matchplyon = Game.instance.Random.GetRand() % (num - 1) + 1;
+							matchplyon = Game.instance.Random.GetRand() % (lineupSize - 1) + 1;
 						}
 						// A player already sent off is skipped, so this try produces no card.
-						if (g_eq_tmstats[num5].red[matchplyon] > 0)
+						if (g_eq_tmstats[side].red[matchplyon] > 0)
 						{
 							continue;
 						}
-						if (g_eq_tmstats[num5].yellow[matchplyon] == 0)
+						if (g_eq_tmstats[side].yellow[matchplyon] == 0)
 						{
 							fixture.yellow.Add(new GameEvent());
 							yelix = fixture.yellow.Count - 1;
-							fixture.yellow[yelix].playerid = g_tm[num5].lineup[matchplyon];
+							fixture.yellow[yelix].playerid = g_tm[side].lineup[matchplyon];
 							fixture.yellow[yelix].time = time;
 							yelix++;
-							g_eq_tmstats[num5].yellow[matchplyon] = 1;
-							array[time] |= 2;
+							g_eq_tmstats[side].yellow[matchplyon] = 1;
+							minuteEvents[time] |= 2;
 						}
 						else
 						{
@@ -733,28 +728,28 @@ public class EngineQuick
 							// player's match.
 							fixture.yellow.Add(new GameEvent());
 							yelix = fixture.yellow.Count - 1;
-							fixture.yellow[yelix].playerid = g_tm[num5].lineup[matchplyon];
+							fixture.yellow[yelix].playerid = g_tm[side].lineup[matchplyon];
 							fixture.yellow[yelix].time = time;
 							yelix++;
-							g_eq_tmstats[num5].yellow[matchplyon]++;
-							array[time] |= 2;
+							g_eq_tmstats[side].yellow[matchplyon]++;
+							minuteEvents[time] |= 2;
 							fixture.red.Add(new GameEvent());
 							evix = fixture.red.Count - 1;
-							fixture.red[evix].playerid = g_tm[num5].lineup[matchplyon];
+							fixture.red[evix].playerid = g_tm[side].lineup[matchplyon];
 							fixture.red[evix].time = time;
 							evix++;
-							g_eq_tmstats[num5].red[matchplyon] = 1;
-							g_eq_tmstats[num5].timefinnish[matchplyon] = time;
-							array[time] |= 1;
+							g_eq_tmstats[side].red[matchplyon] = 1;
+							g_eq_tmstats[side].timefinnish[matchplyon] = time;
+							minuteEvents[time] |= 1;
 						}
 					}
 				}
-				bool flag3 = true;
+				bool injuriesAllowed = true;
 				// Injuries happen only in domestic fixtures where both clubs share the current
 				// user's association, or whenever no user club is set.
 				if (fixture.competitiontype == 4)
 				{
-					flag3 = false;
+					injuriesAllowed = false;
 				}
 				else
 				{
@@ -764,29 +759,29 @@ public class EngineQuick
 						int associationID = Club.GetAssociationID(currentUserClubID);
 						if (Club.GetAssociationID(fixture.clubid[0]) != associationID || Club.GetAssociationID(fixture.clubid[1]) != associationID)
 						{
-							flag3 = false;
+							injuriesAllowed = false;
 						}
 					}
 				}
-				if (flag3)
+				if (injuriesAllowed)
 				{
-					for (int num17 = 0; num17 < 6; num17++)
+					for (int injuryTry = 0; injuryTry < 6; injuryTry++)
 					{
 						if (Game.instance.Random.GetRand() % 24 == 0)
 						{
 							time = Game.instance.Random.GetRand() % 90 + 1;
-							while (IsTimeUsed(array[time], 4))
+							while (IsTimeUsed(minuteEvents[time], 4))
 							{
 								time = Game.instance.Random.GetRand() % 90 + 1;
 							}
-							matchplyon = Game.instance.Random.GetRand() % (num - 1) + 1;
-							while (!IsPlyOnPitch(num5, matchplyon, time))
+							matchplyon = Game.instance.Random.GetRand() % (lineupSize - 1) + 1;
+							while (!IsPlyOnPitch(side, matchplyon, time))
 							{
-								matchplyon = Game.instance.Random.GetRand() % (num - 1) + 1;
+								matchplyon = Game.instance.Random.GetRand() % (lineupSize - 1) + 1;
 							}
 							fixture.injury.Add(new Injury());
 							injix = fixture.injury.Count - 1;
-							fixture.injury[injix].playerid = g_tm[num5].lineup[matchplyon];
+							fixture.injury[injix].playerid = g_tm[side].lineup[matchplyon];
 							fixture.injury[injix].time = time;
 							// Injury length is 2 to 84, strongly skewed towards short injuries by
 							// the nested modulo.
@@ -802,257 +797,257 @@ public class EngineQuick
 								fixture.injury[injix].type = 0;
 							}
 							injix++;
-							g_eq_tmstats[num5].injury[matchplyon] = 1;
-							g_eq_tmstats[num5].timefinnish[matchplyon] = time;
-							array[time] |= 4;
+							g_eq_tmstats[side].injury[matchplyon] = 1;
+							g_eq_tmstats[side].timefinnish[matchplyon] = time;
+							minuteEvents[time] |= 4;
 						}
 					}
 				}
 				// One pass per goal this team scores. The scorer and the minute are drawn for each
 				// goal.
-				for (int num18 = 0; num18 < fixture.score[num5]; num18++)
+				for (int goalNumber = 0; goalNumber < fixture.score[side]; goalNumber++)
 				{
 					// An own goal (chance 1/240) is credited to a player of the conceding team,
 					// goal type 4, with no assist.
 					if (Game.instance.Random.GetRand() % 240 == 0)
 					{
 						time = Game.instance.Random.GetRand() % 90 + 1;
-						while (IsTimeUsed(array[time], 16))
+						while (IsTimeUsed(minuteEvents[time], 16))
 						{
 							time = Game.instance.Random.GetRand() % 90 + 1;
 						}
-						matchplyon = GetOwnGoalScorer(g_tm[1 - num5]);
-						while (!IsPlyOnPitch(1 - num5, matchplyon, time))
+						matchplyon = GetOwnGoalScorer(g_tm[1 - side]);
+						while (!IsPlyOnPitch(1 - side, matchplyon, time))
 						{
-							matchplyon = GetOwnGoalScorer(g_tm[1 - num5]);
+							matchplyon = GetOwnGoalScorer(g_tm[1 - side]);
 						}
-						array[time] |= 0x10;
-						array2[time] = 4;
-						array3[time] = 0;
+						minuteEvents[time] |= 0x10;
+						goalTypeByMinute[time] = 4;
+						assistTypeByMinute[time] = 0;
 						fixture.goal.Add(new Goal());
 						goalix = fixture.goal.Count - 1;
-						fixture.goal[goalix].playerid = g_tm[1 - num5].lineup[matchplyon];
+						fixture.goal[goalix].playerid = g_tm[1 - side].lineup[matchplyon];
 						fixture.goal[goalix].time = time;
-						fixture.goal[goalix].type = array2[time];
-						g_eq_tmstats[1 - num5].owngoal[matchplyon]++;
+						fixture.goal[goalix].type = goalTypeByMinute[time];
+						g_eq_tmstats[1 - side].owngoal[matchplyon]++;
 					}
 					else
 					{
 						time = Game.instance.Random.GetRand() % 90 + 1;
-						while (IsTimeUsed(array[time], 8))
+						while (IsTimeUsed(minuteEvents[time], 8))
 						{
 							time = Game.instance.Random.GetRand() % 90 + 1;
 						}
-						array[time] |= 8;
+						minuteEvents[time] |= 8;
 						// Goal type 1 is a penalty, 2 a dead ball and 3 a corner taker's goal, and
 						// none of these gets an assist. Each needs the taker on the pitch;
 						// otherwise it falls through to an open-play goal (type 0).
-						if (Game.instance.Random.GetRand() % penmiss == 0 && IsPlyOnPitch(num5, g_tm[num5].penaltytaker, time))
+						if (Game.instance.Random.GetRand() % penmiss == 0 && IsPlyOnPitch(side, g_tm[side].penaltytaker, time))
 						{
-							matchplyon = g_tm[num5].penaltytaker;
-							array2[time] = 1;
-							array3[time] = 0;
+							matchplyon = g_tm[side].penaltytaker;
+							goalTypeByMinute[time] = 1;
+							assistTypeByMinute[time] = 0;
 						}
-						else if (Game.instance.Random.GetRand() % assist_out == 0 && IsPlyOnPitch(num5, g_tm[num5].deadballtaker, time))
+						else if (Game.instance.Random.GetRand() % assist_out == 0 && IsPlyOnPitch(side, g_tm[side].deadballtaker, time))
 						{
-							matchplyon = g_tm[num5].deadballtaker;
-							array2[time] = 2;
-							array3[time] = 0;
+							matchplyon = g_tm[side].deadballtaker;
+							goalTypeByMinute[time] = 2;
+							assistTypeByMinute[time] = 0;
 						}
-						else if (Game.instance.Random.GetRand() % 4000 == 0 && IsPlyOnPitch(num5, g_tm[num5].cornertaker, time))
+						else if (Game.instance.Random.GetRand() % 4000 == 0 && IsPlyOnPitch(side, g_tm[side].cornertaker, time))
 						{
-							matchplyon = g_tm[num5].cornertaker;
-							array2[time] = 3;
-							array3[time] = 0;
+							matchplyon = g_tm[side].cornertaker;
+							goalTypeByMinute[time] = 3;
+							assistTypeByMinute[time] = 0;
 						}
 						else
 						{
-							matchplyon = GetGoalScorer(g_tm[num5]);
-							while (!IsPlyOnPitch(num5, matchplyon, time))
+							matchplyon = GetGoalScorer(g_tm[side]);
+							while (!IsPlyOnPitch(side, matchplyon, time))
 							{
-								matchplyon = GetGoalScorer(g_tm[num5]);
+								matchplyon = GetGoalScorer(g_tm[side]);
 							}
-							array2[time] = 0;
+							goalTypeByMinute[time] = 0;
 							// Open-play goals always get an assist from someone other than the
 							// scorer. Type 1 is the dead-ball taker, 2 the corner taker, 0 anyone
 							// else.
-							if (Game.instance.Random.GetRand() % corntaker == 0 && IsPlyOnPitch(num5, g_tm[num5].deadballtaker, time) && g_tm[num5].deadballtaker != matchplyon)
+							if (Game.instance.Random.GetRand() % corntaker == 0 && IsPlyOnPitch(side, g_tm[side].deadballtaker, time) && g_tm[side].deadballtaker != matchplyon)
 							{
-								matchplyon1 = g_tm[num5].deadballtaker;
-								array3[time] = 1;
+								matchplyon1 = g_tm[side].deadballtaker;
+								assistTypeByMinute[time] = 1;
 							}
-							else if (Game.instance.Random.GetRand() % 25 == 0 && IsPlyOnPitch(num5, g_tm[num5].cornertaker, time) && g_tm[num5].cornertaker != matchplyon)
+							else if (Game.instance.Random.GetRand() % 25 == 0 && IsPlyOnPitch(side, g_tm[side].cornertaker, time) && g_tm[side].cornertaker != matchplyon)
 							{
-								matchplyon1 = g_tm[num5].cornertaker;
-								array3[time] = 2;
+								matchplyon1 = g_tm[side].cornertaker;
+								assistTypeByMinute[time] = 2;
 							}
 							else
 							{
-								matchplyon1 = GetGoalAssist(g_tm[num5], matchplyon);
-								while (!IsPlyOnPitch(num5, matchplyon1, time) || matchplyon1 == matchplyon)
+								matchplyon1 = GetGoalAssist(g_tm[side], matchplyon);
+								while (!IsPlyOnPitch(side, matchplyon1, time) || matchplyon1 == matchplyon)
 								{
-									matchplyon1 = GetGoalAssist(g_tm[num5], matchplyon);
+									matchplyon1 = GetGoalAssist(g_tm[side], matchplyon);
 								}
-								array3[time] = 0;
+								assistTypeByMinute[time] = 0;
 							}
 							fixture.assist.Add(new Assist());
 							assix = fixture.assist.Count - 1;
-							fixture.assist[assix].playerid = g_tm[num5].lineup[matchplyon1];
+							fixture.assist[assix].playerid = g_tm[side].lineup[matchplyon1];
 							fixture.assist[assix].time = time;
-							fixture.assist[assix].type = array3[time];
-							g_eq_tmstats[num5].assist[matchplyon1]++;
+							fixture.assist[assix].type = assistTypeByMinute[time];
+							g_eq_tmstats[side].assist[matchplyon1]++;
 							assix++;
 						}
 						fixture.goal.Add(new Goal());
 						goalix = fixture.goal.Count - 1;
-						fixture.goal[goalix].playerid = g_tm[num5].lineup[matchplyon];
+						fixture.goal[goalix].playerid = g_tm[side].lineup[matchplyon];
 						fixture.goal[goalix].time = time;
-						fixture.goal[goalix].type = array2[time];
-						g_eq_tmstats[num5].goal[matchplyon]++;
+						fixture.goal[goalix].type = goalTypeByMinute[time];
+						g_eq_tmstats[side].goal[matchplyon]++;
 					}
 					goalix++;
 				}
 			}
 			// Ratings run 3 to 10 for players who appeared and 0 for unused ones. Winners start at
 			// 6..10, losers 5..8 and draws 5..9.
-			for (int num19 = 0; num19 < g_tm[0].lineup.Length; num19++)
+			for (int slot = 0; slot < g_tm[0].lineup.Length; slot++)
 			{
-				fixture.tm1_playerid[num19] = g_tm[0].lineup[num19];
-				fixture.tm1_timestarted[num19] = g_eq_tmstats[0].timestart[num19];
-				fixture.tm1_timefinished[num19] = g_eq_tmstats[0].timefinnish[num19];
-				int num20;
-				if (fixture.tm1_timestarted[num19] >= 0)
+				fixture.tm1_playerid[slot] = g_tm[0].lineup[slot];
+				fixture.tm1_timestarted[slot] = g_eq_tmstats[0].timestart[slot];
+				fixture.tm1_timefinished[slot] = g_eq_tmstats[0].timefinnish[slot];
+				int playerRating;
+				if (fixture.tm1_timestarted[slot] >= 0)
 				{
-					if (num2 == 0)
+					if (result == 0)
 					{
-						num20 = 6 + (Game.instance.Random.GetRand() % 3 + Game.instance.Random.GetRand() % 3);
+						playerRating = 6 + (Game.instance.Random.GetRand() % 3 + Game.instance.Random.GetRand() % 3);
 					}
-					else if (num2 == 1)
+					else if (result == 1)
 					{
-						num20 = 5 + (Game.instance.Random.GetRand() % 2 + Game.instance.Random.GetRand() % 3);
+						playerRating = 5 + (Game.instance.Random.GetRand() % 2 + Game.instance.Random.GetRand() % 3);
 					}
 					else
 					{
-						num20 = 5 + (Game.instance.Random.GetRand() % 3 + Game.instance.Random.GetRand() % 3);
+						playerRating = 5 + (Game.instance.Random.GetRand() % 3 + Game.instance.Random.GetRand() % 3);
 					}
-					if (num3 == 1)
+					if (oneSided == 1)
 					{
-						num20 += Game.instance.Random.GetRand() % 2;
-						if (num20 > 10)
+						playerRating += Game.instance.Random.GetRand() % 2;
+						if (playerRating > 10)
 						{
-							num20 = 10;
+							playerRating = 10;
 						}
 					}
-					if (g_eq_tmstats[0].owngoal[num19] > 0)
+					if (g_eq_tmstats[0].owngoal[slot] > 0)
 					{
-						num20--;
+						playerRating--;
 					}
-					if (g_eq_tmstats[0].red[num19] > 0)
+					if (g_eq_tmstats[0].red[slot] > 0)
 					{
 						// A red card sets -2, which the floor below raises to 3. Only the goal
 						// bonuses can lift it further.
-						num20 = -2;
+						playerRating = -2;
 					}
-					else if (g_eq_tmstats[0].yellow[num19] > 0)
+					else if (g_eq_tmstats[0].yellow[slot] > 0)
 					{
-						num20--;
+						playerRating--;
 					}
 					// The floor is applied before the goal bonuses, so a scorer always ends on at
 					// least 4 and a hat-trick scorer on at least 5.
-					if (num20 < 3)
+					if (playerRating < 3)
 					{
-						num20 = 3;
+						playerRating = 3;
 					}
-					if (g_eq_tmstats[0].goal[num19] > 0)
+					if (g_eq_tmstats[0].goal[slot] > 0)
 					{
-						num20++;
+						playerRating++;
 					}
-					if (g_eq_tmstats[0].goal[num19] >= 3)
+					if (g_eq_tmstats[0].goal[slot] >= 3)
 					{
-						num20++;
+						playerRating++;
 					}
-					if (num20 > 10)
+					if (playerRating > 10)
 					{
-						num20 = 10;
+						playerRating = 10;
 					}
 				}
 				else
 				{
-					num20 = 0;
+					playerRating = 0;
 				}
-				g_eq_tmstats[0].performance[num19] = num20;
-				fixture.tm1_performance[num19] = num20;
+				g_eq_tmstats[0].performance[slot] = playerRating;
+				fixture.tm1_performance[slot] = playerRating;
 			}
-			int num21 = g_tm[1].lineup.Length;
-			for (int num22 = 0; num22 < num21; num22++)
+			int awayLineupLength = g_tm[1].lineup.Length;
+			for (int slot = 0; slot < awayLineupLength; slot++)
 			{
-				fixture.tm2_playerid[num22] = g_tm[1].lineup[num22];
-				fixture.tm2_timestarted[num22] = g_eq_tmstats[1].timestart[num22];
-				fixture.tm2_timefinished[num22] = g_eq_tmstats[1].timefinnish[num22];
-				int num20;
-				if (fixture.tm2_timestarted[num22] >= 0)
+				fixture.tm2_playerid[slot] = g_tm[1].lineup[slot];
+				fixture.tm2_timestarted[slot] = g_eq_tmstats[1].timestart[slot];
+				fixture.tm2_timefinished[slot] = g_eq_tmstats[1].timefinnish[slot];
+				int playerRating;
+				if (fixture.tm2_timestarted[slot] >= 0)
 				{
-					if (num2 == 1)
+					if (result == 1)
 					{
-						num20 = 6 + (Game.instance.Random.GetRand() % 3 + Game.instance.Random.GetRand() % 3);
+						playerRating = 6 + (Game.instance.Random.GetRand() % 3 + Game.instance.Random.GetRand() % 3);
 					}
-					else if (num2 == 0)
+					else if (result == 0)
 					{
-						num20 = 5 + (Game.instance.Random.GetRand() % 2 + Game.instance.Random.GetRand() % 3);
+						playerRating = 5 + (Game.instance.Random.GetRand() % 2 + Game.instance.Random.GetRand() % 3);
 					}
 					else
 					{
-						num20 = 5 + (Game.instance.Random.GetRand() % 3 + Game.instance.Random.GetRand() % 3);
+						playerRating = 5 + (Game.instance.Random.GetRand() % 3 + Game.instance.Random.GetRand() % 3);
 					}
-					if (num3 == 1)
+					if (oneSided == 1)
 					{
-						num20 += Game.instance.Random.GetRand() % 2;
-						if (num20 > 10)
+						playerRating += Game.instance.Random.GetRand() % 2;
+						if (playerRating > 10)
 						{
-							num20 = 10;
+							playerRating = 10;
 						}
 					}
-					if (g_eq_tmstats[1].owngoal[num22] > 0)
+					if (g_eq_tmstats[1].owngoal[slot] > 0)
 					{
-						num20--;
+						playerRating--;
 					}
-					if (g_eq_tmstats[1].red[num22] > 0)
+					if (g_eq_tmstats[1].red[slot] > 0)
 					{
-						num20 = -2;
+						playerRating = -2;
 					}
-					else if (g_eq_tmstats[1].yellow[num22] > 0)
+					else if (g_eq_tmstats[1].yellow[slot] > 0)
 					{
-						num20--;
+						playerRating--;
 					}
-					if (num20 < 3)
+					if (playerRating < 3)
 					{
-						num20 = 3;
+						playerRating = 3;
 					}
-					if (g_eq_tmstats[1].goal[num22] > 0)
+					if (g_eq_tmstats[1].goal[slot] > 0)
 					{
-						num20++;
+						playerRating++;
 					}
-					if (g_eq_tmstats[1].goal[num22] >= 3)
+					if (g_eq_tmstats[1].goal[slot] >= 3)
 					{
-						num20++;
+						playerRating++;
 					}
-					if (num20 > 10)
+					if (playerRating > 10)
 					{
-						num20 = 10;
+						playerRating = 10;
 					}
 				}
 				else
 				{
-					num20 = 0;
+					playerRating = 0;
 				}
-				g_eq_tmstats[1].performance[num22] = num20;
-				fixture.tm2_performance[num22] = num20;
+				g_eq_tmstats[1].performance[slot] = playerRating;
+				fixture.tm2_performance[slot] = playerRating;
 			}
 			// The winner's possession is 46..70 in a one-sided match and 46..65 otherwise. A draw
 			// gives 40..59. The two sides always sum to 100.
-			if (num2 == 0)
+			if (result == 0)
 			{
-				if (num3 == 1)
+				if (oneSided == 1)
 				{
 					fixture.possession[0] = 70 - Game.instance.Random.GetRand() % (Game.instance.Random.GetRand() % 25 + 1);
 					fixture.shotsongoal[0] = 12 + (Game.instance.Random.GetRand() % 5 + Game.instance.Random.GetRand() % 5);
@@ -1065,9 +1060,9 @@ public class EngineQuick
 				fixture.possession[1] = 100 - fixture.possession[0];
 				fixture.shotsongoal[1] = 4 + (Game.instance.Random.GetRand() % 6 + Game.instance.Random.GetRand() % 6);
 			}
-			else if (num2 == 1)
+			else if (result == 1)
 			{
-				if (num3 == 1)
+				if (oneSided == 1)
 				{
 					fixture.possession[1] = 70 - Game.instance.Random.GetRand() % (Game.instance.Random.GetRand() % 25 + 1);
 					fixture.shotsongoal[1] = 12 + (Game.instance.Random.GetRand() % 5 + Game.instance.Random.GetRand() % 5);
@@ -1110,9 +1105,9 @@ public class EngineQuick
 			fixture.manofmatch = FindMoM();
 			fixture.managerid[0] = Club.GetManagerID(fixture.clubid[0]);
 			fixture.managerid[1] = Club.GetManagerID(fixture.clubid[1]);
-			for (int num23 = 0; num23 < 2; num23++)
+			for (int side = 0; side < 2; side++)
 			{
-				fixture.corners[num23] = 3 + Game.instance.Random.GetRand() % 6;
+				fixture.corners[side] = 3 + Game.instance.Random.GetRand() % 6;
 			}
 			// Club messages are added only when the current user's club plays.
 			if (fixture.clubid[0] == Game.instance.ManagedClub[Game.instance.g_currUser].ClubID || fixture.clubid[1] == Game.instance.ManagedClub[Game.instance.g_currUser].ClubID)
@@ -1142,26 +1137,25 @@ public class EngineQuick
 			int clubID = Game.instance.ManagedClub[0].ClubID;
 			if (fixture.clubid[0] == clubID || fixture.clubid[1] == clubID)
 			{
-				int num24 = (fixture.clubid[0] == clubID) ? 0 : 1;
-				int num25;
-				if (num24 == 0)
+				int managedSide = (fixture.clubid[0] == clubID) ? 0 : 1;
+				int otherSide;
+				if (managedSide == 0)
 				{
-					num25 = 1;
+					otherSide = 1;
 				}
 				else
 				{
-					num25 = 0;
+					otherSide = 0;
 				}
-				int num26 = num25;
 				switch (Game.instance.debugForceResults)
 				{
 				case Game.DebugForceResults.WIN:
-					fixture.score[num24] = 5;
-					fixture.score[num26] = 0;
+					fixture.score[managedSide] = 5;
+					fixture.score[otherSide] = 0;
 					break;
 				case Game.DebugForceResults.LOSE:
-					fixture.score[num24] = 0;
-					fixture.score[num26] = 5;
+					fixture.score[managedSide] = 0;
+					fixture.score[otherSide] = 5;
 					break;
 				}
 			}
