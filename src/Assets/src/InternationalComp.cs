@@ -116,33 +116,33 @@ namespace Assets.src
             DateTime date = Helpers.GetNthDayOfMonth(2, System.DayOfWeek.Wednesday, 3, groups[0].turn[0].Date.AddYears(1).Year).AddHours(20.0).AddDays(-1.0);
 
             cup = new InternationalCup();
-            List<int> cls = new List<int>();
+            List<int> qualifiedClubs = new List<int>();
 
-            cls.AddRange(winners);
-            cls.AddRange(runnersup);
+            qualifiedClubs.AddRange(winners);
+            qualifiedClubs.AddRange(runnersup);
 
-            cup.InCup = new List<int>(cls);
+            cup.InCup = new List<int>(qualifiedClubs);
 
             cup.NumRounds = 2;
 
-            List<int> w_ = new List<int>(winners);
-            List<int> r_ = new List<int>(runnersup);
+            List<int> winnersLeft = new List<int>(winners);
+            List<int> runnersUpLeft = new List<int>(runnersup);
 
 
             int numGames = winners.Count;
-            List<int> n0_ = new List<int>();
-            for (int n0 = 0; n0 < numGames; n0++)
+            List<int> gameSlots = new List<int>();
+            for (int slot = 0; slot < numGames; slot++)
             {
-                n0_.Add(n0);
+                gameSlots.Add(slot);
             }
 
 
-            int tid = 0;
+            int turnIndex = 0;
             cup.Turn = new List<Turn>();
             cup.Turn.Add(new Turn());
-            cup.Turn[tid].Date = date;
-            List<Fixture> fixtures = cup.Turn[tid].Fixture;
-            int numEvs = 0;
+            cup.Turn[turnIndex].Date = date;
+            List<Fixture> fixtures = cup.Turn[turnIndex].Fixture;
+            int pairIndex = 0;
             // One fixture per group, all on the same date. The runner-up is listed first, so its
             // stadium is used.
             for (int game = 0; game < numGames; game++)
@@ -150,38 +150,38 @@ namespace Assets.src
                 fixtures.Add(new Fixture());
                 fixture = fixtures[game];
 
-                if (tid == 0)
+                if (turnIndex == 0)
                 {
 
-                    int c1;
-                    int c2;
+                    int runnerUp;
+                    int winner;
 
                     // Pairs each runner-up with the winner of the neighbouring group. Group 0's
                     // runner-up meets group 1's winner, and group 1's runner-up meets group 0's
                     // winner. This needs an even number of groups, or the last runner-up would
                     // read past the end of winners.
-                    if (numEvs % 2 == 0)
+                    if (pairIndex % 2 == 0)
                     {
-                        c1 = runnersup[numEvs];
-                        c2 = winners[numEvs + 1];
+                        runnerUp = runnersup[pairIndex];
+                        winner = winners[pairIndex + 1];
                     }
                     else
                     {
-                        c1 = runnersup[numEvs];
-                        c2 = winners[numEvs - 1];
+                        runnerUp = runnersup[pairIndex];
+                        winner = winners[pairIndex - 1];
                     }
 
-                    int c2_idx0 = Club.GetAssociationID(c1);
-                    int c2_idx1 = Club.GetAssociationID(c2);
+                    int runnerUpAssocID = Club.GetAssociationID(runnerUp);
+                    int winnerAssocID = Club.GetAssociationID(winner);
 
-                    int r9_ = r_.IndexOf(c1);
-                    int w9_ = w_.IndexOf(c2);
+                    int runnerUpIndex = runnersUpLeft.IndexOf(runnerUp);
+                    int winnerIndex = winnersLeft.IndexOf(winner);
 
-                    fixture.clubid[0] = c1;
-                    fixture.clubid[1] = c2;
+                    fixture.clubid[0] = runnerUp;
+                    fixture.clubid[1] = winner;
 
-                    n0_.RemoveAt(0);
-                    numEvs++;
+                    gameSlots.RemoveAt(0);
+                    pairIndex++;
                 }
                 else
                 {
@@ -194,8 +194,8 @@ namespace Assets.src
                 fixture.stadiumid = Club.GetStadiumDataID(fixture.clubid[0]);
                 fixture.Time = date;
 
-                int idx = Club.GetAssociationID(fixture.clubid[0]);
-                int idx2 = Club.GetAssociationID(fixture.clubid[1]);
+                int homeAssocID = Club.GetAssociationID(fixture.clubid[0]);
+                int awayAssocID = Club.GetAssociationID(fixture.clubid[1]);
 
                 InternationalGame.Instance.Schedule.AddFixture(fixture, fixture.Time);
 
@@ -265,8 +265,8 @@ namespace Assets.src
                 cup.Turn[tid].Fixture[fixtureId].dateoffset = 0;
                 cup.Turn[tid].Fixture[fixtureId].competitiontype = (int)CompetitionType.InterContinental;
                 cup.Turn[tid].Fixture[fixtureId].competitionid = 0;
-                int idx = Club.GetAssociationID(cup.Turn[tid].Fixture[fixtureId].clubid[0]);
-                int idx2 = Club.GetAssociationID(cup.Turn[tid].Fixture[fixtureId].clubid[1]);
+                int homeAssocID = Club.GetAssociationID(cup.Turn[tid].Fixture[fixtureId].clubid[0]);
+                int awayAssocID = Club.GetAssociationID(cup.Turn[tid].Fixture[fixtureId].clubid[1]);
 
                 InternationalGame.Instance.Schedule.AddFixture(cup.Turn[currentturnid + 1].Fixture[fixtureId], cup.Turn[tid].Date);
 
