@@ -999,12 +999,12 @@ public partial class Game : MonoBehaviour {
 		var datafile = Resources.Load("DataFileChina-2018-04") as TextAsset;
 
 		//Split data file by section
-		string main_sections = datafile.ToString();
-		string[] main_sections2 = main_sections.Split('\x1');
-		LogConsole( "Split data and got " + main_sections2.Length + " sections" );
+		string dataText = datafile.ToString();
+		string[] sections = dataText.Split('\x1');
+		LogConsole( "Split data and got " + sections.Length + " sections" );
 
 		//Get manager data
-		string[] bytestrings = main_sections2[8].Split(new char[]{'\x2'});
+		string[] bytestrings = sections[8].Split(new char[]{'\x2'});
 
 		//Loop through strings and set league data
 		for(int i = 0; i < bytestrings.Length; i++)
