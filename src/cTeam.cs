@@ -835,11 +835,11 @@ public class cTeam
     /// </summary>
     public void formationGridToPercentage(FormationData.FormationDataFor2DPitch formationData)
     {
-        Vector2 vector = new Vector2();
-        Vector2 vector2 = new Vector2();
+        Vector2 cellSize = new Vector2();
+        Vector2 cellPos = new Vector2();
         // Cell size in percent. For example, 5 columns gives 20 per column.
-        vector.x = 100 / formationData.numcols;
-        vector.y = 100 / formationData.numrows;
+        cellSize.x = 100 / formationData.numcols;
+        cellSize.y = 100 / formationData.numrows;
 
         float tMinY = 0;
         float tMaxY = 0;
@@ -861,36 +861,36 @@ public class cTeam
         {
             // Column c is placed at the centre of its cell and mirrored: with 20 per column,
             // column 0 gives 100 - 10 = 90.
-            vector2.x = 100 - Mathf.Round((formationData.positions[i][0] + 0.5f) * vector.x);
-            vector2.y = Mathf.Round((formationData.positions[i][1] + 0.5f) * vector.y);
+            cellPos.x = 100 - Mathf.Round((formationData.positions[i][0] + 0.5f) * cellSize.x);
+            cellPos.y = Mathf.Round((formationData.positions[i][1] + 0.5f) * cellSize.y);
 
             // Rows are shifted down 28 points and clamped at 0, so the rearmost rows all collapse
             // onto the line at 0.
-            vector2.y -= 28;
-            if (vector2.y < 0)
+            cellPos.y -= 28;
+            if (cellPos.y < 0)
             {
-                vector2.y = 0;
+                cellPos.y = 0;
             }
 
-            if (vector2.y < tMinY || tMinY == -1)
+            if (cellPos.y < tMinY || tMinY == -1)
             {
-                tMinY = vector2.y;
+                tMinY = cellPos.y;
             }
-            if (vector2.y > tMaxY || tMaxY == -1)
+            if (cellPos.y > tMaxY || tMaxY == -1)
             {
-                tMaxY = vector2.y;
-            }
-
-            if (vector2.x < tMinX || tMinX == -1)
-            {
-                tMinX = vector2.x;
-            }
-            if (vector2.x > tMaxX || tMaxX == -1)
-            {
-                tMaxX = vector2.x;
+                tMaxY = cellPos.y;
             }
 
-            tPoints.Add(new v2d(vector2.y, vector2.x));
+            if (cellPos.x < tMinX || tMinX == -1)
+            {
+                tMinX = cellPos.x;
+            }
+            if (cellPos.x > tMaxX || tMaxX == -1)
+            {
+                tMaxX = cellPos.x;
+            }
+
+            tPoints.Add(new v2d(cellPos.y, cellPos.x));
         }
 
         // x is stretched so the deepest-to-highest span covers 100 points. A span of 0 to 50 gives
