@@ -2198,7 +2198,7 @@ public class cMatch {
 			}
 			var attacker = oTeam.players[chaserNum];
 			attacker.removeRun();
-			attacker.move(ballTarget, 1, soccerEngine.movement.jogSpeed, 0, 0);
+			attacker.move(ballTarget, cTransition.EXACT_SPEED, soccerEngine.movement.jogSpeed, 0, 0);
 			cRun.stopAtEnd(attacker.run, 9);
 
 			referee.recordStoppage(time + timeTaken, soccerEngine.matchSetup.timings.goalStoppageTime, currentPeriod);
@@ -2279,7 +2279,7 @@ public class cMatch {
 			ball.player = closestPlayer;
 			ball.playerZPos0 = 0;
 			ball.playerZPos1 = 1.2f;
-			closestPlayer.move(dest, 1, soccerEngine.movement.jogSpeed, 0, 0);
+			closestPlayer.move(dest, cTransition.EXACT_SPEED, soccerEngine.movement.jogSpeed, 0, 0);
 			cRun.stopAtEnd(closestPlayer.run, 9);
 			ret = closestPlayer.run.stop;
 
@@ -2495,7 +2495,7 @@ public class cMatch {
 				match.ball.player = null;
 				match.ball.move(startPos);
 				attackerPos = getKickerPos(startPos, goalDirection, attacker, 5f);
-				fTime = attacker.move(attackerPos, 1, soccerEngine.movement.walkSpeed, 0, 0);
+				fTime = attacker.move(attackerPos, cTransition.EXACT_SPEED, soccerEngine.movement.walkSpeed, 0, 0);
 
 				// The walk time is replaced by a random 2 to 5 s pause.
 				fTime = 2 + 3 * soccerEngine.rand.Float(); // some random time to make it more natural
@@ -2504,9 +2504,9 @@ public class cMatch {
 			else if (match.engineState == 603) {
 				keepers = false;
 				attacker.startVelocity = new v3d(0, 0, 0);
-				fTime = attacker.move(startPos, 1, takingTeam.mov.randSpeed("sprint"), 0, 0);
+				fTime = attacker.move(startPos, cTransition.EXACT_SPEED, takingTeam.mov.randSpeed("sprint"), 0, 0);
 				receiver.startVelocity = new v3d(0, 0, 0);
-				receiver.move(receiver.startPosition, 1, takingTeam.mov.randSpeed("sprint"), 0, 0);
+				receiver.move(receiver.startPosition, cTransition.EXACT_SPEED, takingTeam.mov.randSpeed("sprint"), 0, 0);
 				nextEngineState = 604;
 				
 			}
@@ -2550,7 +2550,7 @@ public class cMatch {
 					var goas = (int[])engineStateInfo["goals"];
 					goas[(int)engineStateInfo["leg"]]++;
 					engineStateInfo["goals"] = goas;
-					fTime = receiver.move(receiver.getPosition(0), 1, takingTeam.mov.jogSpeed, 0, 0);
+					fTime = receiver.move(receiver.getPosition(0), cTransition.EXACT_SPEED, takingTeam.mov.jogSpeed, 0, 0);
 					cRun.stopAtEnd(receiver.run, 9);
 				}
 				else if (state == 100) {
@@ -2560,7 +2560,7 @@ public class cMatch {
 						outX = true;
 					}
 					ball.kick(new p3d((v3d)engineStateInfo["pPos"], (v3d)engineStateInfo["pVel"]), outX, true);
-					fTime = receiver.move(receiver.getPosition(0), 1, takingTeam.mov.jogSpeed, 0, 0);
+					fTime = receiver.move(receiver.getPosition(0), cTransition.EXACT_SPEED, takingTeam.mov.jogSpeed, 0, 0);
 					cRun.stopAtEnd(receiver.run, 9);
 
 
@@ -2696,7 +2696,7 @@ public class cMatch {
 		var keeperPos = new v3d(52f * goalDirection, 0, 0); //put keeper back
 
 		if (!receiver.hasRun()) {
-			sTime = receiver.move(keeperPos, 1, takingTeam.mov.jogSpeed, 0, 0);
+			sTime = receiver.move(keeperPos, cTransition.EXACT_SPEED, takingTeam.mov.jogSpeed, 0, 0);
 			cRun.stopAtEnd(receiver.run, 9);
 			sTime = receiver.run.stop;
 			if (keepers) {

@@ -2409,7 +2409,7 @@ public class cTeam
             intPos = match.ball.getPosition(time);
             playerNum = getClosePlayer(intPos, 0f);
             cPlayer p = this.players[playerNum];
-            p.move(intPos, 1, REACT_MOVE, 0f, 9f);
+            p.move(intPos, cTransition.EXACT_SPEED, REACT_MOVE, 0f, 9f);
         }
 
         if (kickTaker.playerNum != playerNum)
@@ -2539,7 +2539,7 @@ public class cTeam
             formationPos = new v3d(45 * this.goalDirection, 0f, 0f);
 
             // The opposing keeper walks to the centre of his goal line.
-            oTeam.teamPos[1].move(new v3d(52 * this.goalDirection, 0f, 0f), 1, WALK_SPEED);
+            oTeam.teamPos[1].move(new v3d(52 * this.goalDirection, 0f, 0f), cTransition.EXACT_SPEED, WALK_SPEED);
 
             float time = this.buildFreekickCentre();
             t = Mathf.Max(t, time);
@@ -2785,14 +2785,14 @@ public class cTeam
                         match.ball.player = null;
                         match.ball.kick(new p3d(new v3d(foulPos.vx, foulPos.vy, 0), new v3d(0, 0, 0)));
                         v3d kickPos = match.getKickerPos(foulPos, this.goalDirection, kickTaker, 2f);
-                        time = Mathf.Max(time, kickTaker.move(kickPos, 1, this.mov.sprintRange[0]));
+                        time = Mathf.Max(time, kickTaker.move(kickPos, cTransition.EXACT_SPEED, this.mov.sprintRange[0]));
                         oTeam.freezeWall();
                         time = freekickFormations(fkType, foulPos, vBallPos, time);
                         nextEngineState = 65;
                     }
                     else if (match.engineState == 65)
                     {
-                        time = kickTaker.move(foulPos, 1, this.mov.randSpeed("jog"));
+                        time = kickTaker.move(foulPos, cTransition.EXACT_SPEED, this.mov.randSpeed("jog"));
                         List<int> offenderNums = this.getPlayersOnPitch();
                         for (int i = 0, l = offenderNums.Count; i < l; i++)
                         {
@@ -2847,7 +2847,7 @@ public class cTeam
         v3d[] penType = this.getPenaltyBallAndKickerPos(kickTaker);
         v3d kickerPos = penType[1];
 
-        time = Mathf.Max(keeper.move(keeperGoal, 1, cMatchSetup.movements["jog"]), time);
+        time = Mathf.Max(keeper.move(keeperGoal, cTransition.EXACT_SPEED, cMatchSetup.movements["jog"]), time);
         time = Mathf.Max(this.formationToBallPos(kickerPos, this.homeAway), time);
         time = Mathf.Max(this.fixEncroachment(kickerPos, dimensions.wall, time, "pen", penOffset), time);
         time = Mathf.Max(oTeam.formationToBallPos(kickerPos, this.homeAway), time);
@@ -3022,7 +3022,7 @@ public class cTeam
                     match.ball.move(kickPos);
 
                     intPos = match.getKickerPos(kickPos, this.goalDirection, kickTaker, 5f);
-                    kickTaker.move(intPos, 1, this.mov.walkSpeed);
+                    kickTaker.move(intPos, cTransition.EXACT_SPEED, this.mov.walkSpeed);
                     // Waits 2 to 5 s scaled by urgency, so a losing side takes it sooner.
                     time = 2f + 3f * soccerEngine.rand.Float() * this.getUrgency();
                     nextEngineState = 64;
@@ -3031,14 +3031,14 @@ public class cTeam
                 {
                     kickPos = (v3d)engineInfo["kickPos"];
                     kickTaker.startVelocity = new v3d(0, 0, 0);
-                    time = kickTaker.move(kickPos, 1, this.mov.randSpeed("sprint"));
+                    time = kickTaker.move(kickPos, cTransition.EXACT_SPEED, this.mov.randSpeed("sprint"));
                     nextEngineState = 11;
 
 
                     /* Place keeper in goal spot */
                     cPlayer oKeeper = this.getOtherTeam().teamPos[1];
                     oKeeper.startVelocity = new v3d(0, 0, 0);
-                    oKeeper.move(oKeeper.startPosition, 1, this.mov.randSpeed("sprint"));
+                    oKeeper.move(oKeeper.startPosition, cTransition.EXACT_SPEED, this.mov.randSpeed("sprint"));
 
                     this.formationToBallPos(kickPos, this.homeAway);
                     this.getOtherTeam().formationToBallPos(kickPos, this.homeAway);
@@ -3144,7 +3144,7 @@ public class cTeam
             if (changed)
             {
                 v.removeRun();
-                move = v.move(pPos, 1, this.mov.randSpeed("jog"));
+                move = v.move(pPos, cTransition.EXACT_SPEED, this.mov.randSpeed("jog"));
                 if (move > moveTime)
                 {
                     moveTime = move;
@@ -3242,7 +3242,7 @@ public class cTeam
             // is kept.
             if (Mathf.Abs(posTest.vx) < sideBorder)
             {
-                distTest = v.move(posTest, 1, this.mov.randSpeed("jog"));
+                distTest = v.move(posTest, cTransition.EXACT_SPEED, this.mov.randSpeed("jog"));
                 wallPlayers.Add(v.playerNum);
                 if (distTest > dist)
                 {
@@ -3713,7 +3713,7 @@ public class cTeam
                     match.referee.standStill();
                     offenderTo = match.referee.getPlayerApproachPos(receiver.getPosition(0f));
                     receiver.removeRun();
-                    receiver.move(offenderTo, 1, 3f, 0f, 9f);
+                    receiver.move(offenderTo, cTransition.EXACT_SPEED, 3f, 0f, 9f);
                 }
             }
             else
@@ -6173,7 +6173,7 @@ public class cTeam
             float distance = velocityMag * velocityMag / (2 * secondsBeforeStop) + randDist;
             v3d pos = v3d.add(p.getPosition(0f), v3d.scale(velocity, velocityMag > 0 ? distance / velocityMag : 0, false), false);
             match.clampToPitch(pos, -2f);
-            minT = p.move(pos, 1, 0f, 0f, 0f);
+            minT = p.move(pos, cTransition.EXACT_SPEED, 0f, 0f, 0f);
             p.runFromFormation = true;
             if (minT > maxT)
             {
