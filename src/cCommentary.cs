@@ -684,7 +684,7 @@ public class cCommentary
             {
 
                 string prefix = string.Empty;
-                if (match.prevEngineState == 62)
+                if (match.prevEngineState == cState.SAVE_ATTEMPT)
                 {
                     prefix = "save";
                 }
@@ -734,7 +734,7 @@ public class cCommentary
                     if(key == string.Empty)
                     {
                         string prefix = "miss";
-                        if (match.prevEngineState == 62)
+                        if (match.prevEngineState == cState.SAVE_ATTEMPT)
                         {
                             prefix = "save";
                         }
@@ -768,7 +768,7 @@ public class cCommentary
                 }else
                 {
                     string prefix = "miss";
-                    if (match.prevEngineState == 62)
+                    if (match.prevEngineState == cState.SAVE_ATTEMPT)
                     {
                         prefix = "save";
                     }
@@ -797,7 +797,7 @@ public class cCommentary
                 key = getComment(shotFlags, cActionCommentary.Shot);
                
             }
-            else if (match.engineState == 62)
+            else if (match.engineState == cState.SAVE_ATTEMPT)
             {
               
                 playerNum = match.prevPlayerOnBall;

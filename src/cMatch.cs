@@ -1219,7 +1219,7 @@ public class cMatch {
 	}
 
 	public bool goodTimeToBlowWhistle () {
-		return (this.engineState == 1);
+		return (this.engineState == cState.PLAY_ON);
 	}
 	
 	/// <summary>
@@ -1364,7 +1364,7 @@ public class cMatch {
 							eventType = "cpass";
 						} else {
 							eventType = "pass";
-							if (engineState == 1) { matchStats.registerEvent(teamInPlay, playerOnBall, "inter"); }
+							if (engineState == cState.PLAY_ON) { matchStats.registerEvent(teamInPlay, playerOnBall, "inter"); }
 						}
 						break;
 					case 5:

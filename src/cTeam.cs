@@ -1792,7 +1792,7 @@ public class cTeam
         {
             cPlayer player = null;
             player = this.players[match.playerOnBall];
-            if (match.engineState == 62)
+            if (match.engineState == cState.SAVE_ATTEMPT)
             {
                 result = player.processKeeperMakingSave(false);
             }
@@ -1809,7 +1809,7 @@ public class cTeam
             {
                 extraAttackBias = 0.3f;
             }
-            if (match.engineState == 1 || match.engineState == 13)
+            if (match.engineState == cState.PLAY_ON || match.engineState == cState.TACKLE)
             {
                 float t = result.t;
                 this.formationsToBallPos(t, match.ball.getPosition(t), result.backpass, extraAttackBias);
