@@ -835,11 +835,11 @@ public class cTeam
     /// </summary>
     public void formationGridToPercentage(FormationData.FormationDataFor2DPitch formationData)
     {
-        Vector2 vector = new Vector2();
-        Vector2 vector2 = new Vector2();
+        Vector2 cellSize = new Vector2();
+        Vector2 cellPos = new Vector2();
         // Cell size in percent. For example, 5 columns gives 20 per column.
-        vector.x = 100 / formationData.numcols;
-        vector.y = 100 / formationData.numrows;
+        cellSize.x = 100 / formationData.numcols;
+        cellSize.y = 100 / formationData.numrows;
 
         float tMinY = 0;
         float tMaxY = 0;
@@ -861,36 +861,36 @@ public class cTeam
         {
             // Column c is placed at the centre of its cell and mirrored: with 20 per column,
             // column 0 gives 100 - 10 = 90.
-            vector2.x = 100 - Mathf.Round((formationData.positions[i][0] + 0.5f) * vector.x);
-            vector2.y = Mathf.Round((formationData.positions[i][1] + 0.5f) * vector.y);
+            cellPos.x = 100 - Mathf.Round((formationData.positions[i][0] + 0.5f) * cellSize.x);
+            cellPos.y = Mathf.Round((formationData.positions[i][1] + 0.5f) * cellSize.y);
 
             // Rows are shifted down 28 points and clamped at 0, so the rearmost rows all collapse
             // onto the line at 0.
-            vector2.y -= 28;
-            if (vector2.y < 0)
+            cellPos.y -= 28;
+            if (cellPos.y < 0)
             {
-                vector2.y = 0;
+                cellPos.y = 0;
             }
 
-            if (vector2.y < tMinY || tMinY == -1)
+            if (cellPos.y < tMinY || tMinY == -1)
             {
-                tMinY = vector2.y;
+                tMinY = cellPos.y;
             }
-            if (vector2.y > tMaxY || tMaxY == -1)
+            if (cellPos.y > tMaxY || tMaxY == -1)
             {
-                tMaxY = vector2.y;
-            }
-
-            if (vector2.x < tMinX || tMinX == -1)
-            {
-                tMinX = vector2.x;
-            }
-            if (vector2.x > tMaxX || tMaxX == -1)
-            {
-                tMaxX = vector2.x;
+                tMaxY = cellPos.y;
             }
 
-            tPoints.Add(new v2d(vector2.y, vector2.x));
+            if (cellPos.x < tMinX || tMinX == -1)
+            {
+                tMinX = cellPos.x;
+            }
+            if (cellPos.x > tMaxX || tMaxX == -1)
+            {
+                tMaxX = cellPos.x;
+            }
+
+            tPoints.Add(new v2d(cellPos.y, cellPos.x));
         }
 
         // x is stretched so the deepest-to-highest span covers 100 points. A span of 0 to 50 gives
@@ -1792,7 +1792,7 @@ public class cTeam
         {
             cPlayer player = null;
             player = this.players[match.playerOnBall];
-            if (match.engineState == 62)
+            if (match.engineState == cState.SAVE_ATTEMPT)
             {
                 result = player.processKeeperMakingSave(false);
             }
@@ -1809,7 +1809,7 @@ public class cTeam
             {
                 extraAttackBias = 0.3f;
             }
-            if (match.engineState == 1 || match.engineState == 13)
+            if (match.engineState == cState.PLAY_ON || match.engineState == cState.TACKLE)
             {
                 float t = result.t;
                 this.formationsToBallPos(t, match.ball.getPosition(t), result.backpass, extraAttackBias);
@@ -2409,7 +2409,7 @@ public class cTeam
             intPos = match.ball.getPosition(time);
             playerNum = getClosePlayer(intPos, 0f);
             cPlayer p = this.players[playerNum];
-            p.move(intPos, 1, REACT_MOVE, 0f, 9f);
+            p.move(intPos, cTransition.EXACT_SPEED, REACT_MOVE, 0f, 9f);
         }
 
         if (kickTaker.playerNum != playerNum)
@@ -2539,7 +2539,7 @@ public class cTeam
             formationPos = new v3d(45 * this.goalDirection, 0f, 0f);
 
             // The opposing keeper walks to the centre of his goal line.
-            oTeam.teamPos[1].move(new v3d(52 * this.goalDirection, 0f, 0f), 1, WALK_SPEED);
+            oTeam.teamPos[1].move(new v3d(52 * this.goalDirection, 0f, 0f), cTransition.EXACT_SPEED, WALK_SPEED);
 
             float time = this.buildFreekickCentre();
             t = Mathf.Max(t, time);
@@ -2785,14 +2785,14 @@ public class cTeam
                         match.ball.player = null;
                         match.ball.kick(new p3d(new v3d(foulPos.vx, foulPos.vy, 0), new v3d(0, 0, 0)));
                         v3d kickPos = match.getKickerPos(foulPos, this.goalDirection, kickTaker, 2f);
-                        time = Mathf.Max(time, kickTaker.move(kickPos, 1, this.mov.sprintRange[0]));
+                        time = Mathf.Max(time, kickTaker.move(kickPos, cTransition.EXACT_SPEED, this.mov.sprintRange[0]));
                         oTeam.freezeWall();
                         time = freekickFormations(fkType, foulPos, vBallPos, time);
                         nextEngineState = 65;
                     }
                     else if (match.engineState == 65)
                     {
-                        time = kickTaker.move(foulPos, 1, this.mov.randSpeed("jog"));
+                        time = kickTaker.move(foulPos, cTransition.EXACT_SPEED, this.mov.randSpeed("jog"));
                         List<int> offenderNums = this.getPlayersOnPitch();
                         for (int i = 0, l = offenderNums.Count; i < l; i++)
                         {
@@ -2847,7 +2847,7 @@ public class cTeam
         v3d[] penType = this.getPenaltyBallAndKickerPos(kickTaker);
         v3d kickerPos = penType[1];
 
-        time = Mathf.Max(keeper.move(keeperGoal, 1, cMatchSetup.movements["jog"]), time);
+        time = Mathf.Max(keeper.move(keeperGoal, cTransition.EXACT_SPEED, cMatchSetup.movements["jog"]), time);
         time = Mathf.Max(this.formationToBallPos(kickerPos, this.homeAway), time);
         time = Mathf.Max(this.fixEncroachment(kickerPos, dimensions.wall, time, "pen", penOffset), time);
         time = Mathf.Max(oTeam.formationToBallPos(kickerPos, this.homeAway), time);
@@ -3022,7 +3022,7 @@ public class cTeam
                     match.ball.move(kickPos);
 
                     intPos = match.getKickerPos(kickPos, this.goalDirection, kickTaker, 5f);
-                    kickTaker.move(intPos, 1, this.mov.walkSpeed);
+                    kickTaker.move(intPos, cTransition.EXACT_SPEED, this.mov.walkSpeed);
                     // Waits 2 to 5 s scaled by urgency, so a losing side takes it sooner.
                     time = 2f + 3f * soccerEngine.rand.Float() * this.getUrgency();
                     nextEngineState = 64;
@@ -3031,14 +3031,14 @@ public class cTeam
                 {
                     kickPos = (v3d)engineInfo["kickPos"];
                     kickTaker.startVelocity = new v3d(0, 0, 0);
-                    time = kickTaker.move(kickPos, 1, this.mov.randSpeed("sprint"));
+                    time = kickTaker.move(kickPos, cTransition.EXACT_SPEED, this.mov.randSpeed("sprint"));
                     nextEngineState = 11;
 
 
                     /* Place keeper in goal spot */
                     cPlayer oKeeper = this.getOtherTeam().teamPos[1];
                     oKeeper.startVelocity = new v3d(0, 0, 0);
-                    oKeeper.move(oKeeper.startPosition, 1, this.mov.randSpeed("sprint"));
+                    oKeeper.move(oKeeper.startPosition, cTransition.EXACT_SPEED, this.mov.randSpeed("sprint"));
 
                     this.formationToBallPos(kickPos, this.homeAway);
                     this.getOtherTeam().formationToBallPos(kickPos, this.homeAway);
@@ -3144,7 +3144,7 @@ public class cTeam
             if (changed)
             {
                 v.removeRun();
-                move = v.move(pPos, 1, this.mov.randSpeed("jog"));
+                move = v.move(pPos, cTransition.EXACT_SPEED, this.mov.randSpeed("jog"));
                 if (move > moveTime)
                 {
                     moveTime = move;
@@ -3242,7 +3242,7 @@ public class cTeam
             // is kept.
             if (Mathf.Abs(posTest.vx) < sideBorder)
             {
-                distTest = v.move(posTest, 1, this.mov.randSpeed("jog"));
+                distTest = v.move(posTest, cTransition.EXACT_SPEED, this.mov.randSpeed("jog"));
                 wallPlayers.Add(v.playerNum);
                 if (distTest > dist)
                 {
@@ -3713,7 +3713,7 @@ public class cTeam
                     match.referee.standStill();
                     offenderTo = match.referee.getPlayerApproachPos(receiver.getPosition(0f));
                     receiver.removeRun();
-                    receiver.move(offenderTo, 1, 3f, 0f, 9f);
+                    receiver.move(offenderTo, cTransition.EXACT_SPEED, 3f, 0f, 9f);
                 }
             }
             else
@@ -6173,7 +6173,7 @@ public class cTeam
             float distance = velocityMag * velocityMag / (2 * secondsBeforeStop) + randDist;
             v3d pos = v3d.add(p.getPosition(0f), v3d.scale(velocity, velocityMag > 0 ? distance / velocityMag : 0, false), false);
             match.clampToPitch(pos, -2f);
-            minT = p.move(pos, 1, 0f, 0f, 0f);
+            minT = p.move(pos, cTransition.EXACT_SPEED, 0f, 0f, 0f);
             p.runFromFormation = true;
             if (minT > maxT)
             {
