@@ -558,29 +558,29 @@ public class Tutorial : MonoBehaviour {
                 break;
 
             case Stage.s2a:
-                screenIDForNextStage = 9;
+                screenIDForNextStage = (int)UI.Screens.SQUADSCREEN;
                 waitForScreen = true;
                 break;
 
             case Stage.s2c:
-                screenIDForNextStage = 14;
+                screenIDForNextStage = (int)UI.Screens.TACTICSSCREEN;
                 waitForScreen = true;
                 break;
 
             case Stage.s2g:
-                screenIDForNextStage = 11;
+                screenIDForNextStage = (int)UI.Screens.SCHEDULESCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s2h:
-                screenIDForNextStage = 40;
+                screenIDForNextStage = (int)UI.Screens.CLUBTRANSFERSSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s2j:
-                screenIDForNextStage = 1;
+                screenIDForNextStage = (int)UI.Screens.FINANCESCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s3a:
-                screenIDForNextStage = 14;
+                screenIDForNextStage = (int)UI.Screens.TACTICSSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s3b:
@@ -590,70 +590,70 @@ public class Tutorial : MonoBehaviour {
                 screenIDForNextStage = -1;
                 break;
             case Stage.s4c:
-                screenIDForNextStage = 4;
+                screenIDForNextStage = (int)UI.Screens.OVERVIEWSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s5a:
-                screenIDForNextStage = 45;
+                screenIDForNextStage = (int)UI.Screens.FACILITIESOVERVIEWSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s5c:
-                screenIDForNextStage = 13;
+                screenIDForNextStage = (int)UI.Screens.TRAININGSCREEN;
                 waitForScreen = true;
                 break;
             
             case Stage.s5g:
-                screenIDForNextStage = 4;
+                screenIDForNextStage = (int)UI.Screens.OVERVIEWSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s6a:
-                screenIDForNextStage = 43;
+                screenIDForNextStage = (int)UI.Screens.STADIUMSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s6c:
                 waitForMatch = true;
                 break;
             case Stage.s7a:
-                screenIDForNextStage = 20;
+                screenIDForNextStage = (int)UI.Screens.SCOUTSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s7e:
-                screenIDForNextStage = 41;
+                screenIDForNextStage = (int)UI.Screens.YOUTHSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s7g:
-                screenIDForNextStage = 4;
+                screenIDForNextStage = (int)UI.Screens.OVERVIEWSCREEN;
                 waitForScreen = true;
                 // Also marks the next match to be skipped. Other code reads this through
                 // getSkipMatch and resets it through setSkipMatch.
                 skipMatch = true;
                 break;
             case Stage.s8a:
-                screenIDForNextStage = 47;
+                screenIDForNextStage = (int)UI.Screens.TRANSFERSSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s8e:
-                screenIDForNextStage = 4;
+                screenIDForNextStage = (int)UI.Screens.OVERVIEWSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s9a:
-                screenIDForNextStage = 6;
+                screenIDForNextStage = (int)UI.Screens.PLAYERSEARCHSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s9b:
-                screenIDForNextStage = 5;
+                screenIDForNextStage = (int)UI.Screens.WORLDSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s9c:
-                screenIDForNextStage = 4;
+                screenIDForNextStage = (int)UI.Screens.OVERVIEWSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s10a:
-                screenIDForNextStage = 8;
+                screenIDForNextStage = (int)UI.Screens.SHOPSCREEN;
                 waitForScreen = true;
                 break;
             case Stage.s10e:
-                screenIDForNextStage = 12;
+                screenIDForNextStage = (int)UI.Screens.LEAGUESCREEN;
                 waitForScreen = true;
                 break;
             default:
