@@ -26,7 +26,7 @@ public static class Helpers
 		"GK", "DL", "DC", "DR", "DML", "DMC", "DMR", "ML", "MC", "MR", "AML", "AMC", "AMR", "FL", "FC", "FR"
 	};
 	// Whole lines of three bits and their group names.
-	static readonly int[] LINE_MASKS = new int[] { 14, 112, 896, 7168, 57344 };
+	internal static readonly int[] LINE_MASKS = new int[] { 14, 112, 896, 7168, 57344 };
 	static readonly string[] LINE_NAMES = new string[] { "D", "DM", "M", "AM", "F" };
 
 	const string DefaultClubImageUrl = "https://s3.cn-north-1.amazonaws.com.cn/all-club-imgs/";

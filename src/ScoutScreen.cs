@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -187,8 +188,8 @@ public class ScoutScreen : MonoBehaviour
 		});
 	}
 
-	// Any, the keeper, or one of the lines of three position bits (as Helpers names them).
-	static readonly int[] positionLines = { 0, 1, 14, 112, 896, 7168, 57344 };
+	// Any, the keeper, or one of the lines of three position bits that Helpers names.
+	static readonly int[] positionLines = new[] { 0, 1 }.Concat(Helpers.LINE_MASKS).ToArray();
 
 	static string GetPositionText(int positions)
 	{
