@@ -231,6 +231,7 @@ public class cTeam
             }
             else
             {
+                instData.plyrinst = new int[starting + 1];
                 for (int i = 0; i < starting; i++)
                 {
                     instData.plyrinst[i + 1] = tacticinfo.plyrinst[i];
@@ -389,8 +390,6 @@ public class cTeam
             int away = 0;
             if (team == "away")
             {
-                myScore = awayStats.score;
-                theirScore = homeStats.score;
                 away = 1;
             }
             int time = (int)Mathf.Floor(match.time / 60);
@@ -1358,8 +1357,8 @@ public class cTeam
             urgency += 0.25f;
         }
 
-        // At least 1, and otherwise match.time × 0.75. For example, 40 gives 30.
-        float ratio = Mathf.Max(1f, match.time / 80f * 60f);
+        // Match time over 80 minutes, at least 1. For example, 90 minutes (5400 s) gives 1.125.
+        float ratio = Mathf.Max(1f, match.time / (80f * 60f));
         int scoreDif = match.homeScore - match.awayScore;
 
         if (homeAway == "away")
@@ -3004,16 +3003,24 @@ public class cTeam
                 else if (match.engineState == 112)
                 { // 112 - return ball to taker and cancel dead ball kick if needed
                     cDeadballPlayerNum deadballInfo = this.deadballReturn(kickPos, kickPos);
-                    if (deadballInfo.state == 0)
+                    if (deadballInfo != null)
                     {
-                        nextEngineState = 112;
+                        if (deadballInfo.state == 0)
+                        {
+                            nextEngineState = 112;
+                        }
+                        else
+                        {
+                            nextEngineState = 63;
+                        }
+                        time = deadballInfo.time;
+                        pnumber = deadballInfo.playerNum;
                     }
                     else
-                    {
-                        nextEngineState = 63;
+                    { // Cancelled kick - back to fetching the ball
+                        nextEngineState = 106;
+                        time = 0.1f;
                     }
-                    time = deadballInfo.time;
-                    pnumber = deadballInfo.playerNum;
                     infoOS = engineInfo;
                 }
                 else if (match.engineState == 63)
@@ -4951,7 +4958,7 @@ public class cTeam
                 match.action = tPlayer.action;
                 match.nextPlayerOnBall = tPlayer.playerOnBall;
             }
-            match.teams["home"].formationsToBallPos(jTime, target, false, 0, 0);
+            this.formationsToBallPos(jTime, target, false, 0, 0);
         }
     }
 
@@ -6097,7 +6104,7 @@ public class cTeam
     }
     /// <summary>
     /// When the ball is in the own half and in front of the line, sets a trap line 1.5 m above the
-    /// current line if a defender behind it is within 30 m of the ball. It only ever lowers the
+    /// current line if a defender behind it is within 30 m of the ball. It only ever raises the
     /// stored value.
     /// </summary>
     public void offsideTrap()
@@ -6126,7 +6133,7 @@ public class cTeam
                             if (playerPos.vx < offsideLine)
                             {
                                 float distToBall = v3d.distSquared(pos, playerPos);
-                                if (distToBall < 900f && this.offsideTrapLine > offsideLine)
+                                if (distToBall < 900f && this.offsideTrapLine < offsideLine)
                                 {
                                     this.offsideTrapLine = offsideLine;
                                     return; // found
@@ -6315,7 +6322,7 @@ public class cTeam
                 continue;
             }
 
-            if (options.playersToIgnore != null && options.playersToIgnore.IndexOf(playerTeamPosU) != -1)
+            if (options.playersToIgnore != null && options.playersToIgnore.IndexOf(p.playerNum) != -1)
             {
                 continue;
             }

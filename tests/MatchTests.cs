@@ -172,4 +172,78 @@ public class MatchTests : GameTest
 		Assert.Equal(spot.vx, after.vx, 3);
 		Assert.Equal(spot.vy, after.vy, 3);
 	}
+
+	// The computer side reads the score from its own side: a goal up away from home late on, it
+	// holds back instead of chasing the game. Its change fills an instruction set that has no
+	// player instructions yet, one slot up. Either side's urgency stays within 0..1.
+	[Fact]
+	public void TheComputerSideReadsTheScoreFromItsOwnSide()
+	{
+		cSoccerEngine engine = Engine(3);
+		cMatch match = engine.match;
+		match.time = 80 * 60;
+		match.awayScore = match.matchStats.teams["away"].score = 1;
+		match.squads["away"].currentInst.mentality = 3;
+		match.squads["away"].currentInst.menbehindball = false;
+		match.teams["away"].manageAITactics("away", 405);
+		cInstructions asked = match.getTeamTactics("away", false).inst;
+		Assert.True(asked.menbehindball);
+		Assert.Equal(2, asked.mentality);
+		cTactics blank = new cTactics(0, new cInstructions(), new int[19]);
+		match.teams["away"].fillSETacticsFromTacticObject(blank, Game.g_tacticaction);
+		Assert.Equal(Game.g_tacticaction.plyrinst, blank.inst.plyrinst.Skip(1));
+		foreach (cTeam team in match.teams.Values)
+			Assert.InRange(team.getUrgency(), 0f, 1f);
+	}
+
+	// A penalty whose ball holder has left the pitch before the ball reached the taker goes back to
+	// fetching the ball.
+	[Fact]
+	public void APenaltyWhoseBallHolderHasLeftThePitchGoesBackToFetchingTheBall()
+	{
+		cSoccerEngine engine = Engine(5);
+		cMatch match = engine.match;
+		cTeam team = match.teams[match.teamInPlay];
+		match.engineState = 112;
+		match.engineStateInfo = new System.Collections.Generic.Dictionary<string, object> { { "type", "pen" }, { "takerNum", team.teamPos[10].playerNum } };
+		match.playerOnBall = Enumerable.Range(1, 18).First(n => !team.players.ContainsKey(n));
+		team.processPenalty();
+		Assert.Equal(106, match.nextEngineState);
+	}
+
+	// The side without the ball, its line in its own half and the ball in front of it, sets its
+	// offside trap 1.5 m up from its line. A player left out of a layout keeps his spot, also when he
+	// came on in another's slot.
+	[Fact]
+	public void TheDefendingLineSetsItsTrapAndAPlayerLeftOutKeepsHisSpot()
+	{
+		cSoccerEngine engine = Engine(5);
+		cMatch match = engine.match;
+		cTeam defending = match.teams[engine.otherTeam(match.nextTeamInPlay)];
+		foreach (cSquad side in match.squads.Values)
+			side.currentInst.playoffside = true;
+		// A line from 21 m to 31 m off its goal, the ball 10 m off the halfway line.
+		foreach (cPlayer p in defending.teamPos.Values)
+		{
+			p.run = new cRun(new v3d((-20 - p.teamPos) * defending.goalDirection, (p.teamPos - 6) * 2, 0), new v3d(0, 0, 0));
+			p.prepareNextState(0, p.teamPos);
+		}
+		match.ball.player = null;
+		match.ball.move(new v3d(-10 * defending.goalDirection, 0, 0));
+		float line = -defending.findOffsideLine() + 1.5f;
+		defending.offsideTrap();
+		Assert.Equal(line, defending.offsideTrapLine);
+
+		cSquad squad = match.squads["home"];
+		cTeam team = match.teams["home"];
+		squad.currentLineUp[5] = 12;
+		squad.currentLineUp[12] = 5;
+		team.prepareNextState(1);
+		cPlayer sub = team.teamPos[5];
+		Assert.Equal(12, sub.playerNum);
+		v3d spot = sub.getPosition(0);
+		team.formationToBallPos(match.ball.getPosition(0), "home", new cFormationOptions { playersToIgnore = new System.Collections.Generic.List<int> { 12 } });
+		Assert.Equal(spot.vx, sub.getPosition(1).vx, 3);
+		Assert.Equal(spot.vy, sub.getPosition(1).vy, 3);
+	}
 }
