@@ -1412,10 +1412,11 @@ public class Transfers
             Debug.LogError("Error - Transfers.transferPlayers() - tried to move player: " + Player.GetName(playerID, false) + " (" + playerID + ") from " + Club.GetName(clubFromID) + " (" + clubFromID + ") to " + Club.GetName(clubToID) + " (" + clubToID + ")");
         }
         // A player already on loan can only move by a loan return (-2) or a respawn move (-3). Any
-        // other move is refused through the matching bid, and null is returned.
+        // other move is refused through the matching bid (a loan asked for by a transfer bid of -1
+        // has no loan bid), and null is returned.
         if (PlayerData.GetOnLoan(playerID) && value != -2 && value != -3)
         {
-            if (value != -1)
+            if (value != -1 || GetLoanBid(clubToID, playerID) == null)
             {
                 rejectTransferBid(GetTransferBid(clubToID, playerID), 19);
             }
@@ -1464,7 +1465,7 @@ public class Transfers
         TransferProfile transferProfile = Game.instance.getTransferProfile(clubToID);
         if (transferProfile != null && transferProfile.ratingBandings.ContainsKey(playerRatingBanding))
         {
-            addPlayerToTransferProfile(transferProfile, profileAge, transferProfile.ratingBandings[playerRatingBanding], position);
+            addPlayerToTransferProfile(transferProfile, profileAge, transferProfile.ratingBandings[playerRatingBanding], position, PlayerData.GetCountryDataID(playerID));
         }
         if (clubFromID != 0)
         {
@@ -1587,6 +1588,10 @@ public class Transfers
         else
         {
             Transfer transfer = transferPlayer(bid.playerid, bid.clubidto, bid.clubidfrom, bid.amount);
+            if (transfer == null)
+            {
+                return;
+            }
             Messages.Add(209, bid.playerid, (int)bid.clubidfrom, (int)bid.clubidto, transfer.LoanEndDate, Player.GetFirstTeam(bid.playerid));
             ManagedClub currentUserClub = Game.instance.ManagedClub[Game.instance.g_currUser];
             // When the user is selling, the fee counts as income. The balance changes by the
@@ -3469,6 +3474,10 @@ public class Transfers
                                 {
                                     transferBid.processed = 2;
                                     Transfer transfer = transferPlayer(transferBid.playerid, transferBid.clubidto, transferBid.clubidfrom, -1);
+                                    if (transfer == null)
+                                    {
+                                        break;
+                                    }
                                     PlayerStatusInfo.Init(Game.instance.ManagedClub[0].PlayerStatus, transferBid.playerid);
                                     Player.SetFirstTeam(transferBid.playerid, false);
                                     Player.RemoveFromShortList(transferBid.playerid, false);
@@ -4316,7 +4325,7 @@ public class Transfers
                     {
                         int topFifteenTeamRating = Club.GetTopFifteenTeamRating(clubId);
                         int averageRating = GetAvgOfPotenialAndRating(playerId);
-                        if (Enumerable.Range(topFifteenTeamRating - 2, topFifteenTeamRating + 2).Contains(averageRating) == false)
+                        if (Enumerable.Range(topFifteenTeamRating - 2, 5).Contains(averageRating) == false)
                         {
                             continue;
                         }

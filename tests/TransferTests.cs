@@ -94,6 +94,12 @@ public class TransferTests : GameTest
 			&& 2 * Player.GetValue(p) + 1000000 < Game.ManagedClub[0].Balance);
 	}
 
+	// Players the club's transfer profile counts in its rating bands.
+	static int Banded(int club)
+	{
+		return Game.getTransferProfile(club).ratingBandings.Values.Sum(b => b.numKeepers + b.numDefenders + b.numMidfielders + b.numForwards);
+	}
+
 	static double Sum(Func<BalanceSheet, double> entry)
 	{
 		return Game.ManagedClub[0].BalanceSheet.Sum(entry);
@@ -115,7 +121,7 @@ public class TransferTests : GameTest
 	// The bid from the profile (his value to start with); the seller accepts on the next market day
 	// and asks for terms; the contract offered at the wages shown (his demand on the bid's date, which
 	// he judges the offer by), the move is made on the day after: squads, fee and signing fee, wages,
-	// history and the club transfers screen.
+	// history, the club's transfer profile and the club transfers screen.
 	[Fact]
 	public void ABidAndContinueSignThePlayer()
 	{
@@ -143,9 +149,11 @@ public class TransferTests : GameTest
 		Assert.True(HasMessage(212, player));
 		Assert.False(HasMessage(208, player));
 		double balance = Game.ManagedClub[0].Balance;
+		int banded = Banded(1);
 		ContinueToNextMarketDay();
 		Assert.Contains(player, Club.GetPlayers(1));
 		Assert.DoesNotContain(player, Club.GetPlayers(seller));
+		Assert.Equal(banded + 1, Banded(1));
 		Assert.True(HasMessage(209, player));
 		Assert.Equal(fee + 1000000, Sum(s => s.TransfersOut));
 		Assert.True(Game.ManagedClub[0].Balance < balance - fee);
@@ -200,6 +208,30 @@ public class TransferTests : GameTest
 		Assert.Equal(fees, Sum(s => s.TransfersOut));
 	}
 
+	// Terms agreed for a player whom his club has lent out since: the move is called off (19) with
+	// no fault in the day's market pass, and he stays where he is.
+	[Fact]
+	public void AContractForAPlayerLentOutSinceIsCalledOff()
+	{
+		NewGame(70, 1);
+		int player = ListedPlayer();
+		int seller = Player.GetClubID(player);
+		Bid(player, (int)(2 * Player.GetValue(player)));
+		ContinueToNextMarketDay();
+		OfferContract(player, Transfers.getPlayerWageDemands(player, 1, Transfers.GetTransferBid(1, player).date), 0);
+		int borrower = Enumerable.Range(2, 15).First(c => c != seller);
+		Transfers.transferPlayer(player, seller, borrower, -1);
+		System.IO.TextWriter console = Console.Error;
+		System.IO.StringWriter errors = new System.IO.StringWriter();
+		Console.SetError(errors);
+		ContinueToNextMarketDay();
+		Console.SetError(console);
+		Assert.DoesNotContain("Exception", errors.ToString());
+		Assert.Equal(19, Transfers.GetTransferBid(1, player).processed);
+		Assert.Contains(player, Club.GetPlayers(borrower));
+		Assert.Equal(0, Sum(s => s.TransfersOut));
+	}
+
 	// Terms agreed, but fee and signing fee would leave no money: the deal stops (16) with a notice.
 	[Fact]
 	public void ASigningTheClubCannotAffordIsRefused()
@@ -220,8 +252,9 @@ public class TransferTests : GameTest
 	}
 
 	// A club lends outfield veterans (over 33, not about to retire) but keeps its first-team players
-	// aged 33 or under (5). With the borrowed player the squad is big enough for the chairman to let
-	// a player go (a foreign one: China keeps more than 20 home-grown outfield players).
+	// aged 33 or under (5). A loan asked for by a bid of -1, for a player his club has lent out
+	// since, is turned down (19). With the borrowed player the squad is big enough for the chairman
+	// to let a player go (a foreign one: China keeps more than 20 home-grown outfield players).
 	[Fact]
 	public void LoansAreAnsweredTheNextDayAndABiggerSquadAllowsARelease()
 	{
@@ -238,7 +271,13 @@ public class TransferTests : GameTest
 			CloseProfile();
 		}
 		Assert.True(HasMessage(240, veteran));
+		int onLoan = others.First(p => p != veteran && Player.GetApproxAge(p) > 33 && (Player.GetPosition(p) & 1) == 0 && Player.GetRetirementAge(p) - Player.GetApproxAge(p) >= 2);
+		int owner = Player.GetClubID(onLoan);
+		Bid(onLoan, -1);
+		Transfers.transferPlayer(onLoan, owner, Enumerable.Range(2, 15).First(c => c != owner), -1);
 		ContinueToNextMarketDay();
+		Assert.Equal(19, Transfers.GetTransferBid(1, onLoan).processed);
+		Assert.DoesNotContain(onLoan, Club.GetPlayers(1));
 		Assert.Contains(veteran, Club.GetPlayers(1));
 		Assert.True(PlayerData.GetOnLoan(veteran));
 		Assert.True(HasMessage(231, veteran));
