@@ -520,7 +520,7 @@ public partial class Game : MonoBehaviour {
                                     g_youthPlayersOfTheMonth.Add(month, new BestPlayerDictionary());
                                 }
 
-                                g_youthPlayersOfTheMonth[month][league.Division + league.AssocID] = bp;
+                                g_youthPlayersOfTheMonth[month][league.LeagueDataID] = bp;
                                 totalAvgRegular = avrAllRegular;
                             }
 
@@ -538,12 +538,12 @@ public partial class Game : MonoBehaviour {
                                 bp.averagePoints = avrAllForme;
                                 bp.leagueName = leagueName;
 
-                                if (!bdb.ContainsKey(league.Division + league.AssocID))
+                                if (!bdb.ContainsKey(league.LeagueDataID))
                                 {
-                                    bdb.Add(league.Division + league.AssocID, new BestPlayer());
+                                    bdb.Add(league.LeagueDataID, new BestPlayer());
                                 }
 
-                                bdb[league.Division + league.AssocID] = bp;
+                                bdb[league.LeagueDataID] = bp;
                                 totalAvgForme = avrAllForme;
                             }
                         }

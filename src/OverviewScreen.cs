@@ -402,8 +402,8 @@ public class OverviewScreen : MonoBehaviour
 
         if (updateSpecialOffer == true)
         {
-            // regDate is never assigned in this class, so it keeps its default unless set
-            // elsewhere.
+            // The offer runs for a day from its stored date, as in the offer's own modal.
+            regDate = Game.GetSpecialOfferDate();
             TimerEnd = new System.DateTime(regDate.Year, regDate.Month, regDate.Day, regDate.Hour, regDate.Minute, regDate.Second, System.DateTimeKind.Utc);
         }
         else
@@ -628,12 +628,7 @@ public class OverviewScreen : MonoBehaviour
             fixDate.text = nextFix.date.ToString("ddd dd MMM yyyy", CultureInfo.CreateSpecificCulture(lang));
             stadiumName.text = StadiumData.GetName(nextFix.fixture.stadiumid);
             oppTeam.text = Club.GetLink(opponentID);
-            // Listeners are cleared only on mobile, so on desktop each redraw adds another click
-            // handler to the opponent link.
-            if (!Game.isDesktop)
-            {
-                nextFixtureBox.transform.Find("OppTeamName/OppTeam").GetComponent<Button>().onClick.RemoveAllListeners();
-            }
+            nextFixtureBox.transform.Find("OppTeamName/OppTeam").GetComponent<Button>().onClick.RemoveAllListeners();
             nextFixtureBox.transform.Find("OppTeamName/OppTeam").GetComponent<Button>().onClick.AddListener(() =>
             {
                 UI.GetInstance().DrawClubScreen(opponentID);
