@@ -2915,8 +2915,8 @@ public class cTeam
     }
 
     /// <summary>
-    /// Penalty state machine: 106 fetches the ball, 112 repeats until the taker has it, 63 places
-    /// it, 64 is the run-up and 11 the kick.
+    /// Penalty state machine: 106 fetches the ball, 112 repeats until the taker has it (back to 106
+    /// if cancelled), 63 places it, 64 is the run-up and 11 the kick.
     /// </summary>
     public void processPenalty()
     {
