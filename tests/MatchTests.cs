@@ -222,7 +222,7 @@ public class MatchTests : GameTest
 		cTeam defending = match.teams[engine.otherTeam(match.nextTeamInPlay)];
 		foreach (cSquad side in match.squads.Values)
 			side.currentInst.playoffside = true;
-		// A line from 21 m to 31 m off its goal, the ball 10 m off the halfway line.
+		// A line 21 m to 31 m back from the halfway line, the ball 10 m back from it.
 		foreach (cPlayer p in defending.teamPos.Values)
 		{
 			p.run = new cRun(new v3d((-20 - p.teamPos) * defending.goalDirection, (p.teamPos - 6) * 2, 0), new v3d(0, 0, 0));
